@@ -1318,25 +1318,25 @@ public class Demo_ButtonCtrl : MonoBehaviour
 								case 2: storydCT.StartCT("各階を突破してここまでたどり着くとは…。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								// Indexing with playercnt means playercnt must be 0 or 1; the
 								// plural suffix is added only for two players.
-								case 3: storydCT.StartCT("アンタ" + new string[]{"","達"}[Game_WarpJudge.playercnt] + "、若いのにたくましいねぇ。", true, Enum.TalkVoices.Narumitsu, 88); break;
+								case 3: storydCT.StartCT("アンタ" + new string[]{"","達"}[(int)Game_WarpJudge.playercnt] + "、若いのにたくましいねぇ。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 4: storydCT.StartCT("…。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 5: storydCT.StartCT("まあまあ、そう怒らないでくれ。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 6: storydCT.StartCT("ハルマ君にはキズ１つ付けていないよ。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 7: storydCT.StartCT("彼をさらったのも、風拳道場をもらおうとしたのも、", true, Enum.TalkVoices.Narumitsu, 88); break;
-								case 8: storydCT.StartCT("アンタ" + new string[]{"","達"}[Game_WarpJudge.playercnt] + "をここ…、雷拳道場におびき寄せるためさ。", true, Enum.TalkVoices.Narumitsu, 88); break;
-								case 9: storydCT.StartCT("何しろ、アンタ" + new string[]{"","達"}[Game_WarpJudge.playercnt] + "と手を合わせたい人がいるからね。", true, Enum.TalkVoices.Narumitsu, 88); break;
+								case 8: storydCT.StartCT("アンタ" + new string[]{"","達"}[(int)Game_WarpJudge.playercnt] + "をここ…、雷拳道場におびき寄せるためさ。", true, Enum.TalkVoices.Narumitsu, 88); break;
+								case 9: storydCT.StartCT("何しろ、アンタ" + new string[]{"","達"}[(int)Game_WarpJudge.playercnt] + "と手を合わせたい人がいるからね。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 10:
 									// Index 2 is used for two players; for one player plchara[0]
 									// picks the first or second name.
-									string hitoridokyo = new string[]{"キオリさん…","シオリさん…","キオリさん…、シオリさん…"}[Game_WarpJudge.playercnt == 0?Game_WarpJudge.plchara[0]:2] + "。";
+									string hitoridokyo = new string[]{"キオリさん…","シオリさん…","キオリさん…、シオリさん…"}[Game_WarpJudge.playercnt == 0?(int)Game_WarpJudge.plchara[0]:2] + "。";
 									storydCT.StartCT(hitoridokyo, true, Enum.TalkVoices.Kureha, 56);
 									break;
 								case 11: storydCT.StartCT("紹介しよう。\u3000ボクの一人娘だ。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 12: storydCT.StartCT("はじめまして。\u3000わたし、クレハといいます。", true, Enum.TalkVoices.Kureha, 56); break;
-								case 13: storydCT.StartCT("あなた" + new string[]{"","達"}[Game_WarpJudge.playercnt] + "の強さは、監視カメラで見せていただきました。", true, Enum.TalkVoices.Kureha, 56); break;
+								case 13: storydCT.StartCT("あなた" + new string[]{"","達"}[(int)Game_WarpJudge.playercnt] + "の強さは、監視カメラで見せていただきました。", true, Enum.TalkVoices.Kureha, 56); break;
 								// The count includes the speaker's side: two for one player, three
 								// for two players.
-								case 14: storydCT.StartCT("じゃ、" + new string[]{"２","３"}[Game_WarpJudge.playercnt] + "人ともしっかりね！", true, Enum.TalkVoices.Narumitsu, 88); break;
+								case 14: storydCT.StartCT("じゃ、" + new string[]{"２","３"}[(int)Game_WarpJudge.playercnt] + "人ともしっかりね！", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 15: storydCT.StartCT("いざ勝負！", true, Enum.TalkVoices.Kureha, 56); break;
 								// Any talknum past the last line starts the fade-out and marks the
 								// scene for loading.
@@ -1352,9 +1352,9 @@ public class Demo_ButtonCtrl : MonoBehaviour
 								case 2: storydCT.StartCT("ありがとう、クレハの相手をしてくれて。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 3: storydCT.StartCT("目的を果たしたし、ボクらはこれで。", true, Enum.TalkVoices.Narumitsu, 88); break;
 								case 4: storydCT.StartCT("そうそう、ハルマ君も解放しておくよ。\u3000じゃあね。", true, Enum.TalkVoices.Narumitsu, 88); break;
-								case 5: storydCT.StartCT("あなた" + new string[]{"","達"}[Game_WarpJudge.playercnt] + "と戦えて良かったです。\u3000さようなら。", true, Enum.TalkVoices.Kureha, 56); break;
+								case 5: storydCT.StartCT("あなた" + new string[]{"","達"}[(int)Game_WarpJudge.playercnt] + "と戦えて良かったです。\u3000さようなら。", true, Enum.TalkVoices.Kureha, 56); break;
 								case 6:
-									string tmpchara = new string[]{"キオリ","シオリ","キオリ、シオリ"}[Game_WarpJudge.playercnt == 0?Game_WarpJudge.plchara[0]:2] + "、来てくれてありがとう。";
+									string tmpchara = new string[]{"キオリ","シオリ","キオリ、シオリ"}[Game_WarpJudge.playercnt == 0?(int)Game_WarpJudge.plchara[0]:2] + "、来てくれてありがとう。";
 									storydCT.StartCT(tmpchara, true, Enum.TalkVoices.Haruma, 56);
 									break;
 								case 7: storydCT.StartCT("全くケガはないし、ちっとも怖くなかったよ。", true, Enum.TalkVoices.Haruma, 56); break;
@@ -1389,7 +1389,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
 							{
 								//エクストラステージ・クレハ戦
 								case 0: storydCT.StartCT("…待っていました。", true, Enum.TalkVoices.Kureha, 56); break;
-								case 1: storydCT.StartCT("わたしはあなた" + new string[]{"","達"}[Game_WarpJudge.playercnt] + "ともう一度戦うために、", true, Enum.TalkVoices.Kureha, 56); break;
+								case 1: storydCT.StartCT("わたしはあなた" + new string[]{"","達"}[(int)Game_WarpJudge.playercnt] + "ともう一度戦うために、", true, Enum.TalkVoices.Kureha, 56); break;
 								case 2: storydCT.StartCT("心身共に鍛えたのです。", true, Enum.TalkVoices.Kureha, 56); break;
 								case 3: storydCT.StartCT("…。", true, Enum.TalkVoices.Kureha, 56); break;
 								case 4: storydCT.StartCT("では、始めましょう！", true, Enum.TalkVoices.Kureha, 56); break;
@@ -1405,7 +1405,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
 								case 2: storydCT.StartCT("…。", true, Enum.TalkVoices.Kureha, 56); break;
 								case 3:
 									string tmp_chara = new string[]{"キオリさん…","シオリさん…","キオリさん…、シオリさん…"}
-									[Game_WarpJudge.playercnt == 0?Game_WarpJudge.plchara[0]:2] + "。";
+									[Game_WarpJudge.playercnt == 0?(int)Game_WarpJudge.plchara[0]:2] + "。";
 									storydCT.StartCT(tmp_chara, true, Enum.TalkVoices.Kureha, 56);
 									break;
 								case 4: storydCT.StartCT("またいつの日か、手を合わせさせてください。", true, Enum.TalkVoices.Kureha, 56); break;

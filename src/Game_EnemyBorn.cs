@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Enum = GameEnums;
 
 //敵出現管理クラス
 public class Game_EnemyBorn : MonoBehaviour
@@ -413,7 +412,7 @@ public class Game_EnemyBorn : MonoBehaviour
 	//	x    出現位置のx座標
 	//	y    出現位置のy座標
 	//---------------------------------------------
-	public GameObject EnemyBorn (int id, Game_FieldCtrl _eb_field, int eb_id, Enum.EnemyNums num, GameObject layer, float x, float y, GameObject[] parent, float[] settei, bool havekey)
+	public GameObject EnemyBorn (int id, Game_FieldCtrl _eb_field, int eb_id, Enum.EnemyNums num, GameObject layer, float x, float y, GameObject[] parent, float[] settei, bool havekey = false)
 	{
 		//プレハブ未登録のときは抜ける
 		if (b_Pre [(int) num] == null)  return null;

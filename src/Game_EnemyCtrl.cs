@@ -676,7 +676,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
 					break;
 			}
 		} else if (act[2] == 1941f) {
-			if (Game_WarpJudge.lap != Enum.Laps.Lap1 || Game_WarpJudge.stageselflag || isendtalk || Game_EnemyBorn.havekeycnt > 0) {
+			if (Game_WarpJudge.lap != Enum.Laps.Normal || Game_WarpJudge.stageselflag || isendtalk || Game_EnemyBorn.havekeycnt > 0) {
 				/*この場合は会話を挟まない*/
 			} else {
 				// The talk box is placed 200 units left of the boss, relative to the scroll.
@@ -1033,7 +1033,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
 					}
 				}
 				
-				if ((athittype != Enum.AttackHits.Not) && !die) {
+				if ((athittype != Enum.AttackHits.None) && !die) {
 					/*攻撃判定*/
 					if (col.gameObject.tag == "Enemy") {
 						Game_EnemyCtrl heEC = col.gameObject.GetComponent<Game_EnemyCtrl>();
@@ -1453,7 +1453,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
 		transform.localPosition = new Vector3(Mathf.Round(x * 2f) * 0.005f, Mathf.Round(y * 2f) * 0.005f, 0f);
 	}
 	
-	public void UpdateSpritePos(float x, float y) {
+	public void UpdateSpritePos(float x = 0, float y = 0) {
 		enSR.transform.localPosition = new Vector3(x, y, 0f); 
 	}
 	

@@ -16,7 +16,7 @@ public class Game_EnemyCtrl_Di_Beam : Game_EnemyCtrl//ディビーム
 			bool endtf = Game_HelpTalk.endtalkflag[10];
 			// The dialogue runs only on the first lap, when not entered from stage select, and
 			// only while talk 10 has not yet been marked as finished.
-			if( Game_WarpJudge.lap == Enum.Laps.First
+			if( Game_WarpJudge.lap == Enum.Laps.Normal
 			 && !Game_WarpJudge.stageselflag
 			 && !endtf
 			 )
@@ -81,7 +81,7 @@ public class Game_EnemyCtrl_Di_Beam : Game_EnemyCtrl//ディビーム
 				if( this.jump == Enum.MyJumps.Stand )
 				{
 					//速度を決める
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						// The speed is written only when its magnitude differs, so a speed that is
 						// already right is left alone rather than rewritten every frame.
@@ -228,7 +228,7 @@ public class Game_EnemyCtrl_Di_Beam : Game_EnemyCtrl//ディビーム
 					float speed;
 					// Both branches give 3.5 today; they are kept separate so the two laps can be
 					// tuned apart.
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						speed = 3.50f;
 					}
@@ -239,7 +239,7 @@ public class Game_EnemyCtrl_Di_Beam : Game_EnemyCtrl//ディビーム
 					}
 					
 					//１周目
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						//3方向
 						for( int i = -2*2 ; i <= 2*2 ; i+=2 )
@@ -309,7 +309,7 @@ public class Game_EnemyCtrl_Di_Beam : Game_EnemyCtrl//ディビーム
 				{
 					//１周目
 					float speed;
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						speed = 5.00f;
 					}
@@ -320,7 +320,7 @@ public class Game_EnemyCtrl_Di_Beam : Game_EnemyCtrl//ディビーム
 					}
 					
 					//１周目
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						//基本
 						enpEB.EnemyBorn( -1, null, -1, Enum.EnemyNums.Ee_Wave, this.layer,

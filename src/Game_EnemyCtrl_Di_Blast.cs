@@ -53,7 +53,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 			bool endtf = Game_HelpTalk.endtalkflag[32];
 			// The dialogue runs only on the first lap, when not entered from stage select, and
 			// only while talk 32 has not yet been marked as finished.
-			if( Game_WarpJudge.lap == Enum.Laps.First
+			if( Game_WarpJudge.lap == Enum.Laps.Normal
 			 && !Game_WarpJudge.stageselflag
 			 && !endtf
 			 )
@@ -140,7 +140,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 					this.act[1] = (float)Enum.EnemyDiBlastActs.HideShow;
 					// The first lap starts at 40, which adds an 8-frame flicker (act[2] above 32)
 					// before the boss vanishes.
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						this.act[2] = 40;
 					}
@@ -227,7 +227,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 					int random;
 					// On the first lap the boss always reappears by falling. On later laps
 					// Range(0,3) gives 2 in 3 fall and 1 in 3 trap drop.
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						random = 0;
 					}
@@ -312,7 +312,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 
 							//出している
 							this.act[1] = (float)Enum.EnemyDiBlastActs.ChargeToFire;
-							if( Enum.Laps.First == Game_WarpJudge.lap )
+							if( Enum.Laps.Normal == Game_WarpJudge.lap )
 							{
 								this.act[2] = 20;
 							}
@@ -426,7 +426,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 
 							//出している
 							this.act[1] = (float)Enum.EnemyDiBlastActs.ChargeToFire;
-							if( Enum.Laps.First == Game_WarpJudge.lap )
+							if( Enum.Laps.Normal == Game_WarpJudge.lap )
 							{
 								this.act[2] = 20;
 							}
@@ -464,7 +464,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 					this.act[1] = (float)Enum.EnemyDiBlastActs.Fire;
 
 					//持続時間
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						// Volleys are spawned where (act-40) % 12 == 8: the first lap's 100 gives
 						// act 96,84,72,60,48 (5 volleys), and 136 gives 8 volleys. Timer values
@@ -503,7 +503,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 
 						float speed;
 						//１周目
-						if( Enum.Laps.First == Game_WarpJudge.lap )
+						if( Enum.Laps.Normal == Game_WarpJudge.lap )
 						{
 							speed = 5.50f;
 						}
@@ -576,7 +576,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 						this.act[2] = Random.Range( 24, 64+1 );
 
 						//速度を決める
-						if( Enum.Laps.First == Game_WarpJudge.lap ) this.cvx = this.hoko*3.50f;
+						if( Enum.Laps.Normal == Game_WarpJudge.lap ) this.cvx = this.hoko*3.50f;
 						else                                        this.cvx = this.hoko*4.75f;
 					}
 				}
@@ -599,7 +599,7 @@ public class Game_EnemyCtrl_Di_Blast : Game_EnemyCtrl//ディブラスト
 					//主砲へ
 					this.act[1] = (float)Enum.EnemyDiBlastActs.ChargeToFire;
 
-					if( Enum.Laps.First == Game_WarpJudge.lap )
+					if( Enum.Laps.Normal == Game_WarpJudge.lap )
 					{
 						this.act[2] = 20;
 					}

@@ -43,7 +43,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 			bool endtrigger = Game_HelpTalk.endtalkflag[13];
 			// The help talk opens only on lap One, outside stage select, and only if talk 13 has
 			// not already ended.
-			if(Game_WarpJudge.lap == Enum.Laps.One && !Game_WarpJudge.stageselflag && !endtrigger)
+			if(Game_WarpJudge.lap == Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !endtrigger)
 			{
 				int scrollx = Mathf.RoundToInt(x-200-Game_FieldScrl.scrollx);
 				bgHT.StartTalk(13,scrollx);
@@ -86,7 +86,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 					// Random.Range with ints excludes the maximum, so the walk lasts 30 to 120
 					// frames.
 					act[2] = Random.Range(30,121);
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						cvx = hoko*1.75f;
 					}
@@ -103,7 +103,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				{
 
 					int rand;
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						// Lap One picks from 0..2, so Shot has a 2/3 chance and Dash 1/3. Later
 						// laps add Fly, and each move is then 2/4, 1/4 or 1/4.
@@ -147,7 +147,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				if(act[2] == 26)
 				{
 					//仰画角プラス
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						act[4] += 6;
 					}
@@ -163,7 +163,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				else if(act[2] == 25)
 				{
 					//チェーン飛ばしたら戻す
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						act[4] -= 6;
 					}
@@ -244,7 +244,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
 						act[1] = (float)Enum.EnemyDiChainActs.Walk;
 						act[2] = Random.Range(30,121);
-						if(Game_WarpJudge.lap == Enum.Laps.One)
+						if(Game_WarpJudge.lap == Enum.Laps.Normal)
 						{
 							cvx = hoko*1.75f;
 						}
@@ -260,7 +260,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				if(act[2] == 26)
 				{
 					//ダッシュ伸び
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						act[4] += 6;
 					}
@@ -280,7 +280,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				//戻し
 				else if(act[2] == 25)
 				{
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						act[4] -= 4;
 						// While the chain retracts the boss is pulled along at the chain speed,
@@ -332,7 +332,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
 						act[1] = (float)Enum.EnemyDiChainActs.Walk;
 						act[2] = Random.Range(30,121);
-						if(Game_WarpJudge.lap == Enum.Laps.One)
+						if(Game_WarpJudge.lap == Enum.Laps.Normal)
 						{
 							cvx = hoko*1.75f;
 						}
@@ -347,7 +347,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 			case Enum.EnemyDiChainActs.Fly:
 				if(act[2] == 20)
 				{
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						act[4] += 6;
 					}
@@ -364,7 +364,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				}//チェーン展開
 				else if(act[2] == 19)
 				{
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						act[4] -= 3;
 						// Reels the boss upward while the chain shrinks; at an act[4] below 24 it
@@ -384,7 +384,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 				else if(act[2] == 18)
 				{
 					//横動きスタート
-					if(Game_WarpJudge.lap == Enum.Laps.One)
+					if(Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						cvx = hoko*4;
 					}
@@ -448,7 +448,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
 						act[1] = (float)Enum.EnemyDiChainActs.Walk;
 						act[2] = Random.Range(30,121);
-						if(Game_WarpJudge.lap == Enum.Laps.One)
+						if(Game_WarpJudge.lap == Enum.Laps.Normal)
 						{
 							cvx = hoko*1.75f;
 						}

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using Enum = Game_Enum;
 
 public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 {
@@ -14,7 +13,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 		if (this.time == 0)
 		{
 			bool talkEnded = Game_HelpTalk.endtalkflag[4];
-			if (Game_WarpJudge.lap == Enum.Laps.First && !Game_WarpJudge.stageselflag && !talkEnded)
+			if (Game_WarpJudge.lap == Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !talkEnded)
 			{
 				// The talk is placed 200 units left of the enemy, in screen space, because the
 				// field scroll offset is subtracted.
@@ -44,7 +43,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				// zero, so a player at the same x counts as facing right.
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 				this.act[1] = 1f;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
 				}
@@ -76,7 +75,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 					this.cvx = Mathf.Cos((float)angle / 24f * 3.1415927f);
 					this.cvy = Mathf.Sin((float)angle / 24f * 3.1415927f);
-					if (Game_WarpJudge.lap == Enum.Laps.First)
+					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						this.cvx *= 4f;
 						this.cvy *= 4f;
@@ -109,7 +108,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				// exactly two entries in myMC.
 				if (Mathf.Abs(this.myMC[this.target].GetPosY() - this.y) < 40f || Mathf.Abs(this.myMC[(this.target + 1) % 2].GetPosY() - this.y) < 40f)
 				{
-					if (Game_WarpJudge.lap == Enum.Laps.First)
+					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						choice = UnityEngine.Random.Range(4, 12);
 					}
@@ -118,7 +117,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 						choice = UnityEngine.Random.Range(4, 15);
 					}
 				}
-				else if (Game_WarpJudge.lap == Enum.Laps.First)
+				else if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					choice = UnityEngine.Random.Range(0, 12);
 				}
@@ -135,7 +134,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					this.act[1] = 3f;
 					this.act[2] = 0f;
 					this.cvx = 0f;
-					if (Game_WarpJudge.lap == Enum.Laps.First)
+					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						// The enemy moves vertically toward the target's row before tackling.
 						this.cvy = Mathf.Sign(this.myMC[this.target].GetPosY() - this.y) * 2f;
@@ -175,7 +174,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			if (this.act[2] == 88f)
 			{
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.cvx = (float)this.hoko * 2.25f;
 				}
@@ -193,7 +192,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 				this.act[1] = 1f;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
 				}
@@ -212,7 +211,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 0f, 32f, 16f);
 				this.act[1] = 4f;
 				this.act[2] = 0f;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.cvx = (float)this.hoko * 6.5f;
 				}
@@ -247,7 +246,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 					this.act[1] = 1f;
-					if (Game_WarpJudge.lap == Enum.Laps.First)
+					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						this.act[2] = 193f;
 					}
@@ -259,7 +258,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			}
 			else
 			{
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.cvx -= (float)this.hoko * 6.5f / 16f;
 				}
@@ -311,7 +310,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					angle = 15;
 				}
 				float speed;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					speed = 3.25f;
 				}
@@ -319,7 +318,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				{
 					speed = 3.75f;
 				}
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					for (i = -1; i < 2; i++)
 					{
@@ -358,7 +357,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 				this.act[1] = 1f;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
 				}
@@ -400,7 +399,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					angle -= 48;
 				}
 				float speed;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					speed = 2.25f;
 				}
@@ -425,7 +424,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 				this.act[1] = 1f;
-				if (Game_WarpJudge.lap == Enum.Laps.First)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
 				}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enum = EnumSpace.Enum;
 
 public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 	protected override void Unique() {

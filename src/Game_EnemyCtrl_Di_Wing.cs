@@ -120,7 +120,7 @@ public class Game_EnemyCtrl_Di_Wing : Game_EnemyCtrl
 			bool END = Game_HelpTalk.endtalkflag[(int)Enum.HelpTalks.Eb_DiWingLap1];
 			// The help talk starts only on the first lap, outside stage select, and only if it has
 			// not already been finished.
-			if(Game_WarpJudge.lap==Enum.Laps.Before && !Game_WarpJudge.stageselflag && !END){
+			if(Game_WarpJudge.lap==Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !END){
 				int scx = Mathf.RoundToInt(x-200f - Game_FieldScrl.scrollx);
 				bgHT.StartTalk((int)Enum.HelpTalks.Eb_DiWingLap1,scx);
 			}
@@ -156,7 +156,7 @@ public class Game_EnemyCtrl_Di_Wing : Game_EnemyCtrl
 					if(act[2] <= 0f){
 						//SE
 						soundM.sePlay(Enum.SE.En_Jump,0.075f*Title_ButtonCtrl.sevol);
-						if(Game_WarpJudge.lap==Enum.Laps.Before){
+						if(Game_WarpJudge.lap==Enum.Laps.Normal){
 							// Random.Range with ints excludes the upper bound, so first-lap launch
 							// speed is 0.25 to 2.0 and later laps 0.375 to 3.0, toward hoko.
 							cvx = (float)hoko*Random.Range(2,17)*0.125f;
@@ -246,7 +246,7 @@ public class Game_EnemyCtrl_Di_Wing : Game_EnemyCtrl
 							//SE
 							soundM.sePlay(Enum.SE.En_Dash,0.075f*Title_ButtonCtrl.sevol);
 
-							if(Game_WarpJudge.lap==Enum.Laps.Before){
+							if(Game_WarpJudge.lap==Enum.Laps.Normal){
 								cvx = hoko*3.5f;
 							}else{
 								cvx = hoko*4.75f;
@@ -267,7 +267,7 @@ public class Game_EnemyCtrl_Di_Wing : Game_EnemyCtrl
 					//SE
 					soundM.sePlay(Enum.SE.En_Jab,0.075f*Title_ButtonCtrl.sevol);
 					act[1] = (float)Enum.EnemyDiWingActs.Shot;
-					if(Game_WarpJudge.lap==Enum.Laps.Before){
+					if(Game_WarpJudge.lap==Enum.Laps.Normal){
 						act[2] = 64f;
 					}else{
 						// Later laps shoot for 2 to 4 volleys: 2*24+40=88 up to 4*24+40=136
@@ -293,7 +293,7 @@ public class Game_EnemyCtrl_Di_Wing : Game_EnemyCtrl
 						float vol;
 						int i;
 
-						if(Game_WarpJudge.lap==Enum.Laps.Before){
+						if(Game_WarpJudge.lap==Enum.Laps.Normal){
 							vol = 4.5f;
 						}else{
 							vol = 5.5f;
@@ -356,7 +356,7 @@ public class Game_EnemyCtrl_Di_Wing : Game_EnemyCtrl
 						//SE
 						soundM.sePlay(Enum.SE.En_Dash,0.075f*Title_ButtonCtrl.sevol);
 
-						if(Game_WarpJudge.lap==Enum.Laps.Before){
+						if(Game_WarpJudge.lap==Enum.Laps.Normal){
 							cvx = hoko*3.5f;
 						}else{
 							cvx = hoko*4.75f;

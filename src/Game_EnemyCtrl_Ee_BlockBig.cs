@@ -145,7 +145,7 @@ public class Game_EnemyCtrl_Ee_BlockBig : Game_EnemyCtrl
 							tim = tim*6+Random.Range(1,6);
 
 							float spd;
-							if(Game_WarpJudge.lap==Enum.Laps.Before){
+							if(Game_WarpJudge.lap==Enum.Laps.Normal){
 								spd = 5f;
 							}else{
 								spd = 6.5f;

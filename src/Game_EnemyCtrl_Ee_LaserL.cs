@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using UntEnum;
 
 // 敵移動制御クラス
 public class Game_EnemyCtrl_Ee_LaserL : Game_EnemyCtrl

@@ -32,7 +32,7 @@ public class Game_EnemyCtrl_Ee_SawB : Game_EnemyCtrl
                 }
                 // Gravity is applied before the per-frame velocity is built, so this frame's fall
                 // is already part of the movement.
-                this.AddGravity(this.pffl, this.pffd, false);
+                this.AddGravity(this.pffl, this.pffd);
                 this.vx += this.cvx;
                 this.vy += this.cvy;
                 // SpHitBG resolves the move against the background. Every ret_ field has to be
@@ -47,7 +47,7 @@ public class Game_EnemyCtrl_Ee_SawB : Game_EnemyCtrl
                 this.layer = this.SHB.ret_layer;
                 this.hoko = this.SHB.ret_hoko;
                 this.jump = this.SHB.ret_jump;
-                this.conv = (Enum.EnemyConvs)this.SHB.ret_conv;
+                this.conv = this.SHB.ret_conv;
             }
             if (this.cvx == 100f)
             {
@@ -96,9 +96,9 @@ public class Game_EnemyCtrl_Ee_SawB : Game_EnemyCtrl
         this.atpower = (int)_settei[3];
         this.jumpweight = Enum.EnemyJumpWeights.VLight;
         this.bodycolor = Enum.EnemyBodyColors.Black;
-        this.bodycolorcnt = 0f;
-        this.bodyblackcnt = 0f;
-        this.bodywhitecnt = 0f;
+        this.bodycolorcnt = 0;
+        this.bodyblackcnt = 0;
+        this.bodywhitecnt = 0;
         // This is the only saw with hitbevel on. It is kept to match the bouncing shot.
         this.hitbevel = true;
         this.cliff = Enum.EnemyCliffs.None;

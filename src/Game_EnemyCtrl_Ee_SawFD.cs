@@ -29,7 +29,7 @@ public class Game_EnemyCtrl_Ee_SawFD : Game_EnemyCtrl
                     this.cvx = Mathf.Sign(this.cvx) * Mathf.Max(Mathf.Abs(this.cvx) - Mathf.Abs(this.act[1]) / 4f, 0f);
                 }
                 // Braking runs before gravity, so the check compares against last frame's cvy.
-                this.AddGravity(this.pffl, this.pffd, false);
+                this.AddGravity(this.pffl, this.pffd);
                 this.vx += this.cvx;
                 this.vy += this.cvy;
                 // Every ret_ value is written back, because SpHitBG can stop the saw or move it to
@@ -44,7 +44,7 @@ public class Game_EnemyCtrl_Ee_SawFD : Game_EnemyCtrl
                 this.layer = this.SHB.ret_layer;
                 this.hoko = this.SHB.ret_hoko;
                 this.jump = this.SHB.ret_jump;
-                this.conv = (Enum.EnemyConvs)this.SHB.ret_conv;
+                this.conv = this.SHB.ret_conv;
             }
             // cvx == 100 marks a wall hit. The hit effect spawns and the saw is removed before any
             // animation runs.
@@ -89,9 +89,9 @@ public class Game_EnemyCtrl_Ee_SawFD : Game_EnemyCtrl
         this.atpower = (int)_settei[3];
         this.jumpweight = Enum.EnemyJumpWeights.VLight;
         this.bodycolor = Enum.EnemyBodyColors.Black;
-        this.bodycolorcnt = 0f;
-        this.bodyblackcnt = 0f;
-        this.bodywhitecnt = 0f;
+        this.bodycolorcnt = 0;
+        this.bodyblackcnt = 0;
+        this.bodywhitecnt = 0;
         this.hitbevel = false;
         this.cliff = Enum.EnemyCliffs.None;
         this.edge = Enum.EnemyEdges.Screen;

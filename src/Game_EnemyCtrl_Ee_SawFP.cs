@@ -23,7 +23,7 @@ public class Game_EnemyCtrl_Ee_SawFP : Game_EnemyCtrl
             {
                 // Gravity is added every frame until SpHitBG reports a hit, so the path is a
                 // simple parabola.
-                this.AddGravity(this.pffl, this.pffd, false);
+                this.AddGravity(this.pffl, this.pffd);
                 this.vx += this.cvx;
                 this.vy += this.cvy;
                 // SpHitBG returns the resolved position and speed. All fields must be copied back
@@ -38,7 +38,7 @@ public class Game_EnemyCtrl_Ee_SawFP : Game_EnemyCtrl
                 this.layer = this.SHB.ret_layer;
                 this.hoko = this.SHB.ret_hoko;
                 this.jump = this.SHB.ret_jump;
-                this.conv = (Enum.EnemyConvs)this.SHB.ret_conv;
+                this.conv = this.SHB.ret_conv;
             }
             // SpHitBG sets cvx to 100 on contact. That value triggers the hit effect and the
             // removal.
@@ -80,9 +80,9 @@ public class Game_EnemyCtrl_Ee_SawFP : Game_EnemyCtrl
         this.atpower = (int)_settei[3];
         this.jumpweight = Enum.EnemyJumpWeights.VLight;
         this.bodycolor = Enum.EnemyBodyColors.Black;
-        this.bodycolorcnt = 0f;
-        this.bodyblackcnt = 0f;
-        this.bodywhitecnt = 0f;
+        this.bodycolorcnt = 0;
+        this.bodyblackcnt = 0;
+        this.bodywhitecnt = 0;
         // hitbevel is off, unlike the bouncing saw.
         this.hitbevel = false;
         this.cliff = Enum.EnemyCliffs.None;

@@ -37,7 +37,7 @@ public class Game_EnemyCtrl_Ee_SawS : Game_EnemyCtrl
                 this.layer = this.SHB.ret_layer;
                 this.hoko = this.SHB.ret_hoko;
                 this.jump = this.SHB.ret_jump;
-                this.conv = (Enum.EnemyConvs)this.SHB.ret_conv;
+                this.conv = this.SHB.ret_conv;
             }
             if (this.cvx == 100f)
             {
@@ -78,9 +78,9 @@ public class Game_EnemyCtrl_Ee_SawS : Game_EnemyCtrl
         this.atpower = (int)_settei[2];
         this.jumpweight = Enum.EnemyJumpWeights.VLight;
         this.bodycolor = Enum.EnemyBodyColors.Black;
-        this.bodycolorcnt = 0f;
-        this.bodyblackcnt = 0f;
-        this.bodywhitecnt = 0f;
+        this.bodycolorcnt = 0;
+        this.bodyblackcnt = 0;
+        this.bodywhitecnt = 0;
         this.hitbevel = false;
         this.cliff = Enum.EnemyCliffs.None;
         this.edge = Enum.EnemyEdges.Screen;

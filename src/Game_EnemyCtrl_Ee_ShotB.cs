@@ -28,7 +28,7 @@ public class Game_EnemyCtrl_Ee_ShotB : Game_EnemyCtrl
                     this.cvy = this.act[2] * this.pffd;
                     this.jump = Enum.MyJumps.Jump;
                 }
-                this.AddGravity(this.pffl, this.pffd, false);
+                this.AddGravity(this.pffl, this.pffd);
                 this.vx += this.cvx;
                 this.vy += this.cvy;
                 // Every ret_ value must be copied back. cvx may return as 100 to report a wall
@@ -43,7 +43,7 @@ public class Game_EnemyCtrl_Ee_ShotB : Game_EnemyCtrl
                 this.layer = this.SHB.ret_layer;
                 this.hoko = this.SHB.ret_hoko;
                 this.jump = this.SHB.ret_jump;
-                this.conv = (Enum.EnemyConvs)this.SHB.ret_conv;
+                this.conv = this.SHB.ret_conv;
             }
             // Spawns the hit effect, then removes the shot. The return skips animation for this
             // frame.
@@ -86,9 +86,9 @@ public class Game_EnemyCtrl_Ee_ShotB : Game_EnemyCtrl
         this.atpower = (int)_settei[4];
         this.jumpweight = Enum.EnemyJumpWeights.VLight;
         this.bodycolor = Enum.EnemyBodyColors.Black;
-        this.bodycolorcnt = 0f;
-        this.bodyblackcnt = 0f;
-        this.bodywhitecnt = 0f;
+        this.bodycolorcnt = 0;
+        this.bodyblackcnt = 0;
+        this.bodywhitecnt = 0;
         // hitbevel stays on, as with the bouncing saw.
         this.hitbevel = true;
         this.cliff = Enum.EnemyCliffs.None;

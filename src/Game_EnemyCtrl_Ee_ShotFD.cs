@@ -30,7 +30,7 @@ public class Game_EnemyCtrl_Ee_ShotFD : Game_EnemyCtrl
                     this.cvx = Mathf.Sign(this.cvx) * Mathf.Max(Mathf.Abs(this.cvx) - Mathf.Abs(this.act[1]) / 4f, 0f);
                 }
                 // Gravity comes after braking, so the check sees last frame's vertical speed.
-                this.AddGravity(this.pffl, this.pffd, false);
+                this.AddGravity(this.pffl, this.pffd);
                 this.vx += this.cvx;
                 this.vy += this.cvy;
                 // SpHitBG may stop or redirect the shot. All ret_ fields are copied back.
@@ -44,7 +44,7 @@ public class Game_EnemyCtrl_Ee_ShotFD : Game_EnemyCtrl
                 this.layer = this.SHB.ret_layer;
                 this.hoko = this.SHB.ret_hoko;
                 this.jump = this.SHB.ret_jump;
-                this.conv = (Enum.EnemyConvs)this.SHB.ret_conv;
+                this.conv = this.SHB.ret_conv;
             }
             // The cvx==100 marker from SpHitBG spawns the hit effect and removes the shot.
             if (this.cvx == 100f)
@@ -86,9 +86,9 @@ public class Game_EnemyCtrl_Ee_ShotFD : Game_EnemyCtrl
         this.atpower = (int)_settei[4];
         this.jumpweight = Enum.EnemyJumpWeights.VLight;
         this.bodycolor = Enum.EnemyBodyColors.Black;
-        this.bodycolorcnt = 0f;
-        this.bodyblackcnt = 0f;
-        this.bodywhitecnt = 0f;
+        this.bodycolorcnt = 0;
+        this.bodyblackcnt = 0;
+        this.bodywhitecnt = 0;
         this.hitbevel = false;
         this.cliff = Enum.EnemyCliffs.None;
         this.edge = Enum.EnemyEdges.Screen;

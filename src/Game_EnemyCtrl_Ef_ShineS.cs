@@ -1,4 +1,4 @@
-using Enum;
+using static Enum;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Enum = Common_Enum.Enum;
-using Const = Common_Const.Const;
 
 /// <summary>
 /// Goal door; act[0] picks In or Out, act[1] holds the current move state and act[2] its countdown

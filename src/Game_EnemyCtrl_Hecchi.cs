@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Enum = Common_Enum.Enum;
-using Const = Common_Const.Const;
 
 /// <summary>
 /// Hazard that flies horizontally in its facing direction and bobs vertically toward the target

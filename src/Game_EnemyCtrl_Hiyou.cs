@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Enum = Common_Enum.Enum;
-using Const = Common_Const.Const;
 
 /// <summary>
 /// Hazard that flies in a straight line; act[0] holds its direction, and the Target modes resolve

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Enum = Common_Enum.Enum;
-using Const = Common_Const.Const;
 
 /// <summary>
 /// Pickup; act[0] is the item type, and the VanishKey type damages every player once its timer runs

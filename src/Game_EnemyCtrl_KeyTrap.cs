@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Enum = Common_Enum.Enum;
-using Const = Common_Const.Const;
 
 /// <summary>
 /// Invisible spawner that, after 128 frames, keeps one VanishKey on the field while the keys held

@@ -11,6 +11,7 @@ using UnityEngine.UI;
 
 //------０─────────１─────────２─────────３─────────４─────────５─────────６─────────７─────────８─────────９
 public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
+	float pffw = 8f, pffh = 8f;	// hitbox unit; 8 gives the common 16x32 human box
 	protected override void Unique() {
 		// On the first frame only, the wait counter is set so the first attack is picked 32 frames
 		// in on both laps: 1008 counts down to 976 on the normal lap, and 1016 counts down to 984

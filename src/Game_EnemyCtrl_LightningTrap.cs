@@ -48,7 +48,7 @@ public class Game_EnemyCtrl_LightningTrap : Game_EnemyCtrl
 				//雷鳴
 				if (act[2] == 4) soundM.sePlay(Enum.SE.En_Lightning, 0.075f * Title_ButtonCtrl.sevol);
 				//警告出現
-				if (Game_WarpJudge.lap == Enum.Laps.Main && act[2] == 35 || (Game_WarpJudge.lap == Enum.Laps.Extra && act[2] == 19))
+				if (Game_WarpJudge.lap == Enum.Laps.Normal && act[2] == 35 || (Game_WarpJudge.lap == Enum.Laps.Extra && act[2] == 19))
 				{
 					if (myMC[0].GetEnabled(true))
 					{
@@ -140,7 +140,7 @@ public class Game_EnemyCtrl_LightningTrap : Game_EnemyCtrl
 				}
 				// Warning flashes at countdown 35 and 27 (Main only) and 19, 11, 3 (both laps), so
 				// Main warns five times and Extra three before the strike at 0.
-				if (((Game_WarpJudge.lap == Enum.Laps.Main) && (act[2] == 35 || act[2] == 27)) || (act[2] == 19 || act[2] == 11 || act[2] == 3))
+				if (((Game_WarpJudge.lap == Enum.Laps.Normal) && (act[2] == 35 || act[2] == 27)) || (act[2] == 19 || act[2] == 11 || act[2] == 3))
 				{
 					enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ef_Hit, layer, (act[3] + 8.5f) * 16, 232, new GameObject[2], new float[] { 0, 0, 2, 0 });
 					enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ef_Hit, layer, (act[4] + 8.5f) * 16, 232, new GameObject[2], new float[] { 0, 0, 2, 0 });
@@ -155,7 +155,7 @@ public class Game_EnemyCtrl_LightningTrap : Game_EnemyCtrl
 					enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Lightning, layer, (act[5] + 8.5f) * 16, 232, new GameObject[2], new float[] { 7, -1, 180 });
 					// Next interval shrinks as the minute passes. Main: 58 minus one per 3
 					// seconds, e.g. 30 s in gives 58 - 10 = 48. Extra: 50 minus one per 2 seconds.
-					if(Game_WarpJudge.lap == Enum.Laps.Main) act[2] = 30 - (time - 128) / 60 / 3 + 20 + 8;
+					if(Game_WarpJudge.lap == Enum.Laps.Normal) act[2] = 30 - (time - 128) / 60 / 3 + 20 + 8;
 					else act[2] = 30 - (time - 128) / 60 / 2 + 20;
 					// Never faster than 20 frames, which keeps the countdown above 19 so the Extra
 					// warning at 19 still fires.

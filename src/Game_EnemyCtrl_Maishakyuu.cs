@@ -70,7 +70,7 @@ public class Game_EnemyCtrl_Maishakyuu : Game_EnemyCtrl
 			{
 				soundM.sePlay(Enum.SE.En_Shot, 0.075f * Title_ButtonCtrl.sevol);
 				float spd;
-				if(Game_WarpJudge.lap == Enum.Laps.Main) spd = 4;
+				if(Game_WarpJudge.lap == Enum.Laps.Normal) spd = 4;
 				else spd = 4.5f;
 				enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, layer, x + obhitx, y + obhity, new GameObject[2], new float[] { hoko2, spd, 1, 80 });
 				UpdateTarget(Enum.EnemyTargetUpdates.ANear);

@@ -107,7 +107,7 @@ public class Game_EnemyCtrl_RaijinhekiBig : Game_EnemyCtrl
                         // Shots speed up over the volley: (8 - act[2]/16) grows from about 0.3 to
                         // 7.8. On lap One that gives speeds of about 2.07 to 3.95, on later laps
                         // about 2.65 to 6.4.
-                        if ((this.act[2] - 0f) % 16f == 04f) { enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, this.layer, this.x + this.obhitx + Mathf.Cos((float)ang / 24f * Mathf.PI) * 12f, this.y + this.obhity + 4f + Mathf.Sin((float)ang / 24 * Mathf.PI) * 12, new GameObject[2], new float[] { (float)ang, ((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.One ? ((8f - (this.act[2] - 0f) / 16f) * 0.25f + 2f) : ((8f - (this.act[2] - 0f) / 16f) * 0.5f + 2.5f)), 1f, 80f }, false); }
+                        if ((this.act[2] - 0f) % 16f == 04f) { enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, this.layer, this.x + this.obhitx + Mathf.Cos((float)ang / 24f * Mathf.PI) * 12f, this.y + this.obhity + 4f + Mathf.Sin((float)ang / 24 * Mathf.PI) * 12, new GameObject[2], new float[] { (float)ang, ((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Normal ? ((8f - (this.act[2] - 0f) / 16f) * 0.25f + 2f) : ((8f - (this.act[2] - 0f) / 16f) * 0.5f + 2.5f)), 1f, 80f }, false); }
                     }
                     if (this.act[2] <= 0f)
                     {
@@ -127,7 +127,7 @@ public class Game_EnemyCtrl_RaijinhekiBig : Game_EnemyCtrl
                     {
                         switch ((Enum.Laps)Game_WarpJudge.lap)
                         {
-                            case Enum.Laps.One:
+                            case Enum.Laps.Normal:
                                 // Lap One fires 3 shots 3 steps (22.5 degrees) apart. Adding 48
                                 // before the modulo keeps the angle non-negative when i is
                                 // negative.

@@ -10,7 +10,7 @@ public class Game_EnemyCtrl_Raisen : Game_EnemyCtrl
         float spd;
         switch ((Enum.Laps)Game_WarpJudge.lap)
         {
-            case Enum.Laps.One:
+            case Enum.Laps.Normal:
                 spd = 1.75f;
                 break;
             default:

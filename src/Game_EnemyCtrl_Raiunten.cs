@@ -62,7 +62,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 							// Holds the x of shots already placed this volley; -1024 cannot come
 							// out of the formula, so unused slots never block a choice.
 							float[] tempxx = new float[]{ (float)-1024, (float)-1024, (float)-1024 };
-							if (Game_WarpJudge.lap == Enum.Laps.First){
+							if (Game_WarpJudge.lap == Enum.Laps.Normal){
 								cnt = 1;
 							}else{
 								cnt = 2;
@@ -104,7 +104,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 						act[1] = 2 + UnityEngine.Random.Range(0, 2); //2~3
 						soundM.sePlay(Enum.SE.En_Charge, 0.075f * Title_ButtonCtrl.sevol);
 
-						if (Game_WarpJudge.lap == Enum.Laps.First){
+						if (Game_WarpJudge.lap == Enum.Laps.Normal){
 							act[2] = 112;//160-32-16
 						}else{
 							act[2] = 96;//144-32-16
@@ -125,7 +125,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 				case Enum.EnemyRaiuntenActs.BlastRight:
 					act[2]--;
 
-					if (Game_WarpJudge.lap == Enum.Laps.First){
+					if (Game_WarpJudge.lap == Enum.Laps.Normal){
 						if (48 >= act[2] && act[2] > 24){
 							// During frames 48 to 25 the bomb sound plays every 4 frames; later
 							// laps extend the run down to frame 13.
@@ -190,17 +190,17 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 			}
 			// Ceiling speed rises in three steps as life drops; the Extra lap uses higher
 			// thresholds because its life is 1.5 times larger, and it doubles each speed.
-			if ((Game_WarpJudge.lap == Enum.Laps.First && life > 400) ||
+			if ((Game_WarpJudge.lap == Enum.Laps.Normal && life > 400) ||
 				(Game_WarpJudge.lap == Enum.Laps.Extra && life > (120 * 5))){
-				if (Game_WarpJudge.lap == Enum.Laps.First){
+				if (Game_WarpJudge.lap == Enum.Laps.Normal){
 					roofFC.AddOnceVec( new float[]{ 1, act[3] * 0.5f, 0 } );
 				}else{
 					roofFC.AddOnceVec( new float[]{ 1, act[3] * 1, 0 } );
 				}
-			}else if ((Game_WarpJudge.lap == Enum.Laps.First && life > 200) ||
+			}else if ((Game_WarpJudge.lap == Enum.Laps.Normal && life > 200) ||
 				(Game_WarpJudge.lap == Enum.Laps.Extra && life > 300)){
 				
-				if (Game_WarpJudge.lap == Enum.Laps.First){
+				if (Game_WarpJudge.lap == Enum.Laps.Normal){
 					roofFC.AddOnceVec( new float[]{ 1, act[3] * 1, 0 } );
 				}else{
 					roofFC.AddOnceVec( new float[]{ 1, act[3] * 2, 0 } );
@@ -208,7 +208,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 			}else{//if Game_WarpJudge.lap == Enum.Laps.First && life <= 200
 					//if Game_WarpJudge.lap == Enum.Laps.Extra && life <= 300
 				
-				if (Game_WarpJudge.lap == Enum.Laps.First){
+				if (Game_WarpJudge.lap == Enum.Laps.Normal){
 					roofFC.AddOnceVec( new float[]{ 1, act[3] * 1.5f, 0 } );
 				}else{
 					roofFC.AddOnceVec( new float[]{ 1, act[3] * 3, 0 } );

@@ -12,7 +12,7 @@ public class Game_EnemyCtrl_SenshasuiA : Game_EnemyCtrl
         case 0:
 			#region 0
 			{
-			if (Game_WarpJudge.lap == Enum.Laps.First){
+			if (Game_WarpJudge.lap == Enum.Laps.Normal){
 				// The Extra lap... any lap other than the first drives faster, 2 instead of 1.5.
 				cvx = hoko * 1.5f;
 			}else{

@@ -120,7 +120,7 @@ public class Game_EnemyCtrl_Shinsharin : Game_EnemyCtrl{
 	enhittype = Enum.EnemyHits.Enemy;
 	athittype = Enum.AttackHits.Guard;
 	// Contact damage is higher on any lap other than the first.
-	if(Game_WarpJudge.lap == Enum.Laps.First){
+	if(Game_WarpJudge.lap == Enum.Laps.Normal){
 	    atpower = 180;
 	}else{
 	    atpower = 240;

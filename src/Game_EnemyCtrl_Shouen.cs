@@ -20,7 +20,7 @@ public class Game_EnemyCtrl_Shouen : Game_EnemyCtrl{
 	    if((int)jump == 0){
 		//主人公追跡
 		hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
-		if(Game_WarpJudge.lap == Enum.Laps.First){
+		if(Game_WarpJudge.lap == Enum.Laps.Normal){
 		    if(hoko == 1){
 			// On the first lap it gains 0.125 px per frame each frame, up to 4, so reversing from
 			// full speed takes 64 frames. On later laps it gains 0.25 per frame up to 5, which is

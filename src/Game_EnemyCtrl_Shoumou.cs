@@ -8,7 +8,7 @@ using System;
 public class Game_EnemyCtrl_Shoumou : Game_EnemyCtrl{
     protected override void Unique(){
 	if(time == 0){
-	    if(Game_WarpJudge.lap == Enum.Laps.First){
+	    if(Game_WarpJudge.lap == Enum.Laps.Normal){
 		// hoko comes from the target side at spawn, so the walker starts moving toward the player.
 		// The speed is 1.25 on the first lap and 1.75 on later laps.
 		cvx = hoko * 1.25f;

@@ -7,7 +7,7 @@ using System;
 public class Game_EnemyCtrl_Shousha : Game_EnemyCtrl{
     protected override void Unique(){
 	if(time == 0){
-	    if(Game_WarpJudge.lap == Enum.Laps.First){
+	    if(Game_WarpJudge.lap == Enum.Laps.Normal){
 		cvx = hoko * 2.0f;
 	    }else{
 		cvx = hoko * 2.5f;
@@ -21,7 +21,7 @@ public class Game_EnemyCtrl_Shousha : Game_EnemyCtrl{
 	if(die == false){
 	    //移動
 	    if((int)jump == 0){
-		if(Game_WarpJudge.lap == Enum.Laps.First){
+		if(Game_WarpJudge.lap == Enum.Laps.Normal){
 		    // When grounded, the speed snaps back to exactly 2.0 or 2.5 after SpHitBG or a
 		    // conveyor has changed it. The direction is kept from the sign of hoko.
 		    if(Mathf.Abs(cvx) != 2.0f){
@@ -36,11 +36,11 @@ public class Game_EnemyCtrl_Shousha : Game_EnemyCtrl{
 		if(time > 0){
 		    // It re-aims every 90 frames on the first lap and every 80 on the Extra lap. Any other
 		    // lap value never re-aims.
-		    if((Game_WarpJudge.lap == Enum.Laps.First && time % 90 == 0) ||
+		    if((Game_WarpJudge.lap == Enum.Laps.Normal && time % 90 == 0) ||
 		       (Game_WarpJudge.lap == Enum.Laps.Extra && time % 80 == 0)) {
 			// At equal x, Sign gives 1, so it turns right.
 			hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
-			if(Game_WarpJudge.lap == Enum.Laps.First){
+			if(Game_WarpJudge.lap == Enum.Laps.Normal){
 			    cvx = hoko * 2.0f;
 			}else{
 			    cvx = hoko * 2.5f;

@@ -1,6 +1,4 @@
 using UnityEngine; //Sprite
-using COMMON_CONSTANT;
-using DeclareLevelInfo;
 
 public class Game_EnemyCtrl_Yousenrin : Game_EnemyCtrl
 {
@@ -10,7 +8,7 @@ public class Game_EnemyCtrl_Yousenrin : Game_EnemyCtrl
         // first move faster.
         if (time == 0)
         {
-            if (Game_WarpJudge.lap == Laps.First)
+            if (Game_WarpJudge.lap == Enum.Laps.Normal)
             {
                 cvx = (float)hoko * 1.25f;
             }

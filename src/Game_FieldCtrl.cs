@@ -88,7 +88,7 @@ public class Game_FieldCtrl : MonoBehaviour
 
 						// Starting adds the first speed once. On rails it goes into cvr and is
 						// then projected onto cvx/cvy along railhoko.
-						if (loopsr == Enum.FieldStraightRails.NotRail)
+						if (loopsr == Enum.FieldStraightRails.Straight)
 						{
 							cvx += firstcvx;
 							cvy += firstcvy;
@@ -309,7 +309,7 @@ public class Game_FieldCtrl : MonoBehaviour
 		//動作前進
 		if (loopgw == Enum.FieldGoWaits.Go)
 		{
-			if (loopsr == Enum.FieldStraightRails.NotRail)
+			if (loopsr == Enum.FieldStraightRails.Straight)
 			{
 				// Each loopvec entry holds (dx, dy) pairs; every pair for the current step is
 				// added to the base speed, so it stays changed until a later step adds the
@@ -651,7 +651,7 @@ public class Game_FieldCtrl : MonoBehaviour
 		loopvec = new List<float[]>(_loopvec);
 		loopcchip = new List<int[]>(_loopcchip);
 
-		if (loopsr == Enum.FieldStraightRails.NotRail)
+		if (loopsr == Enum.FieldStraightRails.Straight)
 		{
 			firstcvx = _cvx;
 			firstcvy = _cvy;
@@ -723,7 +723,7 @@ public class Game_FieldCtrl : MonoBehaviour
 
 		if (loopgw == Enum.FieldGoWaits.Go)
 		{
-			if (loopsr == Enum.FieldStraightRails.NotRail)
+			if (loopsr == Enum.FieldStraightRails.Straight)
 			{
 				cvx += firstcvx;
 				cvy += firstcvy;

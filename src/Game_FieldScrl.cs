@@ -372,7 +372,7 @@ public class Game_FieldScrl : MonoBehaviour {
 	public void BGPosition() {
 		//スクロール座標をUnity用の座標に直し代入
 		float oldscrollx = 0;
-		switch(Game_StageInit.scrtype) {
+		switch(Game_StageInit.scrtypex) {
 			default:
 				oldscrollx = scrollx;
 				break;

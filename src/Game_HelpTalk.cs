@@ -1,5 +1,4 @@
 using UnityEngine;
-using _Enum;
 
 // ゲーム中のボス専用会話クラス
 public class Game_HelpTalk : MonoBehaviour

@@ -113,7 +113,7 @@ public class Game_MyCtrl : MonoBehaviour
     {
 
         //ゲーム前
-        if (Game_WarpJudge.gameflag == Enum.GameFlags.Before)
+        if (Game_WarpJudge.gameflag == Enum.GameFlags.Load)
         {
             //無効
             if (!GetEnabled(false))

@@ -181,9 +181,9 @@ public class Game_WarpJudge : MonoBehaviour
 					// has cleared, and the partner has a spare life (more than 1), which moves
 					// across: e.g. 3 and 0 become 2 and 1.
 					if(pllive[(i+1)%2] && !pllive[i]
-						&& myMC[(i+1)%2].GetDie() == Enum.Die.Non
-						&& myMC[0].GetClear() == Enum.Clear.Clear_N
-						&& myMC[1].GetClear() == Enum.Clear.Clear_N
+						&& myMC[(i+1)%2].GetDie() == Enum.MyDies.Live
+						&& myMC[0].GetClear() == Enum.MyClears.NotClear
+						&& myMC[1].GetClear() == Enum.MyClears.NotClear
 						&& plzanki[(i+1)%2] > 1
 						)
 					{

@@ -1,0 +1,5 @@
+// The start's scene builders for the story scenes: demo and staff.
+public static partial class Scenes
+{
+    static void RegisterStory() { }
+}
