@@ -70,17 +70,17 @@ public static partial class Scenes
     {
         GameObject go = Obj("SoundManager");
         SoundManager sm = go.AddComponent<SoundManager>();
-        sm.bgmtrack = Clips(typeof(global::Enum.BGM));
-        sm.setrack = Clips(typeof(global::Enum.SE));
+        // The sound test reaches BGM 0..13 and SE 0..66.
+        sm.bgmtrack = Clips(typeof(global::Enum.BGM), 14);
+        sm.setrack = Clips(typeof(global::Enum.SE), 67);
         sm.bgmloopf = new bool[sm.bgmtrack.Length];
         for (int i = 0; i < sm.bgmloopf.Length; i++) sm.bgmloopf[i] = true;
         sm.bgmSource = new[] { go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>() };
         sm.seSource = go.AddComponent<AudioSource>();
         return go;
     }
-    static AudioClip[] Clips(Type e)
+    static AudioClip[] Clips(Type e, int n)
     {
-        int n = 0;
         foreach (object v in System.Enum.GetValues(e)) n = Math.Max(n, Convert.ToInt32(v) + 1);
         AudioClip[] clips = new AudioClip[n];
         for (int i = 0; i < n; i++) clips[i] = new AudioClip { name = System.Enum.GetName(e, i) ?? e.Name + "_" + i };

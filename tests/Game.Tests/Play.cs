@@ -17,6 +17,14 @@ public class Play
 
     public static Play Run(string input, params string[] args) { return new Play().Go(input, null, args); }
 
+    // Runs with a prefs file that already holds these "KEY\tVALUE" lines.
+    public static Play RunWithPrefs(string prefs, string input, params string[] args)
+    {
+        string f = Path.GetTempFileName();
+        File.WriteAllText(f, prefs);
+        return new Play().Go(input, f, args);
+    }
+
     // Runs again with the same prefs file (the next run of the program).
     public Play Again(string input, params string[] args) { return new Play().Go(input, Prefs, args); }
 
