@@ -1,0 +1,117 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+// The game scene on stage 0 (a 40x15 room: floor, an enemy, a key carrier further right, a door needing one key).
+public class GameTests
+{
+    static Play Act(string input, int frames, params string[] more)
+    {
+        string[] a = { "--scene", "debug", "--set", "debugSelect=Action", "--frames", frames.ToString() };
+        return Play.Run(input, a.Concat(more).ToArray());
+    }
+    static string[] Dumps(params int[] f) { return f.SelectMany(x => new[] { "--dump", x.ToString() }).ToArray(); }
+    // x or y (world units) of an object in the dump of a frame.
+    static float Pos(Play p, int frame, string path, int axis)
+    {
+        string h = frame + " dump " + path + " (", l = p.Lines.Single(x => x.StartsWith(h)).Substring(h.Length);
+        string[] v = l.Substring(0, l.IndexOf(')')).Split(',');
+        return float.Parse(v[axis], CultureInfo.InvariantCulture);
+    }
+    static bool Shown(Play p, int frame, string path) { return p.Lines.Any(x => x.StartsWith(frame + " dump " + path + " (")); }
+    const string My = "ScrollParent/My_1P";
+
+    // The fight that clears stage 0: four jabs for the enemy, walk on, four for the key carrier, pick up the key, Up at the door.
+    static string Clear()
+    {
+        string s = string.Join("\n", Enumerable.Range(0, 10).Select(i => (40 + i * 10) + " X")) + "\n140-260 RightArrow\n";
+        s += string.Join("\n", Enumerable.Range(0, 24).Select(i => (265 + i * 10) + " X"));
+        return s + "\n500-635 RightArrow\n645 UpArrow\n";
+    }
+
+    [Fact]
+    public void Enter_PlayerStandsOnTheFloorWithTheHudAndTheAreaTune()
+    {
+        Play p = Act(null, 60, Dumps(2, 59));
+        p.NoErrors();
+        Assert.Equal(1, p.Frame("scene game"));
+        Assert.Equal(2, p.Frame("BGM O_TJ_ralvedor 0.5"));
+        Assert.Equal(-0.88f, Pos(p, 2, My, 1));
+        Assert.Equal(-0.88f, Pos(p, 59, My, 1));
+        Assert.Contains(p.Lines, l => l.StartsWith("59 dump UI_0/Life/L ") && l.EndsWith("sprite=mylife_0"));
+        Assert.Contains(p.Lines, l => l.StartsWith("59 dump UI_1/Zanki ") && l.EndsWith("sprite=myzanki_0"));
+        Assert.Contains(p.Lines, l => l.StartsWith("59 dump UI_4/Key_0 ") && l.EndsWith("sprite=key_0"));
+        Assert.False(Shown(p, 59, "UI_2"));
+        Assert.Equal(720, ((int[])p.Static("Game_WarpJudge", "pllife"))[0]);
+        Assert.Equal(1, p.Static("Game_WarpJudge", "misskey"));
+        Assert.Equal("Play", p.Static("Game_WarpJudge", "gameflag").ToString());
+    }
+
+    [Fact]
+    public void Move_WalkTurnCrouchRunAndJumpHigherWhileHeld()
+    {
+        Play p = Act("40 C\n70-75 LeftArrow\n80 X\n90-100 DownArrow\n110-112 RightArrow\n116-130 RightArrow\n", 132, Dumps(50, 69, 76, 82, 131));
+        p.NoErrors();
+        Assert.Equal(41, p.Frame("SE Pl_Jump 0.75"));
+        Assert.True(Pos(p, 76, My, 0) < Pos(p, 69, My, 0));
+        // Facing follows: after walking left the jab comes out on the left.
+        Assert.True(Pos(p, 82, "ScrollParent/EnemyParent/En_080(Clone)", 0) < Pos(p, 82, My, 0));
+        Assert.Equal(91, p.Frame("SE Pl_Sit 0.75"));
+        Assert.Equal(117, p.Frame("SE Pl_Dash 0.75"));
+        Assert.True(Pos(p, 131, My, 0) > Pos(p, 82, My, 0));
+        Play held = Act("40-70 C\n", 51, Dumps(50));
+        Assert.True(Pos(held, 50, My, 1) > Pos(p, 50, My, 1) + 0.2f);
+    }
+
+    [Fact]
+    public void Attack_PunchesKicksAndWaveWithTheirHitboxes()
+    {
+        Play p = Act("40 X\n60 RightArrow X\n80-82 LeftArrow\n85-90 LeftArrow\n88 X\n135-165 X\n", 170, Dumps(42, 92));
+        p.NoErrors();
+        Assert.Equal(new[] { 41, 61, 86, 89, 167 }, new[] { "Pl_Jab", "Pl_Straight", "Pl_Dash", "Pl_Hook", "Pl_Wave" }.Select(s => p.Frame("SE " + s + " 0.75")));
+        Assert.True(Shown(p, 42, "ScrollParent/EnemyParent/En_080(Clone)"));   // Pe_Jab
+        Assert.True(Shown(p, 92, "ScrollParent/EnemyParent/En_082(Clone)"));   // Pe_Hook
+        Assert.Equal(41, Act("40 Z\n", 45).Frame("SE Pl_Kick_Short 0.75"));
+        Assert.Equal(47, Act("40 C\n46 Z\n", 50).Frame("SE Pl_Kick_Long 0.75"));
+    }
+
+    [Fact]
+    public void Enemies_SpawnAsTheViewReachesThemHurtDieAndComeBack()
+    {
+        string jab = string.Join("\n", Enumerable.Range(0, 10).Select(i => (40 + i * 10) + " X"));
+        Play p = Act(jab + "\n140-380 RightArrow\n440-600 LeftArrow\n", 480, Dumps(30, 200, 260, 430, 476));
+        p.NoErrors();
+        const string En = "ScrollParent/EnemyParent/En_000(Clone)";
+        // The enemy in view is out at once; the key carrier further right waits until the view reaches it.
+        Assert.Single(p.Lines, l => l.StartsWith("30 dump " + En + " ("));
+        Assert.Equal(129, p.Frame("SE En_Lost 0.75"));
+        Assert.Equal(4, p.Lines.Count(l => l.EndsWith("SE En_Damage_Jab 0.75")));
+        Assert.False(Shown(p, 200, En));
+        Assert.True(Shown(p, 260, En));
+        // Both gone by 430 (the carrier walked off screen); the beaten one is back when the view returns to it after its wait.
+        Assert.False(Shown(p, 430, En));
+        Assert.InRange((Pos(p, 476, En, 0) - Pos(p, 476, "ScrollParent", 0)) * 100, 240, 270);
+        // Contact hurts: life down once, then the invincible frames.
+        Play hurt = Act(null, 200);
+        Assert.Single(hurt.Lines, l => l.EndsWith("SE Pl_Damage 0.75"));
+        Assert.Equal(600, ((int[])hurt.Static("Game_WarpJudge", "pllife"))[0]);
+    }
+
+    [Fact]
+    public void KeyAndDoor_TheCarrierDropsTheKeyTheDoorOpensAndClearingSavesStage1()
+    {
+        Play p = Act(Clear(), 720);
+        p.NoErrors();
+        Assert.Equal(529, p.Frame("SE Pl_Key 0.75"));
+        Assert.Equal(529, p.Frame("SE Pl_KeyComplete 0.75"));
+        Assert.Equal(646, p.Frame("SE Pl_DoorOpen 0.75"));
+        int scene = p.Lines.FindIndex(l => l.EndsWith(" scene game") && !l.StartsWith("1 "));
+        Assert.True(scene > 0 && p.Lines[scene - 1].EndsWith("PlayerPrefs.Save"));
+        Assert.Equal("BGM O_Title 0.5", p.Lines[scene + 1].Substring(p.Lines[scene + 1].IndexOf(' ') + 1));
+        Assert.Equal(1, p.Static("Game_WarpJudge", "stage"));
+        Assert.Equal("1", p.SavedPrefs()["F1_Stage"]);
+        // Without the key the door stays shut: Up there does nothing.
+        Play shut = Act("40-200 RightArrow\n400-420 RightArrow\n430 UpArrow\n", 500);
+        Assert.False(shut.Has("Pl_DoorOpen"));
+    }
+}
