@@ -114,4 +114,85 @@ public class GameTests
         Play shut = Act("40-200 RightArrow\n400-420 RightArrow\n430 UpArrow\n", 500);
         Assert.False(shut.Has("Pl_DoorOpen"));
     }
+
+    [Fact]
+    public void Death_LifeZeroOrAFallCostsALifeAndTheLastOneLoadsOver()
+    {
+        Play p = Act(null, 300, "--set", "lLife=100", "--dump", "299");
+        p.NoErrors();
+        Assert.Equal(163, p.Frame("SE Pl_Damage 0.75"));
+        Assert.Equal(198, p.Frame("SE Pl_Lost 0.75"));
+        Assert.Equal(2, ((int[])p.Static("Game_WarpJudge", "plzanki"))[0]);
+        Assert.Equal(720, ((int[])p.Static("Game_WarpJudge", "pllife"))[0]);
+        Assert.Contains("299 dump " + My + " (0, 0, 0)", p.Lines);   // comeback flight from the screen centre
+        Play fall = Act("40-44 RightArrow\n50-400 RightArrow\n", 330, Dumps(300));
+        Assert.True(Pos(fall, 300, My, 1) < -0.88f);
+        Assert.Equal(301, fall.Frame("SE Pl_Lost 0.75"));
+        Assert.Equal(2, ((int[])fall.Static("Game_WarpJudge", "plzanki"))[0]);
+        Play over = Act(null, 380, "--set", "lLife=100", "--set", "lZanki=1");
+        Assert.Equal(163, over.Frame("BGM stop O_TJ_ralvedor"));
+        Assert.Equal(372, over.Frame("scene over"));
+    }
+
+    [Fact]
+    public void Pause_The1PKeyFreezesAndShowsThePauseSpriteFiveJumpsLeaveStageSelectPlay()
+    {
+        Play p = Act("60 Return\n70 KeypadEnter\n110 Return\n", 126, Dumps(59, 61, 100, 111, 125));
+        p.NoErrors();
+        const string En = "ScrollParent/EnemyParent/En_000(Clone)";
+        Assert.Equal(new[] { 61, 111 }, p.Lines.Where(l => l.EndsWith("SE Sy_Pause 0.75")).Select(l => int.Parse(l.Split(' ')[0])));
+        Assert.Contains(p.Lines, l => l.StartsWith("61 dump Pause ") && l.EndsWith("sprite=pause"));
+        Assert.Contains("59 dump Pause (0, 0, 0)", p.Lines);
+        Assert.Contains("111 dump Pause (0, 0, 0)", p.Lines);
+        Assert.Equal(Pos(p, 61, En, 0), Pos(p, 100, En, 0));
+        Assert.NotEqual(Pos(p, 111, En, 0), Pos(p, 125, En, 0));
+        string jumps = "60 Return\n70 C\n75 C\n80 C\n85 C\n90 C\n";
+        Play esc = Act(jumps, 125, "--set", "stageSelect=true");
+        Assert.Equal(91, esc.Frame("SE Sy_Cancel 0.75"));
+        Assert.Equal(120, esc.Frame("scene map"));
+        Assert.False(Act(jumps, 125).Has("scene map"));
+    }
+
+    [Fact]
+    public void Pad_StickAndButtonsDriveThePlayer()
+    {
+        Play p = Act("40-60 axis X_1P 1\n70 Joystick1Button3\n100-110 axis Y_1P -1\n120 Joystick1Button2\n140 Joystick1Button8\n", 145, Dumps(39, 61));
+        p.NoErrors();
+        Assert.True(Pos(p, 61, My, 0) > Pos(p, 39, My, 0));
+        Assert.Equal(new[] { 71, 101, 121, 141 }, new[] { "Pl_Jump", "Pl_Sit", "Pl_Jab", "Sy_Pause" }.Select(s => p.Frame("SE " + s + " 0.75")));
+    }
+
+    [Fact]
+    public void TwoPlayers_2PJoinsMovesOnItsOwnKeysAndADeadPlayerTakesAPartnersLife()
+    {
+        Play p = Act("60 Keypad3\n100-130 Keypad4\n", 132, Dumps(59, 62, 100, 131));
+        p.NoErrors();
+        Assert.Equal("Double", p.Static("Game_WarpJudge", "playercnt").ToString());
+        Assert.False(Shown(p, 59, "UI_2"));
+        Assert.True(Shown(p, 62, "UI_2"));
+        Assert.Contains("62 dump ScrollParent/My_2P (0, 0, 0)", p.Lines);
+        Assert.True(Pos(p, 131, "ScrollParent/My_2P", 0) < Pos(p, 100, "ScrollParent/My_2P", 0));
+        Assert.Equal(Pos(p, 100, My, 0), Pos(p, 131, My, 0));
+        // 1P dies with no lives left while 2P has three: no miss, and a jump press brings 1P back with one of 2P's.
+        Play r = Act("400 C\n", 410, "--set", "player=Double", "--set", "lZanki=1", "--set", "lLife=100", "--dump", "405");
+        r.NoErrors();
+        Assert.False(r.Has("BGM stop"));
+        Assert.Contains("405 dump " + My + " (0, 0, 0)", r.Lines);
+        Assert.Equal(new[] { 1, 2 }, (int[])r.Static("Game_WarpJudge", "plzanki"));
+        Assert.True(((bool[])r.Static("Game_WarpJudge", "pllive"))[0]);
+    }
+
+    [Fact]
+    public void Field_ChipsOffScreenOrEmptyAreHiddenAndFollowTheView()
+    {
+        const string F = "ScrollParent/FieldParent/Field(Clone)/Chip_";
+        Play p = Act("40-44 RightArrow\n50-180 RightArrow\n", 182, Dumps(39, 181));
+        p.NoErrors();
+        Assert.True(Shown(p, 39, F + "1_1"));
+        Assert.False(Shown(p, 39, F + "40_1"));   // off screen
+        Assert.False(Shown(p, 39, F + "3_2"));    // empty cell
+        Assert.True(Shown(p, 181, F + "40_1"));
+        Assert.False(Shown(p, 181, F + "1_1"));
+        Assert.Contains(p.Lines, l => l.StartsWith("181 dump " + F + "36_5 ") && l.EndsWith("sprite=chip0_2_9"));   // the door's top
+    }
 }
