@@ -42,7 +42,6 @@ public class BGParent : MonoBehaviour
             }
         }
         OfsBG(ofs);
-        CullingBG();
     }
 
     //マスのチップと色を変えます（範囲外は無視）

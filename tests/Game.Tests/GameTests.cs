@@ -180,6 +180,10 @@ public class GameTests
         Assert.Contains("405 dump " + My + " (0, 0, 0)", r.Lines);
         Assert.Equal(new[] { 1, 2 }, (int[])r.Static("Game_WarpJudge", "plzanki"));
         Assert.True(((bool[])r.Static("Game_WarpJudge", "pllive"))[0]);
+        // A partner down to its last life has none to give.
+        Play none = Act("400 C\n", 410, "--set", "player=Double", "--set", "lZanki=1", "--set", "lLife=100", "--set", "rZanki=1");
+        Assert.False(((bool[])none.Static("Game_WarpJudge", "pllive"))[0]);
+        Assert.Equal(new[] { 0, 1 }, (int[])none.Static("Game_WarpJudge", "plzanki"));
     }
 
     [Fact]
