@@ -81,4 +81,17 @@ public class BootTests
         Play title = Play.Run(null, "--scene", "debug", "--frames", "3", "--set", "debugSelect=Title");
         Assert.Equal(1, title.Frame("scene intro"));
     }
+
+    [Fact]
+    public void SavedData_TheVolumesSavedInOneRunAreThereInTheNext()
+    {
+        // Title → Option → 音量調整: music down one, effects up one, Back saves.
+        string keys = "300 Space\n360 Return\n370 UpArrow\n380 Return\n390 DownArrow\n400 Return\n410 LeftArrow\n420 DownArrow\n430 RightArrow\n440 Escape\n";
+        Play p = Play.Run(keys, "--frames", "450");
+        Assert.True(p.Has("PlayerPrefs.Save"));
+        Play next = p.Again("300 Space\n", "--frames", "350");
+        Assert.Equal(1, next.Frame("BGM O_TJ_ralvedor 0.45"));
+        Assert.Equal(241, next.Frame("BGM O_Title 0.45"));
+        Assert.Equal(11, next.Static("Title_ButtonCtrl", "sevol"));
+    }
 }
