@@ -45,6 +45,11 @@ public class GameTests
         Assert.Equal(720, ((int[])p.Static("Game_WarpJudge", "pllife"))[0]);
         Assert.Equal(1, p.Static("Game_WarpJudge", "misskey"));
         Assert.Equal("Play", p.Static("Game_WarpJudge", "gameflag").ToString());
+        // A new game from the title (1 player, file 1) comes to the same place.
+        Play t = Play.Run("300 Space\n360 Return\n370 Return\n380 Return\n", "--frames", "560", "--dump", "560");
+        t.NoErrors();
+        Assert.Contains(t.Frame("scene game") + 1 + " BGM O_TJ_ralvedor 0.5", t.Lines);
+        Assert.Equal(-0.88f, Pos(t, 560, My, 1));
     }
 
     [Fact]
