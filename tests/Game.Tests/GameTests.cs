@@ -2,7 +2,8 @@ using System.Globalization;
 using System.Linq;
 using Xunit;
 
-// The game scene on stage 0 (a 40x15 room: floor, an enemy, a key carrier further right, a door needing one key).
+// The game scene on stage 0 (a 60x15 room: floor with a pit, an enemy, a key carrier further right, a door needing one key)
+// and stage 1 (the same room, no key needed, a block coming down on the start point).
 public class GameTests
 {
     static Play Act(string input, int frames, params string[] more)
@@ -134,6 +135,10 @@ public class GameTests
         Assert.True(Pos(fall, 300, My, 1) < -0.88f);
         Assert.Equal(301, fall.Frame("SE Pl_Lost 0.75"));
         Assert.Equal(2, ((int[])fall.Static("Game_WarpJudge", "plzanki"))[0]);
+        // Stage 1 has a block coming down on the start point: crushed with full life.
+        Play crush = Act(null, 190, "--set", "actionStage=2");
+        Assert.Equal(new[] { 100, 135 }, new[] { "Pl_Damage", "Pl_Lost" }.Select(s => crush.Frame("SE " + s + " 0.75")));
+        Assert.Equal(2, ((int[])crush.Static("Game_WarpJudge", "plzanki"))[0]);
         Play over = Act(null, 380, "--set", "lLife=100", "--set", "lZanki=1");
         Assert.Equal(163, over.Frame("BGM stop O_TJ_ralvedor"));
         Assert.Equal(372, over.Frame("scene over"));
