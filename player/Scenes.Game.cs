@@ -23,7 +23,9 @@ public static partial class Scenes
         foreach (string a in new[] { "X_1P", "Y_1P", "X_2P", "Y_2P" }) Input.DefineAxis(a);
         Camera();
         // Input is read first each frame, so every script sees this frame's buttons.
-        With<Game_GetButton>(Obj("GetButton")).ckLM = new LayerMask[8];
+        Game_GetButton gb = With<Game_GetButton>(Obj("GetButton"));
+        gb.ckLM = new LayerMask[8];
+        if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) TouchButtons(gb);
 
         GameObject scroll = Obj("ScrollParent");
         GameObject field = Obj("FieldParent", scroll), enemy = Obj("EnemyParent", scroll);
@@ -60,6 +62,21 @@ public static partial class Scenes
         pause.sortingOrder = 900;
         With<Game_PauseDraw>(pause.gameObject);
         Fade();
+    }
+
+    // Phone play: the eight 1P touch buttons (up, down, left, right, jump, punch, kick, pause), each a
+    // collider on its own layer (8..15), and the masks that pick them.
+    static readonly int[,] touchPos = { { 40, 70 }, { 40, 20 }, { 15, 45 }, { 65, 45 }, { 370, 30 }, { 330, 30 }, { 290, 30 }, { 370, 210 } };
+    static void TouchButtons(Game_GetButton gb)
+    {
+        GameObject parent = Obj("Control");
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject b = Obj("Control_" + i, parent, (touchPos[i, 0] - 200) / 100f, (touchPos[i, 1] - 120) / 100f);
+            b.layer = 8 + i;
+            With<BoxCollider2D>(b).size = new Vector2(0.24f, 0.24f);
+            gb.ckLM[i] = 1 << b.layer;
+        }
     }
 
     // A player: root collider in units (scale 0.01), the Sprite and the LiftCol it rides with.

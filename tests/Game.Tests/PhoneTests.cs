@@ -21,4 +21,22 @@ public class PhoneTests
         Assert.Equal(new[] { "１人でプレイ", "オプション" }, Rows(p, 405));
         Assert.Equal(new[] { "音量調整", "サウンドテスト" }, Rows(p, 430));
     }
+
+    [Fact]
+    public void Game_TouchButtonsDrivePlayerOneAndALiftedFingerReleases()
+    {
+        // Right held 10..40, then jump, punch and pause tapped.
+        Play p = Play.Run("10-40 touch 65 45\n60 touch 370 30\n80 touch 330 30\n100 touch 370 210\n", "--platform", "Android",
+            "--scene", "debug", "--set", "debugSelect=Action", "--frames", "125", "--dump", "10", "--dump", "41", "--dump", "55", "--dump", "125");
+        p.NoErrors();
+        string x10 = Dump(p, 10, "ScrollParent/My_1P"), x41 = Dump(p, 41, "ScrollParent/My_1P");
+        Assert.NotEqual(x10, x41);
+        Assert.Equal(x41, Dump(p, 55, "ScrollParent/My_1P"));
+        Assert.Equal(61, p.Frame("SE Pl_Jump 0.75"));
+        Assert.Equal(81, p.Frame("SE Pl_Jab 0.75"));
+        Assert.Equal(101, p.Frame("SE Sy_Pause 0.75"));
+        Assert.EndsWith("sprite=pause", Dump(p, 125, "Pause"));
+    }
+
+    static string Dump(Play p, int frame, string path) { return p.Lines.Single(l => l.StartsWith(frame + " dump " + path + " (")).Substring(frame.ToString().Length); }
 }
