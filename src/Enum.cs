@@ -34,7 +34,7 @@ public static class Enum {
 
 	// Indexes SoundManager.bgmtrack; the sound test plays tracks 0..13 by number.
 	// The other tracks are named only in the stage CSV files.
-	public enum BGM { None = -1, O_TJ_ralvedor = 0, O_Title = 1, O_Ending = 2, O_Staff = 3 }
+	public enum BGM { None = -1, O_TJ_ralvedor = 0, O_Title = 1, O_Ending = 2, O_Staff = 3, O_Stage = 4, O_Boss = 5 }
 	// Indexes SoundManager.setrack (below 200); the sound test plays 0..66.
 	public enum SE {
 		None = -1,
@@ -54,7 +54,8 @@ public static class Enum {
 	// Index of Game_StageInit.bgChr.
 	public enum BackGraphics { Entrance = 0, Out_Hor = 1, DarkGray_Hor = 2, DarkGray_BossA = 3, DarkGray_BossB = 4, LightBrown_Boss = 5, DarkBrown_BossB = 6 }
 	// Tileset number passed to BGParent.ChangeScr.
-	public enum FieldPalletes { Entrance = 0, Mech = 1, Out = 2 }
+	// Light has no branch of its own, so it takes the shared tile table (rails, conveyors).
+	public enum FieldPalletes { Entrance = 0, Mech = 1, Out = 2, Light = 3 }
 	// 0 is the default from a failed CSV parse.
 	public enum ScrollTypeX { Free = 0, ManualRight = 1, ManualLeft = 2, AutoRight = 3, AutoLeft = 4 }
 	public enum ScrollTypeY { Free = 0, ManualUp = 1, ManualDown = 2, AutoUp = 3, AutoDown = 4 }
