@@ -68,4 +68,110 @@ public class StageTests
         Dictionary<string, string> f = p.SavedPrefs();
         Assert.Equal(new[] { "0", "0", "1" }, new[] { f["F1_Lap"], f["F1_Stage"], f["F1_StageSelectFlag"] });
     }
+
+    // Each boss (extra lap, no talks) moves, attacks and hurts the player; jabs beat the walkers of stage 3.
+    [Fact]
+    public void Enemies_MoveAttackHurtAndCanBeBeaten()
+    {
+        foreach (var b in new Dictionary<int, int> { { 2, 51 }, { 4, 52 }, { 6, 53 }, { 8, 54 }, { 10, 55 }, { 11, 50 }, { 13, 56 }, { 14, 57 },
+            { 15, 58 }, { 17, 59 }, { 19, 60 }, { 20, 61 }, { 21, 62 }, { 22, 50 } })
+        {
+            Play p = Act(b.Key, "Extra", null, 600, Dumps(3, 599));
+            p.NoErrors();
+            string boss = "ScrollParent/EnemyParent/En_0" + b.Value + "(Clone)";
+            Assert.True(Pos(p, 3, boss, 0) != Pos(p, 599, boss, 0) || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
+            Assert.True(p.Lines.Any(l => l.Contains(" SE En_") || l.Contains(" SE At_")), "boss " + b.Value + " attacks");
+            Assert.True(p.Has("SE Pl_Damage"), "boss " + b.Value + " hurts");
+        }
+        string jabs = string.Join("\n", Enumerable.Range(0, 80).Select(i => (35 + i * 6) + " X"));
+        Play w = Act(3, "Normal", jabs, 520);
+        Assert.True(w.Lines.Count(l => l.EndsWith(" SE En_Lost 0.75")) >= 2);
+    }
+
+    // The first frames of a boss on the normal lap open its talk: the game holds still, a key advances once the line is out.
+    [Fact]
+    public void BossTalk_HoldsTheGameUntilKeysAndShowsOnce()
+    {
+        Play p = Act(2, "Normal", "100 Space\n200 Space\n", 300, Dumps(33, 90, 150, 299));
+        p.NoErrors();
+        string boss = "ScrollParent/EnemyParent/En_051(Clone)", lines = "dump Talk_Parent/Talk_Lines";
+        Assert.Equal(Pos(p, 33, boss, 0), Pos(p, 150, boss, 0));
+        Assert.NotEqual(p.Lines.First(l => l.StartsWith("90 " + lines)), p.Lines.First(l => l.StartsWith("150 " + lines)).Replace("150 ", "90 "));
+        Assert.NotEqual(Pos(p, 150, boss, 0), Pos(p, 299, boss, 0));
+        bool[] seen = (bool[])p.Static("Game_HelpTalk", "endtalkflag");
+        Assert.True(seen[4] && seen[5] && !seen[6]);
+        Assert.False((bool)p.Static("Game_WarpJudge", "talkflag"));
+        // Stage 23: the start talk, then the warp to area 1 plays the Kureha demo and comes back to her room.
+        string k = "100 Space\n110-260 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 80).Select(i => (300 + i * 20) + " Space"));
+        Play q = Act(23, "Normal", k, 1000, Dumps(60, 999));
+        q.NoErrors();
+        Assert.True(((bool[])q.Static("Game_HelpTalk", "endtalkflag"))[43]);
+        Assert.True(q.Frame("scene demo") < q.Lines.FindLastIndex(l => l.EndsWith(" scene game")) + q.Frame("scene demo"));
+        Assert.Equal(1, q.Static("Game_WarpJudge", "area"));
+        Assert.Contains(q.Lines, l => l.StartsWith("999 dump ScrollParent/EnemyParent/En_063(Clone) ("));
+    }
+
+    // Stage 12: the warp point fades out and brings the player to the destination row of area 1 (an Out door), and back.
+    [Fact]
+    public void Warp_GoesToTheOtherAreaAndBack()
+    {
+        Play p = Act(12, "Normal", "35-110 RightArrow\n170-260 RightArrow\n", 300, Dumps(100, 140, 299));
+        p.NoErrors();
+        Assert.Equal(new[] { -1.44f, 1.28f }, new[] { Pos(p, 140, My, 0), Pos(p, 299, My, 0) });
+        Assert.Contains(p.Lines, l => l.StartsWith("140 dump DistG ") && l.EndsWith("distg_2"));
+        Assert.Contains(p.Lines, l => l.StartsWith("140 dump ScrollParent/EnemyParent/En_013(Clone) ("));
+        Assert.Equal(0, p.Static("Game_WarpJudge", "area"));
+    }
+
+    // Stage 5: Hiyou come in at the side edges every 60 frames, at most 2 alive; Buen from the bottom edge, at most 1.
+    [Fact]
+    public void Reinforcements_ComeAtTheirEdgesAndKeepTheirLimit()
+    {
+        int[] f = Enumerable.Range(6, 95).Select(i => i * 5).ToArray();
+        Play p = Act(5, "Normal", null, 480, Dumps(f));
+        p.NoErrors();
+        Assert.True(f.Max(x => Count(p, x, 10)) == 2 && f.All(x => Count(p, x, 10) <= 2));
+        Assert.True(f.Max(x => Count(p, x, 11)) == 1);
+        int first = f.First(x => Count(p, x, 10) > 0), firstb = f.First(x => Count(p, x, 11) > 0);
+        Assert.True(System.Math.Abs(Pos(p, first, "ScrollParent/EnemyParent/En_010(Clone)", 0)) > 2f);
+        Assert.True(Pos(p, firstb, "ScrollParent/EnemyParent/En_011(Clone)", 1) < -1.3f);
+    }
+
+    // Stage 9: the go field runs right and back and opens its middle cell for a while, the rail field turns at its rail chips,
+    // the wait field waits. Terrain: spikes (stage 7) hurt on landing and the one-way floor above lets a jump through and holds;
+    // the conveyor (stage 5) pushes; the slow floor (stage 18) slows a walk.
+    [Fact]
+    public void MovingFieldsAndTerrain()
+    {
+        Play p = Act(9, "Normal", null, 601, Dumps(31, 90, 150, 240, 400, 600));
+        p.NoErrors();
+        float[] Xs(int fr) { return p.Lines.Where(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone) (")).Select(l => float.Parse(l.Split('(', ',')[2].Substring(0), CultureInfo.InvariantCulture)).ToArray(); }
+        Assert.Equal(Xs(31)[1], Xs(600)[1]);
+        Assert.True(Xs(90)[2] > Xs(31)[2] && Xs(150)[2] < Xs(90)[2]);
+        Assert.True(Xs(240)[3] > Xs(31)[3] && Xs(400)[3] < Xs(240)[3] && Xs(600)[3] > Xs(400)[3]);
+        int Chips(int fr) { return p.Lines.Count(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone)/Chip_2_1 ")); }
+        Assert.Equal(new[] { 3, 4 }, new[] { Chips(90), Chips(150) });
+        Play t = Act(7, "Normal", "60-75 C\n", 120, Dumps(55, 119));
+        Assert.Equal(34, t.Frame("SE Pl_Damage 0.75"));
+        Assert.True(Pos(t, 119, My, 1) > Pos(t, 55, My, 1) + 0.2f);
+        Play c = Act(5, "Normal", null, 60, Dumps(32, 59));
+        Assert.True(Pos(c, 59, My, 0) > Pos(c, 32, My, 0) + 0.1f);
+        float Walk(int s) { Play w = Act(s, "Normal", "35-55 RightArrow\n", 57, Dumps(34, 56)); return Pos(w, 56, My, 0) - Pos(w, 34, My, 0); }
+        Assert.True(Walk(18) * 3 < Walk(3));
+    }
+
+    // Stage 3: LifeS and LifeL restore life, the Dougi adds a life; stage 16: the key trap's vanishing key bursts and hurts when not taken.
+    [Fact]
+    public void Items_RestoreLifeAddALifeAndTheVanishKeyHurts()
+    {
+        Play p = Act(3, "Normal", "35-70 RightArrow\n", 66, "--set", "lLife=300");
+        p.NoErrors();
+        Assert.Equal(3, p.Lines.Count(l => l.EndsWith(" SE Pl_Item 0.75")));
+        Assert.Equal(600, ((int[])p.Static("Game_WarpJudge", "pllife"))[0]);
+        Assert.Equal(4, ((int[])p.Static("Game_WarpJudge", "plzanki"))[0]);
+        Play k = Act(16, "Normal", null, 420, Dumps(170, 390, 410));
+        k.NoErrors();
+        Assert.True(Count(k, 170, 74) == 1 && Count(k, 390, 74) == 1 && Count(k, 410, 147) >= 1);
+        Assert.Equal(480, ((int[])k.Static("Game_WarpJudge", "pllife"))[0]);
+    }
 }
