@@ -137,16 +137,16 @@ public class StageTests
         Assert.True(Pos(p, firstb, "ScrollParent/EnemyParent/En_011(Clone)", 1) < -1.3f);
     }
 
-    // Stage 9: the go field runs right and back and opens its middle cell for a while, the rail field turns at its rail chips,
-    // the wait field waits. Terrain: spikes (stage 7) hurt on landing and the one-way floor above lets a jump through and holds;
+    // Stage 9: the wait field starts when the player stands on it and carries him up, the go field runs right and back and
+    // opens its middle cell for a while, the rail field turns at its rail chips. Terrain: spikes (stage 7) hurt on landing and the one-way floor above lets a jump through and holds;
     // the conveyor (stage 5) pushes; the slow floor (stage 18) slows a walk.
     [Fact]
     public void MovingFieldsAndTerrain()
     {
-        Play p = Act(9, "Normal", null, 601, Dumps(31, 90, 150, 240, 400, 600));
+        Play p = Act(9, "Normal", null, 601, Dumps(31, 80, 90, 150, 240, 400, 600));
         p.NoErrors();
         float[] Xs(int fr) { return p.Lines.Where(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone) (")).Select(l => float.Parse(l.Split('(', ',')[2].Substring(0), CultureInfo.InvariantCulture)).ToArray(); }
-        Assert.Equal(Xs(31)[1], Xs(600)[1]);
+        Assert.True(Pos(p, 80, My, 1) > Pos(p, 31, My, 1) + 0.3f);
         Assert.True(Xs(90)[2] > Xs(31)[2] && Xs(150)[2] < Xs(90)[2]);
         Assert.True(Xs(240)[3] > Xs(31)[3] && Xs(400)[3] < Xs(240)[3] && Xs(600)[3] > Xs(400)[3]);
         int Chips(int fr) { return p.Lines.Count(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone)/Chip_2_1 ")); }
