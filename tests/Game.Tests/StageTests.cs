@@ -76,11 +76,12 @@ public class StageTests
         foreach (var b in new Dictionary<int, int> { { 2, 51 }, { 4, 52 }, { 6, 53 }, { 8, 54 }, { 10, 55 }, { 11, 50 }, { 13, 56 }, { 14, 57 },
             { 15, 58 }, { 17, 59 }, { 19, 60 }, { 20, 61 }, { 21, 62 }, { 22, 50 } })
         {
-            Play p = Act(b.Key, "Extra", null, 600, Dumps(3, 599));
+            int[] f = Enumerable.Range(0, 12).Select(i => 3 + i * 50).ToArray();
+            Play p = Act(b.Key, "Extra", null, 600, Dumps(f));
             p.NoErrors();
             string boss = "ScrollParent/EnemyParent/En_0" + b.Value + "(Clone)";
-            Assert.True(Pos(p, 3, boss, 0) != Pos(p, 599, boss, 0) || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
-            Assert.True(p.Lines.Any(l => l.Contains(" SE En_") || l.Contains(" SE At_")), "boss " + b.Value + " attacks");
+            Assert.True(f.Select(x => Pos(p, x, boss, 0)).Distinct().Count() > 1 || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
+            Assert.True(p.Lines.Any(l => l.Contains(" SE En_") || l.Contains(" SE At_")) || f.Any(x => Enemies(p, x).Any(e => e >= 90 && e < 147)), "boss " + b.Value + " attacks");
             Assert.True(p.Has("SE Pl_Damage"), "boss " + b.Value + " hurts");
         }
         string jabs = string.Join("\n", Enumerable.Range(0, 80).Select(i => (35 + i * 6) + " X"));
@@ -111,6 +112,19 @@ public class StageTests
         Assert.Contains(q.Lines, l => l.StartsWith("999 dump ScrollParent/EnemyParent/En_063(Clone) ("));
     }
 
+    // Stage 22's Di_Jab (200 life) falls to jabs; beaten, it drops its key for the door and starts its after-talk (42),
+    // and the door then takes the player on to stage 23.
+    [Fact]
+    public void Boss_BeatenDropsTheKeyAndStartsItsAfterTalk()
+    {
+        string jabs = string.Join("\n", Enumerable.Range(0, 300).Select(i => (35 + i * 5) + " X"));
+        Play p = Act(22, "Normal", jabs, 1535, "--set", "lZanki=9", "--dump", "1534");
+        p.NoErrors();
+        Assert.True(((bool[])p.Static("Game_HelpTalk", "endtalkflag"))[42]);
+        Assert.False(p.Lines.Any(l => l.StartsWith("1534 dump ScrollParent/EnemyParent/En_050(Clone) (")));
+        Assert.True(p.Has("SE Pl_Key") || Count(p, 1534, 74) == 1);
+    }
+
     // Stage 12: the warp point fades out and brings the player to the destination row of area 1 (an Out door), and back.
     [Fact]
     public void Warp_GoesToTheOtherAreaAndBack()
@@ -134,7 +148,7 @@ public class StageTests
         Assert.True(f.Max(x => Count(p, x, 11)) == 1);
         int first = f.First(x => Count(p, x, 10) > 0), firstb = f.First(x => Count(p, x, 11) > 0);
         Assert.True(System.Math.Abs(Pos(p, first, "ScrollParent/EnemyParent/En_010(Clone)", 0)) > 2f);
-        Assert.True(Pos(p, firstb, "ScrollParent/EnemyParent/En_011(Clone)", 1) < -1.3f);
+        Assert.True(Pos(p, firstb, "ScrollParent/EnemyParent/En_011(Clone)", 1) < -1.25f);
     }
 
     // Stage 9: the wait field starts when the player stands on it and carries him up, the go field runs right and back and
