@@ -102,6 +102,15 @@ public class StageTests
         bool[] seen = (bool[])p.Static("Game_HelpTalk", "endtalkflag");
         Assert.True(seen[4] && seen[5] && !seen[6]);
         Assert.False((bool)p.Static("Game_WarpJudge", "talkflag"));
+        // Once per file load: killed after the talk (one life), the player continues from the game-over menu into the
+        // same stage, where the boss starts at once without its talk.
+        string jumps = string.Join("\n", Enumerable.Range(0, 200).Select(i => (35 + i * 10) + " C"));
+        Play o = Act(2, "Normal", jumps, 1400, new[] { "--set", "lLife=1", "--set", "lZanki=1" }.Concat(Dumps(Enumerable.Range(1, 69).Select(i => i * 20).ToArray())).ToArray());
+        o.NoErrors();
+        int again = o.Lines.FindLastIndex(l => l.EndsWith(" scene game"));
+        Assert.True(o.Frame("scene over") > 0 && again > o.Lines.FindIndex(l => l.EndsWith(" scene over")));
+        Assert.Contains(o.Lines.Take(again), l => l.Contains(" dump Talk_Parent/Talk_Lines "));
+        Assert.DoesNotContain(o.Lines.Skip(again), l => l.Contains(" dump Talk_Parent/Talk_Lines "));
         // Stage 23: the start talk, then the warp to area 1 plays the Kureha demo and comes back to her room.
         string k = "100 Space\n110-260 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 80).Select(i => (300 + i * 20) + " Space"));
         Play q = Act(23, "Normal", k, 1000, Dumps(60, 999));
@@ -133,7 +142,7 @@ public class StageTests
         p.NoErrors();
         Assert.Equal(new[] { -1.44f, 1.28f }, new[] { Pos(p, 140, My, 0), Pos(p, 299, My, 0) });
         Assert.Contains(p.Lines, l => l.StartsWith("140 dump DistG ") && l.EndsWith("distg_2"));
-        Assert.Contains(p.Lines, l => l.StartsWith("140 dump ScrollParent/EnemyParent/En_013(Clone) ("));
+        Assert.Subset(Enemies(p, 140), new HashSet<int> { 13, 15, 16 });
         Assert.Equal(0, p.Static("Game_WarpJudge", "area"));
     }
 
