@@ -76,13 +76,26 @@ public class StageTests
         foreach (var b in new Dictionary<int, int> { { 2, 51 }, { 4, 52 }, { 6, 53 }, { 8, 54 }, { 10, 55 }, { 11, 50 }, { 13, 56 }, { 14, 57 },
             { 15, 58 }, { 17, 59 }, { 19, 60 }, { 20, 61 }, { 21, 62 }, { 22, 50 } })
         {
-            int[] f = Enumerable.Range(0, 12).Select(i => 3 + i * 50).ToArray();
-            Play p = Act(b.Key, "Extra", null, 600, Dumps(f));
+            int[] f = Enumerable.Range(0, 30).Select(i => 3 + i * 30).ToArray();
+            Play p = Act(b.Key, "Extra", null, 900, Dumps(f));
             p.NoErrors();
             string boss = "ScrollParent/EnemyParent/En_0" + b.Value + "(Clone)";
             Assert.True(f.Select(x => Pos(p, x, boss, 0)).Distinct().Count() > 1 || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
             Assert.True(p.Lines.Any(l => l.Contains(" SE En_") || l.Contains(" SE At_")) || f.Any(x => Enemies(p, x).Any(e => e >= 90 && e < 147)), "boss " + b.Value + " attacks");
             Assert.True(p.Has("SE Pl_Damage"), "boss " + b.Value + " hurts");
+        }
+        // The ordinary enemies move about (the turrets stay) and hurt the player.
+        foreach (var z in new Dictionary<int, int[]> { { 3, new[] { 0, 1, 2, 19 } }, { 5, new[] { 4, 5, 9 } }, { 18, new[] { 8, 17 } } })
+        {
+            int[] f = Enumerable.Range(0, 10).Select(i => 40 + i * 20).ToArray();
+            Play p = Act(z.Key, "Normal", null, 240, Dumps(f));
+            p.NoErrors();
+            foreach (int e in z.Value)
+            {
+                string path = "ScrollParent/EnemyParent/En_" + e.ToString("D3") + "(Clone)";
+                Assert.True(f.Where(x => Count(p, x, e) > 0).Select(x => Pos(p, x, path, 0) + 100 * Pos(p, x, path, 1)).Distinct().Count() > 1, "enemy " + e + " moves");
+            }
+            Assert.True(p.Has("SE Pl_Damage"), "stage " + z.Key + " hurts");
         }
         string jabs = string.Join("\n", Enumerable.Range(0, 80).Select(i => (35 + i * 6) + " X"));
         Play w = Act(3, "Normal", jabs, 520);
@@ -132,6 +145,21 @@ public class StageTests
         Assert.True(((bool[])p.Static("Game_HelpTalk", "endtalkflag"))[42]);
         Assert.False(p.Lines.Any(l => l.StartsWith("1534 dump ScrollParent/EnemyParent/En_050(Clone) (")));
         Assert.True(p.Has("SE Pl_Key") || Count(p, 1534, 74) == 1);
+    }
+
+    // Stage 23: Kureha (area 1, after the talk, the warp and her demo) falls to jabs, and her end clears the normal lap:
+    // the lap is saved as the extra lap's start and the Defeat_Kureha demo follows.
+    [Fact]
+    public void Kureha_BeatenClearsTheNormalLap()
+    {
+        string k = "60 Space\n70-230 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 1700).Select(i => (300 + i * 5) + " X"));
+        Play p = Act(23, "Normal", k, 9000, "--set", "lZanki=30");
+        p.NoErrors();
+        int save = p.Frame("PlayerPrefs.Save");
+        Assert.True(save > 0 && !p.Has("scene over"));
+        Assert.Contains(save + " scene demo", p.Lines);
+        Dictionary<string, string> f = p.SavedPrefs();
+        Assert.Equal(new[] { "1", "0" }, new[] { f["F1_Lap"], f["F1_Stage"] });
     }
 
     // Stage 12: the warp point fades out and brings the player to the destination row of area 1 (an Out door), and back.
