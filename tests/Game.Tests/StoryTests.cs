@@ -110,4 +110,22 @@ public class StoryTests
         Assert.Equal(211, shown[1] - shown[0]);
         Assert.Equal("text=\"　　　　　床毛　　　　\\n　　　　　　ショウモウ\"", Shown(p, shown[0], "Talk_CName"));
     }
+
+    // Extra lap, stage 23: the door (quota 0) clears it; stage select opens, the file is saved, the staff roll
+    // plays (a held key runs it fast), then the end photo; next time the file shows 全クリア and opens the map.
+    [Fact]
+    public void Credits_AfterTheExtraLapTheStaffRollThenTheEndPhotoAndTheFileOpensTheMap()
+    {
+        string up = string.Join("\n", Enumerable.Range(0, 60).Select(i => (30 + i * 4) + " UpArrow")) + "\n300-2600 Space\n";
+        Play p = Play.Run(up, "--scene", "debug", "--set", "debugSelect=Action", "--set", "actionStage=24", "--set", "actionLap=Extra", "--frames", "2600");
+        p.NoErrors();
+        int staff = p.Frame("scene staff");
+        Assert.Equal(staff, p.Frame("PlayerPrefs.Save"));
+        Assert.Equal(staff + 1, p.Frame("BGM O_Staff 0.5"));
+        Assert.True(p.Frame("scene endphoto") > staff);
+        Assert.Equal("1", p.SavedPrefs()["F1_StageSelectFlag"]);
+        Play next = p.Again("300 Space\n360 Return\n370 Return\n380 Return\n", "--frames", "560", "--dump", "375");
+        Assert.EndsWith("text=\"１：　　全クリア　\"", Shown(next, 375, "Menu_Parent(Clone)/Button"));
+        Assert.True(next.Has("scene map"));
+    }
 }
