@@ -38,18 +38,17 @@ public class StageTests
         { 17, new[] { 59 } }, { 18, new[] { 8, 17, 18 } }, { 19, new[] { 60 } }, { 20, new[] { 61 } }, { 21, new[] { 62 } },
         { 22, new[] { 50 } }, { 23, new[] { 76 } } };
 
+    // The normal lap (the extra lap is loaded by the clear run below).
     [Fact]
-    public void EveryStage_LoadsOnBothLapsWithItsEnemiesAndDoor()
+    public void EveryStage_LoadsWithItsEnemiesAndDoor()
     {
         foreach (int s in Placed.Keys)
-            foreach (string lap in new[] { "Normal", "Extra" })
-            {
-                Play p = Act(s, lap, null, 60, Dumps(3));
-                p.NoErrors();
-                Assert.Equal(1, p.Frame("scene game"));
-                HashSet<int> e = Enemies(p, 3);
-                Assert.True(Placed[s].Concat(new[] { 75, 77 }).All(e.Contains), "stage " + s + " " + lap + ": " + string.Join(",", e));
-            }
+        {
+            Play p = Act(s, "Normal", null, 40, Dumps(3));
+            p.NoErrors();
+            Assert.Equal(1, p.Frame("scene game"));
+            Assert.Subset(Enemies(p, 3), new HashSet<int>(Placed[s].Concat(new[] { 75, 77 })));
+        }
     }
 
     // Extra lap: every door is open (key quota 0), so Up at the start cell clears; each clear loads the next stage and saves it,
@@ -58,12 +57,14 @@ public class StageTests
     public void Clear_EachStageLoadsTheNextAndSavesIt()
     {
         string up = string.Join("\n", Enumerable.Range(0, 600).Select(i => (30 + i * 4) + " UpArrow"));
-        Play p = Act(2, "Extra", up, 2400);
+        // A clear takes 96 frames from the load, so stage s is loaded at frame 2 + 96 * (s - 2) (the first at 1).
+        int[] at = Enumerable.Range(0, 22).Select(k => k == 0 ? 1 : 2 + 96 * k).ToArray();
+        Play p = Act(2, "Extra", up, 2400, Dumps(at.Select(x => x + 2).ToArray()));
         p.NoErrors();
+        Assert.Equal(at, p.Lines.Where(l => l.EndsWith(" scene game")).Select(l => int.Parse(l.Split(' ')[0])));
         List<string> saves = p.Lines.Where(l => l.EndsWith(" PlayerPrefs.Save")).ToList();
-        Assert.Equal(22, saves.Count);
-        Assert.Equal(22, p.Lines.Count(l => l.EndsWith(" scene game")));
-        Assert.True(p.Has("scene staff"));
+        Assert.Equal(at.Skip(1).Select(x => x + " PlayerPrefs.Save"), saves.Take(21));
+        for (int k = 0; k < 22; k++) Assert.Subset(Enemies(p, at[k] + 2), new HashSet<int>(Placed[k + 2].Concat(new[] { 75, 77 })));
         Assert.Equal(saves[21].Split(' ')[0] + " scene staff", p.Lines.First(l => l.EndsWith(" scene staff")));
         Dictionary<string, string> f = p.SavedPrefs();
         Assert.Equal(new[] { "0", "0", "1" }, new[] { f["F1_Lap"], f["F1_Stage"], f["F1_StageSelectFlag"] });
@@ -76,8 +77,9 @@ public class StageTests
         foreach (var b in new Dictionary<int, int> { { 2, 51 }, { 4, 52 }, { 6, 53 }, { 8, 54 }, { 10, 55 }, { 11, 50 }, { 13, 56 }, { 14, 57 },
             { 15, 58 }, { 17, 59 }, { 19, 60 }, { 20, 61 }, { 21, 62 }, { 22, 50 } })
         {
-            int[] f = Enumerable.Range(0, 30).Select(i => 3 + i * 30).ToArray();
-            Play p = Act(b.Key, "Extra", null, 900, Dumps(f));
+            // Di_Jet may fly about for several hundred frames before its first attack.
+            int[] f = Enumerable.Range(0, b.Value == 51 ? 50 : 24).Select(i => 3 + i * 30).ToArray();
+            Play p = Act(b.Key, "Extra", null, f.Last() + 1, Dumps(f));
             p.NoErrors();
             string boss = "ScrollParent/EnemyParent/En_0" + b.Value + "(Clone)";
             Assert.True(f.Select(x => Pos(p, x, boss, 0)).Distinct().Count() > 1 || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
