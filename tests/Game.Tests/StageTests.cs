@@ -48,6 +48,8 @@ public class StageTests
             p.NoErrors();
             Assert.Equal(1, p.Frame("scene game"));
             Assert.Subset(Enemies(p, 3), new HashSet<int>(Placed[s].Concat(new[] { 75, 77 })));
+            // Every Di_ boss opens its talk on its first frames (stage 23 has its start talk); the others do not talk.
+            Assert.Equal(Placed[s].Any(e => e >= 50 && e <= 60) || s == 23, (bool)p.Static("Game_WarpJudge", "talkflag"));
         }
     }
 
@@ -176,7 +178,8 @@ public class StageTests
         Assert.Equal(0, p.Static("Game_WarpJudge", "area"));
     }
 
-    // Stage 5: Hiyou come in at the side edges every 60 frames, at most 2 alive; Buen from the bottom edge, at most 1.
+    // Stage 5: Hiyou come in at the side edges every 60 frames, at most 2 alive; Buen from the bottom edge, at most 1;
+    // the Raisen row's scroll window is off the room, so none comes.
     [Fact]
     public void Reinforcements_ComeAtTheirEdgesAndKeepTheirLimit()
     {
@@ -185,6 +188,7 @@ public class StageTests
         p.NoErrors();
         Assert.True(f.Max(x => Count(p, x, 10)) == 2 && f.All(x => Count(p, x, 10) <= 2));
         Assert.True(f.Max(x => Count(p, x, 11)) == 1);
+        Assert.True(f.All(x => Count(p, x, 17) == 0));   // Raisen's row waits for a scroll window the view never reaches
         int first = f.First(x => Count(p, x, 10) > 0), firstb = f.First(x => Count(p, x, 11) > 0);
         Assert.True(System.Math.Abs(Pos(p, first, "ScrollParent/EnemyParent/En_010(Clone)", 0)) > 2f);
         Assert.True(Pos(p, firstb, "ScrollParent/EnemyParent/En_011(Clone)", 1) < -1.25f);
