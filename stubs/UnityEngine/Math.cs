@@ -83,7 +83,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
+        // Seeded the same at every start, so a run with the same input plays out the same.
+        static System.Random rng = new System.Random(1);
         public static void InitState(int seed) { rng = new System.Random(seed); }
         // The int form excludes max; the float form includes it.
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
