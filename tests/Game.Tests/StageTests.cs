@@ -29,6 +29,13 @@ public class StageTests
         return p.Lines.Count(l => l.StartsWith(frame + " dump ScrollParent/EnemyParent/En_" + num.ToString("D3") + "(Clone) ("));
     }
     const string My = "ScrollParent/My_1P";
+    // X (jab) every 5 frames from a frame on, turning left and right every 40 frames so a boss behind is hit too.
+    static string Jabs(int from, int to)
+    {
+        IEnumerable<string> x = Enumerable.Range(0, (to - from) / 5).Select(i => (from + i * 5) + " X");
+        IEnumerable<string> t = Enumerable.Range(0, (to - from) / 80).SelectMany(i => new[] { (from + 3 + i * 80) + " LeftArrow", (from + 43 + i * 80) + " RightArrow" });
+        return string.Join("\n", x.Concat(t));
+    }
 
     // What each stage places in the room it starts in (EnemyNums values); every room also has its door (75, with its lock 77).
     static readonly Dictionary<int, int[]> Placed = new Dictionary<int, int[]> {
@@ -79,8 +86,8 @@ public class StageTests
         foreach (var b in new Dictionary<int, int> { { 2, 51 }, { 4, 52 }, { 6, 53 }, { 8, 54 }, { 10, 55 }, { 11, 50 }, { 13, 56 }, { 14, 57 },
             { 15, 58 }, { 17, 59 }, { 19, 60 }, { 20, 61 }, { 21, 62 }, { 22, 50 } })
         {
-            // Di_Jet may fly about for several hundred frames before its first attack.
-            int[] f = Enumerable.Range(0, b.Value == 51 ? 50 : 24).Select(i => 3 + i * 30).ToArray();
+            // Di_Jet, Di_Gyro and RaijinhekiBig may take several hundred frames before their first hit.
+            int[] f = Enumerable.Range(0, b.Value == 51 || b.Value == 56 || b.Value == 61 ? 50 : 24).Select(i => 3 + i * 30).ToArray();
             Play p = Act(b.Key, "Extra", null, f.Last() + 1, Dumps(f));
             p.NoErrors();
             string boss = "ScrollParent/EnemyParent/En_0" + b.Value + "(Clone)";
@@ -143,12 +150,11 @@ public class StageTests
     [Fact]
     public void Boss_BeatenDropsTheKeyAndStartsItsAfterTalk()
     {
-        string jabs = string.Join("\n", Enumerable.Range(0, 300).Select(i => (35 + i * 5) + " X"));
-        Play p = Act(22, "Normal", jabs, 1535, "--set", "lZanki=9", "--dump", "1534");
+        Play p = Act(22, "Normal", Jabs(35, 2000), 2000, "--set", "lZanki=9", "--dump", "1999");
         p.NoErrors();
         Assert.True(((bool[])p.Static("Game_HelpTalk", "endtalkflag"))[42]);
-        Assert.False(p.Lines.Any(l => l.StartsWith("1534 dump ScrollParent/EnemyParent/En_050(Clone) (")));
-        Assert.True(p.Has("SE Pl_Key") || Count(p, 1534, 74) == 1);
+        Assert.False(p.Lines.Any(l => l.StartsWith("1999 dump ScrollParent/EnemyParent/En_050(Clone) (")));
+        Assert.True(p.Has("SE Pl_Key") || Count(p, 1999, 74) == 1);
     }
 
     // Stage 23: Kureha (area 1, after the talk, the warp and her demo) falls to jabs, and her end clears the normal lap:
@@ -156,11 +162,11 @@ public class StageTests
     [Fact]
     public void Kureha_BeatenClearsTheNormalLap()
     {
-        string k = "60 Space\n70-230 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 1700).Select(i => (300 + i * 5) + " X"));
+        string k = "60 Space\n70-230 RightArrow\n" + Jabs(300, 9000);
         Play p = Act(23, "Normal", k, 9000, "--set", "lZanki=30");
         p.NoErrors();
         int save = p.Frame("PlayerPrefs.Save");
-        Assert.True(save > 0 && !p.Has("scene over"));
+        Assert.True(save > 0 && !p.Has("scene over"), string.Join(" | ", p.Lines.Where(l => l.Contains("scene") || l.Contains("Pl_Lost"))));
         Assert.Contains(save + " scene demo", p.Lines);
         Dictionary<string, string> f = p.SavedPrefs();
         Assert.Equal(new[] { "1", "0" }, new[] { f["F1_Lap"], f["F1_Stage"] });
