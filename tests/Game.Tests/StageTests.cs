@@ -37,21 +37,23 @@ public class StageTests
         return string.Join("\n", x.Concat(t));
     }
 
-    // What each stage places in the room it starts in (EnemyNums values); every room also has its door (75, with its lock 77).
+    // What each stage places in the room it starts in (EnemyNums values; stages 0 and 1 are the game scene's own rooms);
+    // every room also has its door (75, with its lock 77).
     static readonly Dictionary<int, int[]> Placed = new Dictionary<int, int[]> {
-        { 2, new[] { 51 } }, { 3, new[] { 0, 1, 2, 19, 20, 74 } }, { 4, new[] { 52 } }, { 5, new[] { 4, 5, 6, 9 } },
+        { 0, new int[0] }, { 1, new int[0] }, { 2, new[] { 51 } }, { 3, new[] { 0, 1, 2, 19, 20, 74 } }, { 4, new[] { 52 } }, { 5, new[] { 4, 5, 6, 9 } },
         { 6, new[] { 53 } }, { 7, new[] { 4 } }, { 8, new[] { 54 } }, { 9, new int[0] }, { 10, new[] { 55 } }, { 11, new[] { 50 } },
         { 12, new[] { 12, 76 } }, { 13, new[] { 56 } }, { 14, new[] { 57 } }, { 15, new[] { 58 } }, { 16, new[] { 78, 79 } },
         { 17, new[] { 59 } }, { 18, new[] { 8, 17, 18 } }, { 19, new[] { 60 } }, { 20, new[] { 61 } }, { 21, new[] { 62 } },
         { 22, new[] { 50 } }, { 23, new[] { 76 } } };
 
-    // The normal lap (the extra lap is loaded by the clear run below).
+    // The normal lap (the extra lap of stages 2..23 is loaded by the clear run below).
     [Fact]
     public void EveryStage_LoadsWithItsEnemiesAndDoor()
     {
         foreach (int s in Placed.Keys)
+        foreach (string lap in s < 2 ? new[] { "Normal", "Extra" } : new[] { "Normal" })
         {
-            Play p = Act(s, "Normal", null, 40, Dumps(3));
+            Play p = Act(s, lap, null, 40, Dumps(3));
             p.NoErrors();
             Assert.Equal(1, p.Frame("scene game"));
             Assert.Subset(Enemies(p, 3), new HashSet<int>(Placed[s].Concat(new[] { 75, 77 })));
