@@ -142,13 +142,12 @@ public class StageTests
         Play q = Act(23, "Normal", k, 1000, Dumps(60, 999));
         q.NoErrors();
         Assert.True(((bool[])q.Static("Game_HelpTalk", "endtalkflag"))[43]);
-        Assert.True(q.Frame("scene demo") < q.Lines.FindLastIndex(l => l.EndsWith(" scene game")) + q.Frame("scene demo"));
+        Assert.True(q.Frame("scene demo") > 0 && int.Parse(q.Lines.Last(l => l.EndsWith(" scene game")).Split(' ')[0]) > q.Frame("scene demo"));
         Assert.Equal(1, q.Static("Game_WarpJudge", "area"));
         Assert.Contains(q.Lines, l => l.StartsWith("999 dump ScrollParent/EnemyParent/En_063(Clone) ("));
     }
 
-    // Stage 22's Di_Jab (200 life) falls to jabs; beaten, it drops its key for the door and starts its after-talk (42),
-    // and the door then takes the player on to stage 23.
+    // Stage 22's Di_Jab (200 life) falls to jabs; beaten, it drops its key for the door and starts its after-talk (42).
     [Fact]
     public void Boss_BeatenDropsTheKeyAndStartsItsAfterTalk()
     {
@@ -203,14 +202,15 @@ public class StageTests
     }
 
     // Stage 9: the wait field starts when the player stands on it and carries him up, the go field runs right and back and
-    // opens its middle cell for a while, the rail field turns at its rail chips. Terrain: spikes (stage 7) hurt on landing and the one-way floor above lets a jump through and holds;
-    // the conveyor (stage 5) pushes; the slow floor (stage 18) slows a walk.
+    // opens its middle cell for a while, the rail field turns at its rail chips. Terrain: spikes (stage 7) hurt on landing
+    // and the one-way floor above lets a jump through and holds; the conveyor (stage 5) pushes; the slow floor (stage 18)
+    // slows a walk.
     [Fact]
     public void MovingFieldsAndTerrain()
     {
         Play p = Act(9, "Normal", null, 601, Dumps(31, 80, 90, 150, 240, 400, 600));
         p.NoErrors();
-        float[] Xs(int fr) { return p.Lines.Where(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone) (")).Select(l => float.Parse(l.Split('(', ',')[2].Substring(0), CultureInfo.InvariantCulture)).ToArray(); }
+        float[] Xs(int fr) { return p.Lines.Where(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone) (")).Select(l => float.Parse(l.Split('(', ',')[2], CultureInfo.InvariantCulture)).ToArray(); }
         Assert.True(Pos(p, 80, My, 1) > Pos(p, 31, My, 1) + 0.3f);
         Assert.True(Xs(90)[2] > Xs(31)[2] && Xs(150)[2] < Xs(90)[2]);
         Assert.True(Xs(240)[3] > Xs(31)[3] && Xs(400)[3] < Xs(240)[3] && Xs(600)[3] > Xs(400)[3]);
