@@ -145,6 +145,8 @@ public class StageTests
         Assert.True(q.Frame("scene demo") > 0 && int.Parse(q.Lines.Last(l => l.EndsWith(" scene game")).Split(' ')[0]) > q.Frame("scene demo"));
         Assert.Equal(1, q.Static("Game_WarpJudge", "area"));
         Assert.Contains(q.Lines, l => l.StartsWith("999 dump ScrollParent/EnemyParent/En_063(Clone) ("));
+        // Her room's tune (another than area 0's) starts again after the demo stopped the music.
+        Assert.EndsWith(" BGM O_Boss 0.5", q.Lines[q.Lines.FindLastIndex(l => l.EndsWith(" scene game")) + 1]);
     }
 
     // Stage 22's Di_Jab (200 life) falls to jabs; beaten, it drops its key for the door and starts its after-talk (42).
