@@ -55,9 +55,7 @@ public static partial class Scenes
         }
         GameObject keys = Obj("UI_4");
         foreach (string k in new[] { "Key_0", "Key_1", "KeyB_0", "KeyB_1" }) SpriteObj(k, keys, new Sprite { name = "keyb" }).drawMode = SpriteDrawMode.Tiled;
-        GameObject talk = Obj("Talk_Parent");
-        foreach (string t in new[] { "Talk_Name", "Talk_CName", "Talk_Lines" }) TextObj(t, talk);
-        With<CharaTalk>(talk);
+        TalkBox();
         SpriteRenderer pause = SpriteObj("Pause", null, new Sprite { name = "pause" });
         pause.sortingOrder = 900;
         With<Game_PauseDraw>(pause.gameObject);

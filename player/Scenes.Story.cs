@@ -17,9 +17,7 @@ public static partial class Scenes
         SpriteObj("DistF", null, new Sprite { name = "distf" });
         for (int b = 0; b < 2; b++) With<BGParent>(Obj("BG_" + b));
         for (int o = 0; o < 32; o++) SpriteObj("Object_" + o);
-        GameObject talk = Obj("Talk_Parent");
-        foreach (string t in new[] { "Talk_Name", "Talk_CName", "Talk_Lines" }) TextObj(t, talk);
-        With<CharaTalk>(talk);
+        TalkBox();
         With<Demo_ButtonCtrl>(Obj("Demo"));
         Fade();
     }

@@ -49,6 +49,14 @@ public static partial class Scenes
         return s;
     }
 
+    // The talk box (game and demo): CharaTalk on Talk_Parent, its parts as Text children.
+    public static void TalkBox()
+    {
+        GameObject talk = Obj("Talk_Parent");
+        foreach (string t in new[] { "Talk_Name", "Talk_CName", "Talk_Lines" }) TextObj(t, talk);
+        With<CharaTalk>(talk);
+    }
+
     // The full-screen overlay with FadeChange, in every scene.
     public static void Fade()
     {

@@ -35,7 +35,7 @@ namespace UnityEngine
         internal static int NextOrder() { return ++order; }
 
         public static IEnumerable<GameObject> Roots() { return roots.Where(g => !g.destroyed).ToList(); }
-        internal static IEnumerable<Collider2D> Colliders()
+        internal static List<Collider2D> Colliders()
         {
             return all.OfType<Collider2D>().Where(c => c.Live).ToList();
         }
@@ -162,7 +162,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            List<Collider2D> cols = Colliders().ToList();
+            List<Collider2D> cols = Colliders();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)

@@ -33,23 +33,7 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 1.2f;
         public static Camera main
         {
-            get
-            {
-                foreach (GameObject root in Engine.Roots())
-                {
-                    Camera c = FindIn(root);
-                    if (c != null) return c;
-                }
-                return null;
-            }
-        }
-        static Camera FindIn(GameObject go)
-        {
-            if (!go.activeSelf || go.destroyed) return null;
-            Camera c = go.tag == "MainCamera" ? go.GetComponent<Camera>() : null;
-            if (c != null) return c;
-            foreach (Transform ch in go.transform.children) if ((c = FindIn(ch.gameObject)) != null) return c;
-            return null;
+            get { return GameObject.FindActive(g => g.tag == "MainCamera" && g.GetComponent<Camera>() != null)?.GetComponent<Camera>(); }
         }
         // The screen is 400x240 pixels; the orthographic view is 2*size high.
         public Vector3 ScreenToWorldPoint(Vector3 p)

@@ -11,7 +11,6 @@ public class GameTests
         string[] a = { "--scene", "debug", "--set", "debugSelect=Action", "--frames", frames.ToString() };
         return Play.Run(input, a.Concat(more).ToArray());
     }
-    static string[] Dumps(params int[] f) { return f.SelectMany(x => new[] { "--dump", x.ToString() }).ToArray(); }
     // x or y (world units) of an object in the dump of a frame.
     static float Pos(Play p, int frame, string path, int axis)
     {
@@ -33,7 +32,7 @@ public class GameTests
     [Fact]
     public void Enter_PlayerStandsOnTheFloorWithTheHudAndTheAreaTune()
     {
-        Play p = Act(null, 60, Dumps(2, 59));
+        Play p = Act(null, 60, Play.Dumps(2, 59));
         p.NoErrors();
         Assert.Equal(1, p.Frame("scene game"));
         Assert.Equal(2, p.Frame("BGM O_TJ_ralvedor 0.5"));
@@ -56,7 +55,7 @@ public class GameTests
     [Fact]
     public void Move_WalkTurnCrouchRunAndJumpHigherWhileHeld()
     {
-        Play p = Act("40 C\n70-75 LeftArrow\n80 X\n90-100 DownArrow\n110-112 RightArrow\n116-130 RightArrow\n", 132, Dumps(50, 69, 76, 82, 131));
+        Play p = Act("40 C\n70-75 LeftArrow\n80 X\n90-100 DownArrow\n110-112 RightArrow\n116-130 RightArrow\n", 132, Play.Dumps(50, 69, 76, 82, 131));
         p.NoErrors();
         Assert.Equal(41, p.Frame("SE Pl_Jump 0.75"));
         Assert.True(Pos(p, 76, My, 0) < Pos(p, 69, My, 0));
@@ -65,14 +64,14 @@ public class GameTests
         Assert.Equal(91, p.Frame("SE Pl_Sit 0.75"));
         Assert.Equal(117, p.Frame("SE Pl_Dash 0.75"));
         Assert.True(Pos(p, 131, My, 0) > Pos(p, 82, My, 0));
-        Play held = Act("40-70 C\n", 51, Dumps(50));
+        Play held = Act("40-70 C\n", 51, Play.Dumps(50));
         Assert.True(Pos(held, 50, My, 1) > Pos(p, 50, My, 1) + 0.2f);
     }
 
     [Fact]
     public void Attack_PunchesKicksAndWaveWithTheirHitboxes()
     {
-        Play p = Act("40 X\n60 RightArrow X\n80-82 LeftArrow\n85-90 LeftArrow\n88 X\n135-165 X\n", 170, Dumps(42, 92));
+        Play p = Act("40 X\n60 RightArrow X\n80-82 LeftArrow\n85-90 LeftArrow\n88 X\n135-165 X\n", 170, Play.Dumps(42, 92));
         p.NoErrors();
         Assert.Equal(new[] { 41, 61, 86, 89, 167 }, new[] { "Pl_Jab", "Pl_Straight", "Pl_Dash", "Pl_Hook", "Pl_Wave" }.Select(s => p.Frame("SE " + s + " 0.75")));
         Assert.True(Shown(p, 42, "ScrollParent/EnemyParent/En_080(Clone)"));   // Pe_Jab
@@ -85,7 +84,7 @@ public class GameTests
     public void Enemies_SpawnAsTheViewReachesThemHurtDieAndComeBack()
     {
         string jab = string.Join("\n", Enumerable.Range(0, 10).Select(i => (40 + i * 10) + " X"));
-        Play p = Act(jab + "\n140-380 RightArrow\n440-600 LeftArrow\n", 480, Dumps(30, 200, 260, 430, 476));
+        Play p = Act(jab + "\n140-380 RightArrow\n440-600 LeftArrow\n", 480, Play.Dumps(30, 200, 260, 430, 476));
         p.NoErrors();
         const string En = "ScrollParent/EnemyParent/En_000(Clone)";
         // The enemy in view is out at once; the key carrier further right waits until the view reaches it.
@@ -131,7 +130,7 @@ public class GameTests
         Assert.Equal(2, ((int[])p.Static("Game_WarpJudge", "plzanki"))[0]);
         Assert.Equal(720, ((int[])p.Static("Game_WarpJudge", "pllife"))[0]);
         Assert.Contains("299 dump " + My + " (0, 0, 0)", p.Lines);   // comeback flight from the screen centre
-        Play fall = Act("40-44 RightArrow\n50-400 RightArrow\n", 330, Dumps(300));
+        Play fall = Act("40-44 RightArrow\n50-400 RightArrow\n", 330, Play.Dumps(300));
         Assert.True(Pos(fall, 300, My, 1) < -0.88f);
         Assert.Equal(301, fall.Frame("SE Pl_Lost 0.75"));
         Assert.Equal(2, ((int[])fall.Static("Game_WarpJudge", "plzanki"))[0]);
@@ -147,7 +146,7 @@ public class GameTests
     [Fact]
     public void Pause_The1PKeyFreezesAndShowsThePauseSpriteFiveJumpsLeaveStageSelectPlay()
     {
-        Play p = Act("60 Return\n70 KeypadEnter\n110 Return\n", 126, Dumps(59, 61, 100, 111, 125));
+        Play p = Act("60 Return\n70 KeypadEnter\n110 Return\n", 126, Play.Dumps(59, 61, 100, 111, 125));
         p.NoErrors();
         const string En = "ScrollParent/EnemyParent/En_000(Clone)";
         Assert.Equal(new[] { 61, 111 }, p.Lines.Where(l => l.EndsWith("SE Sy_Pause 0.75")).Select(l => int.Parse(l.Split(' ')[0])));
@@ -166,7 +165,7 @@ public class GameTests
     [Fact]
     public void Pad_StickAndButtonsDriveThePlayer()
     {
-        Play p = Act("40-60 axis X_1P 1\n70 Joystick1Button3\n100-110 axis Y_1P -1\n120 Joystick1Button2\n140 Joystick1Button8\n", 145, Dumps(39, 61));
+        Play p = Act("40-60 axis X_1P 1\n70 Joystick1Button3\n100-110 axis Y_1P -1\n120 Joystick1Button2\n140 Joystick1Button8\n", 145, Play.Dumps(39, 61));
         p.NoErrors();
         Assert.True(Pos(p, 61, My, 0) > Pos(p, 39, My, 0));
         Assert.Equal(new[] { 71, 101, 121, 141 }, new[] { "Pl_Jump", "Pl_Sit", "Pl_Jab", "Sy_Pause" }.Select(s => p.Frame("SE " + s + " 0.75")));
@@ -175,7 +174,7 @@ public class GameTests
     [Fact]
     public void TwoPlayers_2PJoinsMovesOnItsOwnKeysAndADeadPlayerTakesAPartnersLife()
     {
-        Play p = Act("60 Keypad3\n100-130 Keypad4\n", 132, Dumps(59, 62, 100, 131));
+        Play p = Act("60 Keypad3\n100-130 Keypad4\n", 132, Play.Dumps(59, 62, 100, 131));
         p.NoErrors();
         Assert.Equal("Double", p.Static("Game_WarpJudge", "playercnt").ToString());
         Assert.False(Shown(p, 59, "UI_2"));
@@ -200,7 +199,7 @@ public class GameTests
     public void Field_ChipsOffScreenOrEmptyAreHiddenAndFollowTheView()
     {
         const string F = "ScrollParent/FieldParent/Field(Clone)/Chip_";
-        Play p = Act("40-44 RightArrow\n50-180 RightArrow\n", 182, Dumps(39, 181));
+        Play p = Act("40-44 RightArrow\n50-180 RightArrow\n", 182, Play.Dumps(39, 181));
         p.NoErrors();
         Assert.True(Shown(p, 39, F + "1_1"));
         Assert.False(Shown(p, 39, F + "40_1"));   // off screen

@@ -49,6 +49,9 @@ public class Play
         return this;
     }
 
+    // "--dump F" for each frame.
+    public static string[] Dumps(params int[] f) { return f.SelectMany(x => new[] { "--dump", x.ToString() }).ToArray(); }
+
     // A static field of the game after the run, e.g. Static("Game_WarpJudge", "stage").
     public object Static(string type, string field)
     {

@@ -12,7 +12,6 @@ public class StageTests
         string[] a = { "--scene", "debug", "--set", "debugSelect=Action", "--set", "actionStage=" + (stage + 1), "--set", "actionLap=" + lap, "--frames", frames.ToString() };
         return Play.Run(input, a.Concat(more).ToArray());
     }
-    static string[] Dumps(params int[] f) { return f.SelectMany(x => new[] { "--dump", x.ToString() }).ToArray(); }
     static float Pos(Play p, int frame, string path, int axis)
     {
         string h = frame + " dump " + path + " (", l = p.Lines.First(x => x.StartsWith(h)).Substring(h.Length);
@@ -53,7 +52,7 @@ public class StageTests
         foreach (int s in Placed.Keys)
         foreach (string lap in s < 2 ? new[] { "Normal", "Extra" } : new[] { "Normal" })
         {
-            Play p = Act(s, lap, null, 40, Dumps(3));
+            Play p = Act(s, lap, null, 40, Play.Dumps(3));
             p.NoErrors();
             Assert.Equal(1, p.Frame("scene game"));
             Assert.Subset(Enemies(p, 3), new HashSet<int>(Placed[s].Concat(new[] { 75, 77 })));
@@ -70,7 +69,7 @@ public class StageTests
         string up = string.Join("\n", Enumerable.Range(0, 600).Select(i => (30 + i * 4) + " UpArrow"));
         // A clear takes 96 frames from the load, so stage s is loaded at frame 2 + 96 * (s - 2) (the first at 1).
         int[] at = Enumerable.Range(0, 22).Select(k => k == 0 ? 1 : 2 + 96 * k).ToArray();
-        Play p = Act(2, "Extra", up, 2400, Dumps(at.Select(x => x + 2).ToArray()));
+        Play p = Act(2, "Extra", up, 2400, Play.Dumps(at.Select(x => x + 2).ToArray()));
         p.NoErrors();
         Assert.Equal(at, p.Lines.Where(l => l.EndsWith(" scene game")).Select(l => int.Parse(l.Split(' ')[0])));
         List<string> saves = p.Lines.Where(l => l.EndsWith(" PlayerPrefs.Save")).ToList();
@@ -90,7 +89,7 @@ public class StageTests
         {
             // Di_Jet, Di_Gyro and RaijinhekiBig may take several hundred frames before their first hit.
             int[] f = Enumerable.Range(0, b.Value == 51 || b.Value == 56 || b.Value == 61 ? 50 : 24).Select(i => 3 + i * 30).ToArray();
-            Play p = Act(b.Key, "Extra", null, f.Last() + 1, Dumps(f));
+            Play p = Act(b.Key, "Extra", null, f.Last() + 1, Play.Dumps(f));
             p.NoErrors();
             string boss = "ScrollParent/EnemyParent/En_0" + b.Value + "(Clone)";
             Assert.True(f.Select(x => Pos(p, x, boss, 0)).Distinct().Count() > 1 || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
@@ -101,7 +100,7 @@ public class StageTests
         foreach (var z in new Dictionary<int, int[]> { { 3, new[] { 0, 1, 2, 19 } }, { 5, new[] { 4, 5, 9 } }, { 18, new[] { 8, 17 } } })
         {
             int[] f = Enumerable.Range(0, 10).Select(i => 40 + i * 20).ToArray();
-            Play p = Act(z.Key, "Normal", null, 240, Dumps(f));
+            Play p = Act(z.Key, "Normal", null, 240, Play.Dumps(f));
             p.NoErrors();
             foreach (int e in z.Value)
             {
@@ -119,7 +118,7 @@ public class StageTests
     [Fact]
     public void BossTalk_HoldsTheGameUntilKeysAndShowsOnce()
     {
-        Play p = Act(2, "Normal", "100 Space\n200 Space\n", 300, Dumps(33, 90, 150, 299));
+        Play p = Act(2, "Normal", "100 Space\n200 Space\n", 300, Play.Dumps(33, 90, 150, 299));
         p.NoErrors();
         string boss = "ScrollParent/EnemyParent/En_051(Clone)", lines = "dump Talk_Parent/Talk_Lines";
         Assert.Equal(Pos(p, 33, boss, 0), Pos(p, 150, boss, 0));
@@ -131,7 +130,7 @@ public class StageTests
         // Once per file load: killed after the talk (one life), the player continues from the game-over menu into the
         // same stage, where the boss starts at once without its talk.
         string jumps = string.Join("\n", Enumerable.Range(0, 200).Select(i => (35 + i * 10) + " C"));
-        Play o = Act(2, "Normal", jumps, 1400, new[] { "--set", "lLife=1", "--set", "lZanki=1" }.Concat(Dumps(Enumerable.Range(1, 69).Select(i => i * 20).ToArray())).ToArray());
+        Play o = Act(2, "Normal", jumps, 1400, new[] { "--set", "lLife=1", "--set", "lZanki=1" }.Concat(Play.Dumps(Enumerable.Range(1, 69).Select(i => i * 20).ToArray())).ToArray());
         o.NoErrors();
         int again = o.Lines.FindLastIndex(l => l.EndsWith(" scene game"));
         Assert.True(o.Frame("scene over") > 0 && again > o.Lines.FindIndex(l => l.EndsWith(" scene over")));
@@ -139,7 +138,7 @@ public class StageTests
         Assert.DoesNotContain(o.Lines.Skip(again), l => l.Contains(" dump Talk_Parent/Talk_Lines "));
         // Stage 23: the start talk, then the warp to area 1 plays the Kureha demo and comes back to her room.
         string k = "100 Space\n110-260 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 80).Select(i => (300 + i * 20) + " Space"));
-        Play q = Act(23, "Normal", k, 1000, Dumps(60, 999));
+        Play q = Act(23, "Normal", k, 1000, Play.Dumps(60, 999));
         q.NoErrors();
         Assert.True(((bool[])q.Static("Game_HelpTalk", "endtalkflag"))[43]);
         Assert.True(q.Frame("scene demo") > 0 && int.Parse(q.Lines.Last(l => l.EndsWith(" scene game")).Split(' ')[0]) > q.Frame("scene demo"));
@@ -179,7 +178,7 @@ public class StageTests
     [Fact]
     public void Warp_GoesToTheOtherAreaAndBack()
     {
-        Play p = Act(12, "Normal", "35-110 RightArrow\n170-260 RightArrow\n", 300, Dumps(100, 140, 299));
+        Play p = Act(12, "Normal", "35-110 RightArrow\n170-260 RightArrow\n", 300, Play.Dumps(100, 140, 299));
         p.NoErrors();
         Assert.Equal(new[] { -1.44f, 1.28f }, new[] { Pos(p, 140, My, 0), Pos(p, 299, My, 0) });
         Assert.Contains(p.Lines, l => l.StartsWith("140 dump DistG ") && l.EndsWith("distg_2"));
@@ -193,7 +192,7 @@ public class StageTests
     public void Reinforcements_ComeAtTheirEdgesAndKeepTheirLimit()
     {
         int[] f = Enumerable.Range(6, 95).Select(i => i * 5).ToArray();
-        Play p = Act(5, "Normal", null, 480, Dumps(f));
+        Play p = Act(5, "Normal", null, 480, Play.Dumps(f));
         p.NoErrors();
         Assert.True(f.Max(x => Count(p, x, 10)) == 2 && f.All(x => Count(p, x, 10) <= 2));
         Assert.True(f.Max(x => Count(p, x, 11)) == 1);
@@ -210,7 +209,7 @@ public class StageTests
     [Fact]
     public void MovingFieldsAndTerrain()
     {
-        Play p = Act(9, "Normal", null, 601, Dumps(31, 80, 90, 150, 240, 400, 600));
+        Play p = Act(9, "Normal", null, 601, Play.Dumps(31, 80, 90, 150, 240, 400, 600));
         p.NoErrors();
         float[] Xs(int fr) { return p.Lines.Where(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone) (")).Select(l => float.Parse(l.Split('(', ',')[2], CultureInfo.InvariantCulture)).ToArray(); }
         Assert.True(Pos(p, 80, My, 1) > Pos(p, 31, My, 1) + 0.3f);
@@ -218,12 +217,12 @@ public class StageTests
         Assert.True(Xs(240)[3] > Xs(31)[3] && Xs(400)[3] < Xs(240)[3] && Xs(600)[3] > Xs(400)[3]);
         int Chips(int fr) { return p.Lines.Count(l => l.StartsWith(fr + " dump ScrollParent/FieldParent/Field(Clone)/Chip_2_1 ")); }
         Assert.Equal(new[] { 3, 4 }, new[] { Chips(90), Chips(150) });
-        Play t = Act(7, "Normal", "60-75 C\n", 120, Dumps(55, 119));
+        Play t = Act(7, "Normal", "60-75 C\n", 120, Play.Dumps(55, 119));
         Assert.Equal(34, t.Frame("SE Pl_Damage 0.75"));
         Assert.True(Pos(t, 119, My, 1) > Pos(t, 55, My, 1) + 0.2f);
-        Play c = Act(5, "Normal", null, 60, Dumps(32, 59));
+        Play c = Act(5, "Normal", null, 60, Play.Dumps(32, 59));
         Assert.True(Pos(c, 59, My, 0) > Pos(c, 32, My, 0) + 0.1f);
-        float Walk(int s) { Play w = Act(s, "Normal", "35-55 RightArrow\n", 57, Dumps(34, 56)); return Pos(w, 56, My, 0) - Pos(w, 34, My, 0); }
+        float Walk(int s) { Play w = Act(s, "Normal", "35-55 RightArrow\n", 57, Play.Dumps(34, 56)); return Pos(w, 56, My, 0) - Pos(w, 34, My, 0); }
         Assert.True(Walk(18) * 3 < Walk(3));
     }
 
@@ -236,7 +235,7 @@ public class StageTests
         Assert.Equal(3, p.Lines.Count(l => l.EndsWith(" SE Pl_Item 0.75")));
         Assert.Equal(600, ((int[])p.Static("Game_WarpJudge", "pllife"))[0]);
         Assert.Equal(4, ((int[])p.Static("Game_WarpJudge", "plzanki"))[0]);
-        Play k = Act(16, "Normal", null, 420, Dumps(170, 390, 410));
+        Play k = Act(16, "Normal", null, 420, Play.Dumps(170, 390, 410));
         k.NoErrors();
         Assert.True(Count(k, 170, 74) == 1 && Count(k, 390, 74) == 1 && Count(k, 410, 147) >= 1);
         Assert.Equal(480, ((int[])k.Static("Game_WarpJudge", "pllife"))[0]);
