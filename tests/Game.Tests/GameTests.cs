@@ -80,6 +80,18 @@ public class GameTests
         Assert.Equal(47, Act("40 C\n46 Z\n", 50).Frame("SE Pl_Kick_Long 0.75"));
     }
 
+    // A kick, a straight and a charged wave (level 1) each hurt the walker with their own sound; stage 5: a kick breaks the
+    // turret's shot (hurt by kicks only) and keeps the player whole, a jab does not.
+    [Fact]
+    public void Attack_KickStraightAndWaveHurtAndOnlyAKickBreaksAShot()
+    {
+        foreach (string[] a in new[] { new[] { "112 Z", "Kick" }, new[] { "100 RightArrow X", "Straight" }, new[] { "10-120 X", "Straight" } })
+            Assert.True(Act(a[0] + "\n", 150).Has("SE En_Damage_" + a[1] + " 0.75"), a[0]);
+        Play kick = Act("80 Z\n", 90, "--set", "actionStage=6"), jab = Act("80 X\n", 90, "--set", "actionStage=6");
+        Assert.True(kick.Has("SE En_Damage_Kick 0.75") && !kick.Has("SE Pl_Damage"));
+        Assert.True(!jab.Has("SE En_Damage_Jab") && jab.Has("SE Pl_Damage"));
+    }
+
     [Fact]
     public void Enemies_SpawnAsTheViewReachesThemHurtDieAndComeBack()
     {

@@ -240,4 +240,42 @@ public class StageTests
         Assert.True(Count(k, 170, 74) == 1 && Count(k, 390, 74) == 1 && Count(k, 410, 147) >= 1);
         Assert.Equal(480, ((int[])k.Static("Game_WarpJudge", "pllife"))[0]);
     }
+
+    // What the enemies throw hurts the player: Di_Chain's chain links (90, stage 8), a small laser (96, stage 18) and the
+    // lightning (113) of stage 16's trap, each on the player the frame before a hit.
+    [Fact]
+    public void EnemyAttacks_TheChainALaserAndTheLightningHurt()
+    {
+        foreach (var c in new[] { (8, "Extra", "", 110, 130, 90), (18, "Normal", "", 630, 645, 96), (16, "Normal", "20-80 RightArrow\n", 160, 172, 113) })
+        {
+            Play p = Act(c.Item1, c.Item2, c.Item3, c.Item5 + 1, Play.Dumps(Enumerable.Range(c.Item4, c.Item5 - c.Item4 + 1).ToArray()));
+            p.NoErrors();
+            float[] At(string l) { return l.Substring(l.LastIndexOf('(') + 1).TrimEnd(')').Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray(); }
+            bool On(int f)
+            {
+                float[] my = At(p.Lines.First(l => l.StartsWith(f + " dump " + My + " (")));
+                return p.Lines.Where(l => l.StartsWith(f + " dump ScrollParent/EnemyParent/En_" + c.Item6.ToString("D3") + "(Clone) (")).Select(At)
+                    .Any(e => System.Math.Abs(e[0] - my[0]) < 0.16f && System.Math.Abs(e[1] - my[1]) < 0.3f);
+            }
+            Assert.Contains(p.Lines.Where(l => l.EndsWith(" SE Pl_Damage 0.75")).Select(l => int.Parse(l.Split(' ')[0])).Where(f => f > c.Item4), f => On(f - 1));
+        }
+    }
+
+    // Normal lap: RaijinhekiBig (stage 20) guards jabs but falls through its jaw and fang; Raiunten (stage 21, on the
+    // ceiling) falls to straights thrown up. Each drops its key, which is taken, and Up at the door clears the stage.
+    [Fact]
+    public void RaijinhekiBigAndRaiunten_FallThroughTheirPartsAndStraightsUpAndTheStagesClear()
+    {
+        string jabs = "40-160 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 36).Select(i => (170 + i * 5) + " X")) + "\n360-380 RightArrow\n390-530 LeftArrow\n540 UpArrow\n";
+        string ups = "30-90 RightArrow\n" + string.Join("\n", Enumerable.Range(0, 410).Select(i => (100 + i * 8) + " UpArrow X")) + "\n3430-3500 LeftArrow\n3510 UpArrow\n";
+        foreach (var c in new[] { (20, jabs, 610, "Jab"), (21, ups, 3580, "Straight") })
+        {
+            Play p = Act(c.Item1, "Normal", c.Item2, c.Item3, "--set", "lZanki=30");
+            p.NoErrors();
+            Assert.True(p.Has("SE En_Damage_" + c.Item4 + " 0.75") && (c.Item1 == 21 || p.Has("SE En_Guard 0.75")));
+            int[] f = new[] { "SE En_Lost 0.75", "SE Pl_Key 0.75", "SE Pl_DoorOpen 0.75", "PlayerPrefs.Save" }.Select(p.Frame).ToArray();
+            Assert.True(f[0] > 0 && f[0] < f[1] && f[1] < f[2] && f[2] < f[3], string.Join(",", f));
+            Assert.Equal((c.Item1 + 1).ToString(), p.SavedPrefs()["F1_Stage"]);
+        }
+    }
 }
