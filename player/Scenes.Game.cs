@@ -20,7 +20,6 @@ public static partial class Scenes
     // --- game: the play field, players, HUD, talk box and pause sprite (the SoundManager is carried over) ---
     static void Game()
     {
-        foreach (string a in new[] { "X_1P", "Y_1P", "X_2P", "Y_2P" }) Input.DefineAxis(a);
         Camera();
         // Input is read first each frame, so every script sees this frame's buttons.
         Game_GetButton gb = With<Game_GetButton>(Obj("GetButton"));

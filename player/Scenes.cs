@@ -14,6 +14,8 @@ public static partial class Scenes
 
     public static void RegisterAll()
     {
+        // The pad axes are project settings, so every scene has them.
+        foreach (string a in new[] { "X_1P", "Y_1P", "X_2P", "Y_2P" }) Input.DefineAxis(a);
         Engine.Scenes["rogo"] = Rogo;
         Engine.Scenes["intro"] = Intro;
         Engine.Scenes["title"] = Title;

@@ -38,6 +38,8 @@ public class MenuCtrl : MonoBehaviour
     private bool guagesef;
     private bool configingf;
     private bool soundtestf;
+    // The 1P stick held up, down, left, right on the last update: a push counts once, as a key does.
+    private bool[] stickf = new bool[4];
 
     private Enum.MenuActions action;
 
@@ -159,15 +161,22 @@ public class MenuCtrl : MonoBehaviour
     void Update()
     {
         action = Enum.MenuActions.None;
+        // The axes of the joystick that padconf[0, 0] names, as Game_GetButton picks them.
+        string pn = (((int)Title_ButtonCtrl.padconf[0, 0] - 350) / 20 + 1).ToString() + "P";
+        bool[] st = { Input.GetAxisRaw("Y_" + pn) > 0, Input.GetAxisRaw("Y_" + pn) < 0, Input.GetAxisRaw("X_" + pn) < 0, Input.GetAxisRaw("X_" + pn) > 0 };
+        bool[] push = new bool[4];
+        for (int i = 0; i < 4; i++) { push[i] = st[i] && !stickf[i]; stickf[i] = st[i]; }
         if (configingf || rowGO.Count == 0) return;
 
-        // A click on a row moves the cursor there and decides it.
+        // A click on a row moves the cursor there and decides it; on a gauge row's ends (a row height from each edge) it sends Left or Right.
         if (Input.GetMouseButtonDown(0))
         {
             int hit = RowAt(Input.mousePosition);
             if (hit >= 0)
             {
                 MoveCursor(hit);
+                float dx = Camera.main.ScreenToWorldPoint(Input.mousePosition).x - rowGO[cursor].transform.position.x;
+                if (rowhor[cursor] && Mathf.Abs(dx) >= (rowsize[cursor].x - horh) / ppu / 2) { Side(dx < 0 ? 2 : 3, dx < 0 ? Enum.MenuActions.Left : Enum.MenuActions.Right); return; }
                 if (!rowhor[cursor] || soundtestf) action = Enum.MenuActions.Decision;
                 return;
             }
@@ -181,19 +190,19 @@ public class MenuCtrl : MonoBehaviour
         {
             action = Enum.MenuActions.Back;
         }
-        else if (Pressed(KeyCode.UpArrow, Title_ButtonCtrl.keyconf[0, 0], KeyCode.None))
+        else if (Pressed(KeyCode.UpArrow, Title_ButtonCtrl.keyconf[0, 0], KeyCode.None) || push[0])
         {
             MoveCursor(rowlink[cursor][0]);
         }
-        else if (Pressed(KeyCode.DownArrow, Title_ButtonCtrl.keyconf[0, 1], KeyCode.None))
+        else if (Pressed(KeyCode.DownArrow, Title_ButtonCtrl.keyconf[0, 1], KeyCode.None) || push[1])
         {
             MoveCursor(rowlink[cursor][1]);
         }
-        else if (Pressed(KeyCode.LeftArrow, Title_ButtonCtrl.keyconf[0, 2], KeyCode.None))
+        else if (Pressed(KeyCode.LeftArrow, Title_ButtonCtrl.keyconf[0, 2], KeyCode.None) || push[2])
         {
             Side(2, Enum.MenuActions.Left);
         }
-        else if (Pressed(KeyCode.RightArrow, Title_ButtonCtrl.keyconf[0, 3], KeyCode.None))
+        else if (Pressed(KeyCode.RightArrow, Title_ButtonCtrl.keyconf[0, 3], KeyCode.None) || push[3])
         {
             Side(3, Enum.MenuActions.Right);
         }

@@ -95,6 +95,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void Pad_TheStickAndPadButtonsAloneChooseTwoPlayersAndFileTwo()
+    {
+        // Button 0 skips the intro and opens the menu, the stick moves once a push (held 390..395), button 3 decides.
+        Play p = Play.Run("300 Joystick1Button0\n360 Joystick1Button0\n370 axis Y_1P -1\n380 Joystick1Button3\n390-395 axis Y_1P -1\n400 Joystick1Button3\n",
+            "--frames", "527");
+        p.NoErrors();
+        Assert.Equal(new[] { 371, 391 }, Frames(p, "SE Sy_Select 0.75"));
+        Assert.Equal(527, p.Frame("scene game"));
+        Assert.Equal("Double", p.Static("Game_WarpJudge", "playercnt").ToString());
+        Assert.Equal("File2", p.Static("SaveDataCtrl", "filenum").ToString());
+    }
+
+    [Fact]
     public void File_AClickPicksTheSlotUnderItAndAStageSelectFileGoesToTheMap()
     {
         string prefs = "F3_Lap\t1\nF3_Stage\t9\nF4_Stage\t3\nF4_StageSelectFlag\t1\n";

@@ -23,6 +23,18 @@ public class PhoneTests
     }
 
     [Fact]
+    public void Volume_TapsOnTheMusicRowsEndsChangeItAndBackSaves()
+    {
+        // オプション → 音量調整; the music row spans x 106..294 at y 130: right end twice, left end, the middle, then Back.
+        Play p = Play.Run("300 touch 200 200\n400 touch 200 200\n420 touch 200 98\n440 touch 200 130\n" +
+            "460 touch 290 130\n470 touch 290 130\n480 touch 110 130\n485 touch 200 130\n490 Escape\n", "--platform", "Android", "--frames", "495");
+        p.NoErrors();
+        Assert.Equal(11, p.Static("Title_ButtonCtrl", "bgmvol"));
+        Assert.Equal(491, p.Frame("PlayerPrefs.Save"));
+        Assert.Equal("11", p.SavedPrefs()["BGMVolume"]);
+    }
+
+    [Fact]
     public void Game_TouchButtonsDrivePlayerOneAndALiftedFingerReleases()
     {
         // Right held 10..40, then jump, punch and pause tapped.
