@@ -40,8 +40,8 @@ public class StageTests
     // every room also has its door (75, with its lock 77).
     static readonly Dictionary<int, int[]> Placed = new Dictionary<int, int[]> {
         { 0, new int[0] }, { 1, new int[0] }, { 2, new[] { 51 } }, { 3, new[] { 0, 1, 2, 19, 20, 74 } }, { 4, new[] { 52 } }, { 5, new[] { 4, 5, 6, 9 } },
-        { 6, new[] { 53 } }, { 7, new[] { 4 } }, { 8, new[] { 54 } }, { 9, new int[0] }, { 10, new[] { 55 } }, { 11, new[] { 50 } },
-        { 12, new[] { 12, 76 } }, { 13, new[] { 56 } }, { 14, new[] { 57 } }, { 15, new[] { 58 } }, { 16, new[] { 78, 79 } },
+        { 6, new[] { 53, 97 } }, { 7, new[] { 4 } }, { 8, new[] { 54 } }, { 9, new int[0] }, { 10, new[] { 55 } }, { 11, new[] { 50, 92, 93 } },
+        { 12, new[] { 12, 76 } }, { 13, new[] { 56, 94 } }, { 14, new[] { 57, 106, 107, 109 } }, { 15, new[] { 58 } }, { 16, new[] { 78, 79 } },
         { 17, new[] { 59 } }, { 18, new[] { 8, 17, 18 } }, { 19, new[] { 60 } }, { 20, new[] { 61 } }, { 21, new[] { 62 } },
         { 22, new[] { 50 } }, { 23, new[] { 76 } } };
 
@@ -239,5 +239,28 @@ public class StageTests
         k.NoErrors();
         Assert.True(Count(k, 170, 74) == 1 && Count(k, 390, 74) == 1 && Count(k, 410, 147) >= 1);
         Assert.Equal(480, ((int[])k.Static("Game_WarpJudge", "pllife"))[0]);
+    }
+
+    // The shots and saws that only the stage data places (extra lap, no talk): each is out from the room's first frames,
+    // moves by its own code and hurts on contact (a Pl_Damage frame with it beside the player the frame before).
+    [Theory]
+    [InlineData(6, new[] { 97 })]
+    [InlineData(11, new[] { 92, 93 })]
+    [InlineData(13, new[] { 94 })]
+    [InlineData(14, new[] { 106, 107, 109 })]
+    public void PlacedShotsAndSaws_SpawnMoveAndHurt(int stage, int[] nums)
+    {
+        int[] f = Enumerable.Range(3, 297).ToArray();
+        Play p = Act(stage, "Extra", null, 300, Play.Dumps(f));
+        p.NoErrors();
+        IEnumerable<int> hurt = p.Lines.Where(l => l.EndsWith(" SE Pl_Damage 0.75")).Select(l => int.Parse(l.Split(' ')[0]));
+        foreach (int e in nums)
+        {
+            string path = "ScrollParent/EnemyParent/En_" + e.ToString("D3") + "(Clone)";
+            int[] seen = f.Where(x => Count(p, x, e) > 0).ToArray();
+            Assert.True(seen.Length > 1 && seen[0] == 3, "enemy " + e + " spawns");
+            Assert.True(Pos(p, seen[0], path, 0) != Pos(p, seen.Last(), path, 0), "enemy " + e + " moves");
+            Assert.True(hurt.Any(d => seen.Contains(d - 1) && System.Math.Abs(Pos(p, d - 1, path, 0) - Pos(p, d - 1, My, 0)) < 0.2f), "enemy " + e + " hurts");
+        }
     }
 }
