@@ -2,6 +2,8 @@ using UnityEngine;
 
 
 // 敵移動制御クラス：小型レーザー（act[0]の角度へ毎フレーム8進み、壁か自機に当たると消える）
+// 雷（Game_EnemyCtrl_Ee_Lightning）も共用：LaserLのように残り数act[0]だけ子を作り、hoko（1で上、-1で下）へ毎フレーム16進む
+
 public class Game_EnemyCtrl_Ee_LaserS : Game_EnemyCtrl
 {
 	/**********************************************************************
@@ -16,8 +18,15 @@ public class Game_EnemyCtrl_Ee_LaserS : Game_EnemyCtrl
 		if ( time == 0 )
 		{
 			// 方向・スピードから方向ベクトルを算出（act[0]は48分割の角度）
-			cvx = Mathf.Cos( act[ 0 ] / 24f * Mathf.PI ) * 8f;
-			cvy = Mathf.Sin( act[ 0 ] / 24f * Mathf.PI ) * 8f;
+			if ( num == Enum.EnemyNums.Ee_Lightning )
+			{
+				cvx = 0f;
+				cvy = (float)hoko * 16f;
+			} else
+			{
+				cvx = Mathf.Cos( act[ 0 ] / 24f * Mathf.PI ) * 8f;
+				cvy = Mathf.Sin( act[ 0 ] / 24f * Mathf.PI ) * 8f;
+			}
 		}
 
 		// 移動速度を初期化
@@ -27,6 +36,12 @@ public class Game_EnemyCtrl_Ee_LaserS : Game_EnemyCtrl
 		// 消えてなければ
 		if ( !die )
 		{
+			// 雷は新しい子を作る（時間0の時のみ）
+			if ( time == 0 && num == Enum.EnemyNums.Ee_Lightning && act[ 0 ] > 0 )
+			{
+				enpEB.EnemyBorn( -1, null, -1, Enum.EnemyNums.Ee_Lightning, layer, x, y, new GameObject[ 2 ], new float[] { act[ 0 ] - 1f, hoko, atpower }, havekey );
+			}
+
 			// 消えてないなら
 			if ( cvx != 100f )
 			{
@@ -116,7 +131,7 @@ public class Game_EnemyCtrl_Ee_LaserS : Game_EnemyCtrl
 		pfsh = new float[] { 36f, 54f };	// 空気床のhitimmeの設定
 		enhittype = Enum.EnemyHits.Enemy;				// 敵の当たり判定の種類
 		athittype = Enum.AttackHits.None;				// 攻撃の種類
-		atpower = (int)_settei[ 1 ];				// 攻撃力
+		atpower = (int)_settei[ _num == Enum.EnemyNums.Ee_Lightning ? 2 : 1 ];				// 攻撃力
 		jumpweight = Enum.EnemyJumpWeights.VLight;			// 踏まれた時のジャンプ強さ
 		bodycolor = Enum.EnemyBodyColors.Black;			// 体の色
 		bodycolorcnt = 0;			// 体の色が変わる支配色数（4以上になると支配色が変わる）
@@ -126,19 +141,21 @@ public class Game_EnemyCtrl_Ee_LaserS : Game_EnemyCtrl
 		cliff = Enum.EnemyCliffs.None;				// 足場から落ちた時の処理
 		edge = Enum.EnemyEdges.Screen;				// 出現時錯乱
 
+		// 雷は幅8・高さ16
+		float h = _num == Enum.EnemyNums.Ee_Lightning ? 8f : 3f;
 		UpdateHit(
 			-3f, 0f, 2f,	// 被攻撃峰半幅，Δ上中下
-			-3f, 0f, 2f,	// 踏みつけ峰半幅，Δ上中下
+			-h, 0f, h - 1f,	// 踏みつけ峰半幅，Δ上中下
 			0f, 0f,			// 斬りつけヒットボックスΔ
-			6f, 6f );		// ヒットボックス大きさ
+			_num == Enum.EnemyNums.Ee_Lightning ? 8f : 6f, h * 2f );		// ヒットボックス大きさ
 
 		x += 0f;
 		y += 0f;
 
-		act = new float[] { _settei[ 0 ], 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f };			// 行動に関する配列 → { 角度, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f }
+		act = new float[] { _settei[ 0 ], 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f };			// 行動に関する配列 → { 角度（雷は残り数）, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f }
 		jump = Enum.MyJumps.Jump;				// ジャンプ状態
 		life = 1;					// 耐久力
-		hoko = 1;					// 方向
+		hoko = _num == Enum.EnemyNums.Ee_Lightning ? (int)_settei[ 1 ] : 1;					// 方向（雷は上下）
 		sidewall = 0;					// 壁ヒット
 
 		Chr = _Chr;				// 画像の番号

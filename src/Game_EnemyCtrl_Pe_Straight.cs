@@ -3,6 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Straight hitbox: between the jab and the hook (power 20, 12 frames), thrown along the punch
 /// direction act[1] (front, up, down, sit, front-up, front-down); act[0] / 16 selects the owner.
+/// Pe_Wave shares it (Game_EnemyCtrl_Pe_Wave): ahead at 4 a frame until it strikes something, its
+/// size and power set by the charge level act[1].
 /// </summary>
 public class Game_EnemyCtrl_Pe_Straight : Game_EnemyCtrl
 {
@@ -12,7 +14,7 @@ public class Game_EnemyCtrl_Pe_Straight : Game_EnemyCtrl
 
 		//-----Unique-----
 		//	act[  0 ] = 親キャラ
-		//	act[  1 ] = 攻撃方向
+		//	act[  1 ] = 攻撃方向（波動はチャージ段階）
 		//	act[  2 ] = (未使用)
 		//	act[  3 ] = (未使用)
 		//	act[  4 ] = (未使用)
@@ -27,8 +29,10 @@ public class Game_EnemyCtrl_Pe_Straight : Game_EnemyCtrl
 		if (time == 0)
 		{
 
-			// Front and Sit go straight ahead, the diagonals at 45 degrees, Up and Down straight.
-			switch ((Enum.MyAttackHokos)act[1])
+			// A wave goes ahead at 4. A straight: Front and Sit ahead, the diagonals at 45 degrees,
+			// Up and Down straight.
+			if (num == Enum.EnemyNums.Pe_Wave) { cvx = hoko * 4; cvy = 0; }
+			else switch ((Enum.MyAttackHokos)act[1])
 			{
 				case Enum.MyAttackHokos.Up: cvx = 0; cvy = 8; break;
 				case Enum.MyAttackHokos.Down: cvx = 0; cvy = -8; break;
@@ -56,7 +60,7 @@ public class Game_EnemyCtrl_Pe_Straight : Game_EnemyCtrl
 			DestroyEnemy(false);
 			return;
 		}
-		if (time >= 12) { DestroyEnemy(false); return; }
+		if (time >= 12 && num == Enum.EnemyNums.Pe_Straight) { DestroyEnemy(false); return; }
 
 		//生きている時
 		if (!die)
@@ -95,7 +99,7 @@ public class Game_EnemyCtrl_Pe_Straight : Game_EnemyCtrl
 
 		enhittype = Enum.EnemyHits.Attack;
 		athittype = Enum.AttackHits.None;
-		atpower = 20;
+		atpower = _num == Enum.EnemyNums.Pe_Wave ? 20 + 20 * (int)_settei[2] : 20;
 		jumpweight = Enum.EnemyJumpWeights.VLight;
 		bodycolor = Enum.EnemyBodyColors.Black;
 		bodycolorcnt = 0; bodyblackcnt = 0; bodywhitecnt = 0;
@@ -103,7 +107,9 @@ public class Game_EnemyCtrl_Pe_Straight : Game_EnemyCtrl
 		cliff = Enum.EnemyCliffs.None;
 		edge = Enum.EnemyEdges.Screen;
 
-		UpdateHit(-6f, 0f, 6f-1, -6f, 0f, 6f-1, 0f, 0f, 24f, 24f);
+		// A level 0 wave is 16 × 16, each level adds 8; a straight is 24 × 24.
+		float s = _num == Enum.EnemyNums.Pe_Wave ? 8f + 4f * _settei[2] : 12f;
+		UpdateHit(-s / 2f, 0f, s / 2f - 1, -s / 2f, 0f, s / 2f - 1, 0f, 0f, s * 2f, s * 2f);
 
 		x += 0f;
 		y += 0f;
