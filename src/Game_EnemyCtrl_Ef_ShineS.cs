@@ -95,7 +95,7 @@ public class Game_EnemyCtrl_Ef_ShineS : Game_EnemyCtrl
             _settei[1], //射出速度
             _settei[3], //順逆
             _settei[4], //柄の長さ
-            _settei[4], //持続時間
+            _settei[5], //持続時間
             0,0,0,0
         };
 
