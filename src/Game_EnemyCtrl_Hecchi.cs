@@ -53,7 +53,7 @@ public class Game_EnemyCtrl_Hecchi : Game_EnemyCtrl {
 
 			// Horizontal speed is recomputed each frame from hoko, so a turn from SpHitBG carries
 			// into the next frame.
-			cvx = -1f * hoko;
+			cvx = 1f * hoko;
 
 			vx += cvx;
 			vy += cvy;

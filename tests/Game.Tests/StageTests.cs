@@ -107,6 +107,8 @@ public class StageTests
                 string path = "ScrollParent/EnemyParent/En_" + e.ToString("D3") + "(Clone)";
                 Assert.True(f.Where(x => Count(p, x, e) > 0).Select(x => Pos(p, x, path, 0) + 100 * Pos(p, x, path, 1)).Distinct().Count() > 1, "enemy " + e + " moves");
             }
+            // Hecchi (19) is placed facing left and flies that way.
+            if (z.Key == 3) Assert.True(Pos(p, 60, "ScrollParent/EnemyParent/En_019(Clone)", 0) < Pos(p, 40, "ScrollParent/EnemyParent/En_019(Clone)", 0), "Hecchi flies the way it faces");
             Assert.True(p.Has("SE Pl_Damage"), "stage " + z.Key + " hurts");
         }
         string jabs = string.Join("\n", Enumerable.Range(0, 80).Select(i => (35 + i * 6) + " X"));
