@@ -78,8 +78,8 @@ public class Game_EnemyCtrl_RaijinhekiBig : Game_EnemyCtrl
                         {
                             this.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
                             this.act[1] = (float)Enum.EnemyRaijinhekiBigActs.AccelShot;
-                            // 144 frames hold eight shots, fired one every 16 frames.
-                            this.act[2] = 8f * 18f;
+                            // 128 frames hold eight shots, fired one every 16 frames.
+                            this.act[2] = 8f * 16f;
                         }
                         else if (rand < 6)
                         {
@@ -104,9 +104,9 @@ public class Game_EnemyCtrl_RaijinhekiBig : Game_EnemyCtrl
                         // The sound plays 4 frames before each shot, at remainder 8 against the
                         // shot at remainder 4.
                         if ((this.act[2] - 0f) % 16f == 08f) { soundM.sePlay(Enum.SE.En_Shot, Title_ButtonCtrl.sevol * 0.075f); }
-                        // Shots speed up over the volley: (8 - act[2]/16) grows from about 0.3 to
-                        // 7.8. On lap One that gives speeds of about 2.07 to 3.95, on later laps
-                        // about 2.65 to 6.4.
+                        // Shots speed up over the volley: (8 - act[2]/16) grows from 0.75 to
+                        // 7.75. On the normal lap that gives speeds of about 2.19 to 3.94, on
+                        // later laps about 2.88 to 6.38.
                         if ((this.act[2] - 0f) % 16f == 04f) { enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, this.layer, this.x + this.obhitx + Mathf.Cos((float)ang / 24f * Mathf.PI) * 12f, this.y + this.obhity + 4f + Mathf.Sin((float)ang / 24 * Mathf.PI) * 12, new GameObject[2], new float[] { (float)ang, ((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Normal ? ((8f - (this.act[2] - 0f) / 16f) * 0.25f + 2f) : ((8f - (this.act[2] - 0f) / 16f) * 0.5f + 2.5f)), 1f, 80f }, false); }
                     }
                     if (this.act[2] <= 0f)
