@@ -2337,7 +2337,7 @@ public class Game_SpHitBG : MonoBehaviour
 			meibetu = 0x0F;
 			if ((hit_data & meibetu) == meibetu)
 			{
-				gen[i / 3] = true;
+				gen[i / sborder] = true;
 			}
 		}
 
