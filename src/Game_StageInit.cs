@@ -353,11 +353,11 @@ public class Game_StageInit : MonoBehaviour {
                     flc.RemoveAt(flc.Count - 1);
                     // Overlay tiles overwrite the canvas at their offsets. The stride is the new
                     // width fb-fa. Unlike the base file, overlay file rows are read without
-                    // flipping: map row k reads file row k+1.
+                    // flipping: overlay row k, counted from the y offset, reads file row k+1.
                     for(k = int.Parse(csvCB[0].csvDatas[i][j * 7 + 16]); k < int.Parse(csvCB[1].csvDatas[0][2]) + int.Parse(csvCB[0].csvDatas[i][j * 7 + 16]); k++){
                         for(l = int.Parse(csvCB[0].csvDatas[i][j * 7 + 15]); l < int.Parse(csvCB[1].csvDatas[0][1]) + int.Parse(csvCB[0].csvDatas[i][j * 7 + 15]); l++){
-                            flc[k * (fb - fa) + l][0] = int.Parse(csvCB[1].csvDatas[k + 1][l * 3 + 1]);   //とりあえずフィールドの配置を決定
-                            flc[k * (fb - fa) + l][1] = int.Parse(csvCB[1].csvDatas[k + 1][l * 3 + 2]);   //とりあえずフィールドの配置を決定
+                            flc[(k - fc) * (fb - fa) + (l - fa)][0] = int.Parse(csvCB[1].csvDatas[k - int.Parse(csvCB[0].csvDatas[i][j * 7 + 16]) + 1][(l - int.Parse(csvCB[0].csvDatas[i][j * 7 + 15])) * 3 + 1]);   //とりあえずフィールドの配置を決定
+                            flc[(k - fc) * (fb - fa) + (l - fa)][1] = int.Parse(csvCB[1].csvDatas[k - int.Parse(csvCB[0].csvDatas[i][j * 7 + 16]) + 1][(l - int.Parse(csvCB[0].csvDatas[i][j * 7 + 15])) * 3 + 2]);   //とりあえずフィールドの配置を決定
                         }
                     }
                     // From here on w and h describe the grown canvas, so the next overlay group
@@ -389,8 +389,8 @@ public class Game_StageInit : MonoBehaviour {
                     flc.RemoveAt(flc.Count - 1);
                     for(k = int.Parse(csvCB[0].csvDatas[i][j * 7 + 16]); k < int.Parse(csvCB[0].csvDatas[i][j * 7 + 12]) + int.Parse(csvCB[0].csvDatas[i][j * 7 + 16]); k++){
                         for(l = int.Parse(csvCB[0].csvDatas[i][j * 7 + 15]); l < int.Parse(csvCB[0].csvDatas[i][j * 7 + 11]) + int.Parse(csvCB[0].csvDatas[i][j * 7 + 15]); l++){
-                            flc[k * (fb - fa) + l][0] = int.Parse(csvCB[0].csvDatas[i][j * 7 + 13]);   //とりあえずフィールドの配置を決定
-                            flc[k * (fb - fa) + l][1] = int.Parse(csvCB[0].csvDatas[i][j * 7 + 14]);   //とりあえずフィールドの配置を決定
+                            flc[(k - fc) * (fb - fa) + (l - fa)][0] = int.Parse(csvCB[0].csvDatas[i][j * 7 + 13]);   //とりあえずフィールドの配置を決定
+                            flc[(k - fc) * (fb - fa) + (l - fa)][1] = int.Parse(csvCB[0].csvDatas[i][j * 7 + 14]);   //とりあえずフィールドの配置を決定
                         }
                     }
                     w = fb - fa;

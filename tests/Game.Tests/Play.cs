@@ -14,6 +14,7 @@ public class Play
     public List<string> Lines = new List<string>();
     public string Prefs;
     Assembly game;
+    string root;
 
     public static Play Run(string input, params string[] args) { return new Play().Go(input, null, args); }
 
@@ -23,6 +24,19 @@ public class Play
         string f = Path.GetTempFileName();
         File.WriteAllText(f, prefs);
         return new Play().Go(input, f, args);
+    }
+
+    // Runs with these Resources files ("Stages/f3_0.csv" -> its text) written over a copy of the shipped ones.
+    public static Play RunWithFiles(Dictionary<string, string> files, string input, params string[] args)
+    {
+        string from = Path.Combine(AppContext.BaseDirectory, "Resources"), root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, Path.GetRelativePath(from, f))));
+            File.Copy(f, Path.Combine(root, Path.GetRelativePath(from, f)));
+        }
+        foreach (KeyValuePair<string, string> f in files) File.WriteAllText(Path.Combine(root, f.Key), f.Value);
+        return new Play { root = root }.Go(input, null, args);
     }
 
     // Runs again with the same prefs file (the next run of the program).
@@ -42,6 +56,7 @@ public class Play
         Context ctx = new Context();
         Assembly player = ctx.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
         game = ctx.LoadFromAssemblyName(new AssemblyName("Game"));
+        if (root != null) ctx.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Engine").GetField("ResourcesRoot").SetValue(null, root);
         StringWriter w = new StringWriter();
         try { player.GetType("Program").GetMethod("Run").Invoke(null, new object[] { a.ToArray(), w }); }
         catch (TargetInvocationException e) { throw e.InnerException; }

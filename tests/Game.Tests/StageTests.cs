@@ -59,6 +59,12 @@ public class StageTests
             // Every Di_ boss opens its talk on its first frames (stage 23 has its start talk); the others do not talk.
             Assert.Equal(Placed[s].Any(e => e >= 50 && e <= 60) || s == 23, (bool)p.Static("Game_WarpJudge", "talkflag"));
         }
+        // Overlays at offsets: a tile file's 2x1 at (5,3) and a 1x1 below the map at (0,-1), which grows the canvas down.
+        Play o = Play.RunWithFiles(new Dictionary<string, string> {
+            { "Stages/f3_0.csv", "u,25,15,0,0,0,0,0,g_still,0,u,25,2,1,0,0,0,u,1,15,1,0,0,0,u,1,15,1,0,24,0,f,t3,0,0,0,5,3,u,1,1,1,0,0,-1\n" },
+            { "Stages/t3.csv", "t,2,1\n0,1,0,0,1,0\n" } }, null, "--scene", "debug", "--set", "debugSelect=Action", "--set", "actionStage=4", "--set", "actionLap=Normal", "--frames", "40", "--dump", "3");
+        o.NoErrors();
+        Assert.Subset(Enemies(o, 3), new HashSet<int>(Placed[3]));
     }
 
     // Extra lap: every door is open (key quota 0), so Up at the start cell clears; each clear loads the next stage and saves it,
