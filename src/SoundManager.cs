@@ -39,7 +39,7 @@ public class SoundManager : MonoBehaviour
     /*     BGM再生     */
     public void bgmPlay(int channel, Enum.BGM track, float vol)
     {
-        if (track == Enum.BGM.None) bgmStop(channel);
+        if (track == Enum.BGM.None) { bgmStop(channel); return; }
         // Indexes bgmtrack and bgmloopf by the enum value, so both arrays must cover every track.
         bgmSource[channel].clip = bgmtrack[(int)track];
         bgmSource[channel].volume = vol;
