@@ -5005,7 +5005,7 @@ public class Game_MyCtrl : MonoBehaviour
             (bghitx[0] + bghitx[1] + 1) / 2,
             (bghity[0] + bghity[1]) / 2 - 1,
             0.0f);
-        ((BoxCollider2D)transform.Find("LiftCol").GetComponent<BoxCollider2D>()).size = new UnityEngine.Vector2(
+        transform.Find("LiftCol").GetComponent<BoxCollider2D>().size = new UnityEngine.Vector2(
             Mathf.Abs(-bghitx[0] + bghitx[1]) + 1,
             1);
 
