@@ -478,21 +478,21 @@ public class Game_StageInit : MonoBehaviour {
                 if(csvCB[1].csvDatas[k].Length == 3){   //レールの場合
                     // The array grows by two for every point, through copying. Points keep file
                     // order, and x and y are each divided by 4.
-                    float[] life = new float[ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 2];
-                    Array.Copy(ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])], life, ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length);
-                    life[ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length] = float.Parse(csvCB[1].csvDatas[k][1]) / 4.0f;
-                    life[ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 1] = float.Parse(csvCB[1].csvDatas[k][2]) / 4.0f;
-                    ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])] = life;
+                    float[] vec = new float[ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 2];
+                    Array.Copy(ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])], vec, ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length);
+                    vec[ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length] = float.Parse(csvCB[1].csvDatas[k][1]) / 4.0f;
+                    vec[ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 1] = float.Parse(csvCB[1].csvDatas[k][2]) / 4.0f;
+                    ecg_wm[int.Parse(csvCB[1].csvDatas[k][0])] = vec;
                 }else{   //移動床の場合
-                    int[] hp = new int[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 3];
-                    Array.Copy(ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])], hp, ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length);
+                    int[] cchip = new int[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 3];
+                    Array.Copy(ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])], cchip, ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length);
                     // x gets +1 for the left border. y is flipped into field rows as h-2-y, which
                     // the expression written out reduces to. For example, in a padded field with
                     // h=12, y=0 becomes row 10.
-                    hp[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length] = int.Parse(csvCB[1].csvDatas[k][1]) + 1;
-                    hp[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 1] = h - 2 - 1 - int.Parse(csvCB[1].csvDatas[k][2]) + 1;
-                    hp[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 2] = int.Parse(csvCB[1].csvDatas[k][3]);
-                    ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])] = hp;
+                    cchip[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length] = int.Parse(csvCB[1].csvDatas[k][1]) + 1;
+                    cchip[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 1] = h - 2 - 1 - int.Parse(csvCB[1].csvDatas[k][2]) + 1;
+                    cchip[ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])].Length + 2] = int.Parse(csvCB[1].csvDatas[k][3]);
+                    ecg_pm[int.Parse(csvCB[1].csvDatas[k][0])] = cchip;
                 }
             }
 
