@@ -32,7 +32,7 @@ public class Game_FieldBorn : MonoBehaviour
     //フィールド生成
     public void FieldBorn(int _id, int _w, int _h, List<int> _fld, List<int> _fldhit, float _x, float _y, int _orderlayer, int _mltimestart, List<int[]> _en, Enum.FieldGoWaits _loopgw, Enum.FieldStraightRails _loopsr, int _mlcnt, float _cvx, float _cvy, List<float[]> _loopvec, List<int[]> _loopcchip)
     {
-        GameObject obj = Instantiate(b_Pre) as GameObject;
+        GameObject obj = Instantiate(b_Pre);
         obj.transform.parent = this.transform;
 
         // Registered before it is set up: a Go field pre-steps its loop and asks for the root then.
