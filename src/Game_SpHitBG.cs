@@ -2581,8 +2581,8 @@ public class Game_SpHitBG : MonoBehaviour
 				myMC.SetAttackDualFallLock(false);
 				myMC.SetAttackHeat(0);
 
-				Game_WarpJudge.pllife[(int)myMC.GetID()] = 0;
-				bgWJ.DrawGuage((int)myMC.GetID());
+				Game_WarpJudge.pllife[myMC.GetID()] = 0;
+				bgWJ.DrawGuage(myMC.GetID());
 				ret_jump = Enum.MyJumps.Jump;
 				
 				myMC.SetDie(Enum.MyDies.Defeat);
@@ -2592,15 +2592,15 @@ public class Game_SpHitBG : MonoBehaviour
 			{
 				// Life is floored at 0. A surviving hit gives 20 frames of hurt and 76 frames of
 				// damage invulnerability, plus press invulnerability when crushed.
-				Game_WarpJudge.pllife[(int)myMC.GetID()] = Mathf.Max(Game_WarpJudge.pllife[(int)myMC.GetID()] - atpower, 0);
-				bgWJ.DrawGuage((int)myMC.GetID());
+				Game_WarpJudge.pllife[myMC.GetID()] = Mathf.Max(Game_WarpJudge.pllife[myMC.GetID()] - atpower, 0);
+				bgWJ.DrawGuage(myMC.GetID());
 				myMC.SetAttackNum(Enum.MyAttackNums.None);
 				myMC.SetAttackTime(0);
 				myMC.SetAttackWalkLock(false);
 				myMC.SetAttackDualFallLock(false);
 				myMC.SetAttackHeat(0);
 
-				if(Game_WarpJudge.pllife[(int)myMC.GetID()] > 0)
+				if(Game_WarpJudge.pllife[myMC.GetID()] > 0)
 				{
 					myMC.SetDamage(20);
 					myMC.SetMutekiDamage(76);		// ダメージ無敵
