@@ -150,13 +150,13 @@ public class Game_EnemyCtrl : MonoBehaviour {
 			if (!Game_WarpJudge.pauseflag && !Game_WarpJudge.talkflag) {
 				/*足場の移動に合わせる*/
 				if (jump != Enum.MyJumps.Jump && layer != null && layer.tag == "Field") {
-					float wind_move_x = layer.GetComponent<Game_FieldCtrl>().GetVecX();
-					float wind_move_y = layer.GetComponent<Game_FieldCtrl>().GetVecY();
+					float fieldx = layer.GetComponent<Game_FieldCtrl>().GetVecX();
+					float fieldy = layer.GetComponent<Game_FieldCtrl>().GetVecY();
 					// A step of 128 or more counts as a teleport or wrap of the block and not a
 					// move, so the object drops instead of jumping with it.
-					if (Mathf.Abs(wind_move_x) < 128f && Mathf.Abs(wind_move_y) < 128f) {
-						x += wind_move_x;
-						y += wind_move_y;
+					if (Mathf.Abs(fieldx) < 128f && Mathf.Abs(fieldy) < 128f) {
+						x += fieldx;
+						y += fieldy;
 					} else {
 						jump = Enum.MyJumps.Jump;
 					}
