@@ -1005,7 +1005,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
 									hiEC.SetLayer(gameObject);
 									hiEC.UpdatePos();
 								}
-							} else if (hiEC.GetLayer() == gameObject && hiEC.GetJump() == 0 && (!hiEC.GetSHB().ret_verhitrecord[0] || vy > 0f || !hiEC.GetSHB().ret_verhitrecord[1] || vy < 0f)) {
+							} else if (hiEC.GetLayer() == gameObject && hiEC.GetJump() == Enum.MyJumps.Stand && (!hiEC.GetSHB().ret_verhitrecord[0] || vy > 0f || !hiEC.GetSHB().ret_verhitrecord[1] || vy < 0f)) {
 								hiEC.SetPosY(y - hiEC.GetLiftHeight());
 								hiEC.UpdatePos();
 							}
