@@ -326,7 +326,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					// The counter counts from 1008 while standing. At 1000 the jump starts and the
 					// counter is replaced with 17. That 17 becomes the landing recovery, because
 					// act[2] is frozen while airborne.
-					if(act[2]==(float)(1000f)) {
+					if(act[2]==1000f) {
 						soundM.sePlay(Enum.SE.En_Jump,0.075f*Title_ButtonCtrl.sevol);
 						if(act[1]==(int)Enum.EnemyKurehaActs.MediumVerJumpingChop) {
 							if(Game_WarpJudge.lap==Enum.Laps.Normal) {
@@ -455,7 +455,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					hoko=(int)Mathf.Sign(myMC[target].GetPosX()-x);
 					// The counter reaches 2000 after 8 standing frames. It is then parked at 1000
 					// as an "airborne, dive not yet started" marker.
-					if(act[2]==(float)(2000f)) {
+					if(act[2]==2000f) {
 						soundM.sePlay(Enum.SE.En_Jump,0.075f*Title_ButtonCtrl.sevol);
 						cvx=hoko*1.5f;
 						cvy=25f*pffd;
@@ -464,7 +464,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					}
 					// The counter is 16 on the first landed frame after the dive, which puts fall
 					// tuning and contact power back to their defaults.
-					if(act[2]==(float)(16f)) {
+					if(act[2]==16f) {
 						pffl=20f;
 						atpower=120;
 					}
@@ -508,7 +508,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					act[2]--;
 					cvx=0f;
 					hoko=(int)Mathf.Sign(myMC[target].GetPosX()-x);
-					if(act[2]==(float)(2000f)) {
+					if(act[2]==2000f) {
 						soundM.sePlay(Enum.SE.En_Jump,0.075f*Title_ButtonCtrl.sevol);
 						cvy=31f*pffd;
 						jump=Enum.MyJumps.Jump;
@@ -565,7 +565,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					act[2]--;
 					cvx=0f;
 					hoko=(int)Mathf.Sign(myMC[target].GetPosX()-x);
-					if(act[2]==(float)(1000f)) {
+					if(act[2]==1000f) {
 						soundM.sePlay(Enum.SE.En_Jump,0.075f*Title_ButtonCtrl.sevol);
 						soundM.sePlay(Enum.SE.En_Wave,0.075f*Title_ButtonCtrl.sevol);
 						cvx=hoko*1.5f;
@@ -1032,7 +1032,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					}
 				}
 				else {
-					if(cvy>(float)(1f*4f)*pffd) {
+					if(cvy>(1f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.ChopJump1f;
 					}
 					else if(cvy>0f) {
@@ -1061,13 +1061,13 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					}
 				}
 				else {
-					if(cvy>(float)(3f*4f)*pffd) {
+					if(cvy>(3f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.WheelHeelKickJump1f;
 					}
-					else if(cvy>(float)(2f*4f)*pffd) {
+					else if(cvy>(2f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.WheelHeelKickJump2f;
 					}
-					else if(cvy>(float)(1f*4f)*pffd) {
+					else if(cvy>(1f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.WheelHeelKickJump3f;
 					}
 					else if(cvy>0f) {
@@ -1139,7 +1139,7 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 				}
 				else {
 					
-					if(cvy>=(float)(2f*4f)*pffd) {
+					if(cvy>=(2f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.SlashUpperWaveJump1f;
 					}
 					else if(cvy>=0f) {
@@ -1245,16 +1245,16 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 					}
 				}
 				else {
-					if(cvy>(float)(2f*4f)*pffd) {
+					if(cvy>(2f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.BlitzSpinKickJump1f;
 					}
-					else if(cvy>(float)(1f*4f)*pffd) {
+					else if(cvy>(1f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.WheelHeelKickJump4f;
 					}
 					else if(cvy>0f) {
 						anchr=(int)Enum.KurehaChrCytNum.WheelHeelKickJump3f;
 					}
-					else if(cvy>(float)(-1f*4f)*pffd) {
+					else if(cvy>(-1f*4f)*pffd) {
 						anchr=(int)Enum.KurehaChrCytNum.WheelHeelKickJump2f;
 					}
 					else {
