@@ -1276,9 +1276,9 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 			else {
 				// anchr packs the sprite index in the low two digits. An odd hundreds part sets
 				// flipX, and an odd count of 200s sets flipY. Facing left then inverts flipX.
-				enSR.sprite=Chr[(int)((int)anchr%100)];
-				enSR.flipX=(int)(((int)anchr/100)%2)==1;
-				enSR.flipY=(int)(((int)anchr/200)%2)==1;
+				enSR.sprite=Chr[anchr%100];
+				enSR.flipX=((anchr/100)%2)==1;
+				enSR.flipY=((anchr/200)%2)==1;
 				
 				enSR.flipX=(enSR.flipX)^(hoko==-1);
 			}
@@ -1343,9 +1343,9 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 			enSR.flipY=false;
 		}
 		else {
-			enSR.sprite=Chr[(int)((int)anchr%100)];
-			enSR.flipX=(int)(((int)anchr/100)%2)==1;
-			enSR.flipY=(int)(((int)anchr/200)%2)==1;
+			enSR.sprite=Chr[anchr%100];
+			enSR.flipX=((anchr/100)%2)==1;
+			enSR.flipY=((anchr/200)%2)==1;
 			
 			enSR.flipX=(enSR.flipX)^(hoko==-1);
 		}
@@ -1384,9 +1384,9 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 			cvy=0f;
 			anchr=(int)Enum.KurehaChrCytNum.ConfusionOrLostOrShortSliedReady;
 			
-			enSR.sprite=Chr[(int)((int)anchr%100)];
-			enSR.flipX=(int)(((int)anchr/100)%2)==1;
-			enSR.flipY=(int)(((int)anchr/200)%2)==1;
+			enSR.sprite=Chr[anchr%100];
+			enSR.flipX=((anchr/100)%2)==1;
+			enSR.flipY=((anchr/200)%2)==1;
 			
 			enSR.flipX=(enSR.flipX)^(hoko==-1);
 			
@@ -1425,9 +1425,9 @@ public class Game_EnemyCtrl_Kureha : Game_EnemyCtrl {
 		else if(act[2]==1910f) {
 			anchr=(int)Enum.KurehaChrCytNum.Lost;
 		
-			enSR.sprite=Chr[(int)((int)anchr%100)];
-			enSR.flipX=(int)(((int)anchr/100)%2)==1;
-			enSR.flipY=(int)(((int)anchr/200)%2)==1;
+			enSR.sprite=Chr[anchr%100];
+			enSR.flipX=((anchr/100)%2)==1;
+			enSR.flipY=((anchr/200)%2)==1;
 			
 			enSR.flipX=(enSR.flipX)^(hoko==-1);
 		}
