@@ -81,7 +81,7 @@ public class _Debug_Status : MonoBehaviour {
 
 		Game_WarpJudge.playercnt = player;
 
-		Game_WarpJudge.key = (int) key;
+		Game_WarpJudge.key = key;
 
 		Game_WarpJudge.plchara[0] = lChara;
 
