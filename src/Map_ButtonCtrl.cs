@@ -248,28 +248,28 @@ public class Map_ButtonCtrl : MonoBehaviour
 		menuMC = newMP.GetComponent<MenuCtrl>();
 		menuMC.MCBorn();
 
-		int mlenz;
 		int mlenx;
+		int mleny;
 		int posx;
 		int posy;
-		int msz;
 		int msx;
-		mlenz = 192;
-		mlenx =  32;
+		int msy;
+		mlenx = 192;
+		mleny =  32;
 		posx  =   0;
 		posy  =  10;
-		msz   = mlenz;
-		msx   = mlenx*4;
-		menuMC.SetPosSca(posx, posy, msz+4,  msx+4);
+		msx   = mlenx;
+		msy   = mleny*4;
+		menuMC.SetPosSca(posx, posy, msx+4,  msy+4);
 		menuMC.SetHowtoGuage(true);
 		menuMC.SetBack(true);
-		menuMC.AddAHeader(0, msx/2-mlenx/2, "ステージ選択");
+		menuMC.AddAHeader(0, msy/2-mleny/2, "ステージ選択");
 		// The int arrays appear to be neighbour links to other rows, where -1 means none.
-		menuMC.AddHorizon(0, msx/2-mlenx/2-mlenx,  new int[]{2,1,-1,-1});
-		guageGO[0] = menuMC.AddBHeader(0, msx/2-mlenx/2-mlenx, "");
+		menuMC.AddHorizon(0, msy/2-mleny/2-mleny,  new int[]{2,1,-1,-1});
+		guageGO[0] = menuMC.AddBHeader(0, msy/2-mleny/2-mleny, "");
 		guageGO[0].GetComponent<Text>().text = b_lap[(int)Game_WarpJudge.lap];
-		menuMC.AddHorizon(0, msx/2-mlenx/2-mlenx*2,  new int[]{0,2,-1,-1});
-		guageGO[1] = menuMC.AddBHeader(0, msx/2-mlenx/2-mlenx*2, "");
+		menuMC.AddHorizon(0, msy/2-mleny/2-mleny*2,  new int[]{0,2,-1,-1});
+		guageGO[1] = menuMC.AddBHeader(0, msy/2-mleny/2-mleny*2, "");
 		string str = "";
 		for(int i=0; i<2; i++)
 		{
@@ -310,7 +310,7 @@ public class Map_ButtonCtrl : MonoBehaviour
 		}
 		str = "ステージ"+str;
 		guageGO[1].GetComponent<Text>().text = str;
-		menuMC.AddButtonText(0, msx/2-mlenx/2-mlenx*3, mlenz-8, mlenx-8,  new int[]{1,0,-1,-1},  "スタート");
+		menuMC.AddButtonText(0, msy/2-mleny/2-mleny*3, mlenx-8, mleny-8,  new int[]{1,0,-1,-1},  "スタート");
 
 		if(menuMC != null)
 		{
