@@ -654,7 +654,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
     enSR.color = new Color(1, 1, 1, 1);
     //壁判定付き设置
     SHB.SpHitBG(num, x, y, 0, -pffd, 0, 0
-    , layer, hoko, jump, (int)0
+    , layer, hoko, jump, 0
     , bghitx, bghity, obhitx, obhity, obhitw, obhith, borningflag);
     //判定あり関数内の変数
     x = SHB.ret_x;

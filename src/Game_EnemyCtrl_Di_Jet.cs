@@ -279,7 +279,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			}
 			if (this.act[2] == 40f)
 			{
-				int angle = Mathf.RoundToInt(Mathf.Atan2(this.myMC[this.target].GetPosY() - (this.y + (float)this.obhity), this.myMC[this.target].GetPosX() - (this.x + this.obhitx)) / 3.1415927f * 24f);
+				int angle = Mathf.RoundToInt(Mathf.Atan2(this.myMC[this.target].GetPosY() - (this.y + this.obhity), this.myMC[this.target].GetPosX() - (this.x + this.obhitx)) / 3.1415927f * 24f);
 				if (angle < 0)
 				{
 					angle += 48;
