@@ -36,7 +36,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 			bool endtalk_flag = Game_HelpTalk.endtalkflag[28];
 			// The help talk shows only in the first lap, not from stage select, and only until
 			// talk 28 has been marked as finished.
-			if(Game_WarpJudge.lap == 0 && !Game_WarpJudge.stageselflag && !endtalk_flag){
+			if(Game_WarpJudge.lap == Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !endtalk_flag){
 				talk_x = Mathf.RoundToInt(x-200 - Game_FieldScrl.scrollx);
 				bgHT.StartTalk(28, talk_x);
 			}

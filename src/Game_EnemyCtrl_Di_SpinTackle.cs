@@ -7,7 +7,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 			bool flag = Game_HelpTalk.endtalkflag[30];
 			// The help message appears only once, on lap 0 outside stage select; the talk is
 			// placed 200 units left of the boss in screen space.
-			if ((int)Game_WarpJudge.lap == 0 && !Game_WarpJudge.stageselflag && !flag)
+			if (Game_WarpJudge.lap == Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !flag)
 			{
 				int _x = UnityEngine.Mathf.RoundToInt(x - 200f - Game_FieldScrl.scrollx);
 				bgHT.StartTalk(30, _x);
@@ -45,7 +45,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
 					act[1] = 2f;
 					act[2] = 180f;
-					if ((int)Game_WarpJudge.lap == 0)
+					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						// Random.Range with ints excludes the upper bound, so lap 0 rolls 0 or 1
 						// extra spins and later laps roll 1 to 3.
@@ -70,7 +70,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 				// reaching full speed from rest in 24 frames; later laps use 1.5 times both
 				// values.
 				hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-				if ((int)Game_WarpJudge.lap == 0)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					if (hoko == -1)
 					{
@@ -123,7 +123,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 			case Enum.EnemyDiSpinTackleActs.SpinPause:
 				act[2]--;
 				hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-				if ((int)Game_WarpJudge.lap == 0)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					// Decelerates toward zero without overshooting, so cvx never changes sign
 					// while pausing.
@@ -163,7 +163,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 			case Enum.EnemyDiSpinTackleActs.SpinEnd:
 				act[2]--;
 				hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-				if ((int)Game_WarpJudge.lap == 0)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					if (cvx > 0f)
 					{
@@ -262,7 +262,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 				soundM.sePlay(Enum.SE.En_Dash, 0.075f * Title_ButtonCtrl.sevol);
 				act[1] = 6f;
 				act[2] = UnityEngine.Random.Range(32, 97);
-				if ((int)Game_WarpJudge.lap == 0)
+				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					cvx = (float)hoko * 3.5f;
 				}
