@@ -415,7 +415,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 						}
 					}
 					//滞空中は判定ダウンを続ける
-					if((int)jump == 0)
+					if(jump == Enum.MyJumps.Stand)
 					{
 						act[2]--;
 						act[4] = -1;
