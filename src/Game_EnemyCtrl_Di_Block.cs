@@ -19,7 +19,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
       //変数初期化
       cvx = 0;
       cvy = 0;
-      act[1] = 0;
+      act[1] = (float)Enum.EnemyDiBlockActs.StartWait;
       act[2] = 32;
     }//変数初期化
 
@@ -45,9 +45,9 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
       //向き获得
       hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
       //行動決定
-      if (_rand < 2) { act[1] = 1; }//水平ジャンプ行動へ
-      else if (y < 96) { act[1] = 2; }//上ジャンプ行動へ
-      else { act[1] = 3; }//下ジャンプ行動へ
+      if (_rand < 2) { act[1] = (float)Enum.EnemyDiBlockActs.HorJump; }//水平ジャンプ行動へ
+      else if (y < 96) { act[1] = (float)Enum.EnemyDiBlockActs.UpJump; }//上ジャンプ行動へ
+      else { act[1] = (float)Enum.EnemyDiBlockActs.DownJump; }//下ジャンプ行動へ
       //タイムカウント设置
       act[2] = 9;
     }
@@ -127,9 +127,9 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動決定
-          if (_rand < 2) { act[1] = 1; }//水平ジャンプ行動へ
-          else if (y < 96) { act[1] = 2; }//上ジャンプ行動へ
-          else { act[1] = 3; }//下ジャンプ行動へ
+          if (_rand < 2) { act[1] = (float)Enum.EnemyDiBlockActs.HorJump; }//水平ジャンプ行動へ
+          else if (y < 96) { act[1] = (float)Enum.EnemyDiBlockActs.UpJump; }//上ジャンプ行動へ
+          else { act[1] = (float)Enum.EnemyDiBlockActs.DownJump; }//下ジャンプ行動へ
           //タイムカウント设置
           act[2] = 9;
         }
@@ -140,7 +140,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動决定
-          act[1] = 4;
+          act[1] = (float)Enum.EnemyDiBlockActs.BlockCall;
           //タイムカウント设置
           act[2] = 21;
         }
@@ -151,7 +151,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動决定
-          act[1] = 7;
+          act[1] = (float)Enum.EnemyDiBlockActs.WaitToBoxShot;
           //タイムカウント设置
           act[2] = 16;
         }
@@ -193,9 +193,9 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動決定
-          if (_rand < 2) { act[1] = 1; }//水平ジャンプ行動へ
-          else if (y < 96) { act[1] = 2; }//上ジャンプ行動へ
-          else { act[1] = 3; }//下ジャンプ行動へ
+          if (_rand < 2) { act[1] = (float)Enum.EnemyDiBlockActs.HorJump; }//水平ジャンプ行動へ
+          else if (y < 96) { act[1] = (float)Enum.EnemyDiBlockActs.UpJump; }//上ジャンプ行動へ
+          else { act[1] = (float)Enum.EnemyDiBlockActs.DownJump; }//下ジャンプ行動へ
           //タイムカウント设置
           act[2] = 9;
         }
@@ -206,7 +206,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動决定
-          act[1] = 4;
+          act[1] = (float)Enum.EnemyDiBlockActs.BlockCall;
           //タイムカウント设置
           act[2] = 21;
         }
@@ -218,7 +218,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動决定
-          act[1] = 7;
+          act[1] = (float)Enum.EnemyDiBlockActs.WaitToBoxShot;
           //タイムカウント设置
           act[2] = 16;
         }
@@ -260,9 +260,9 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動決定
-          if (_rand < 2) { act[1] = 1; }//水平ジャンプ行動へ
-          else if (y < 96) { act[1] = 2; }//上ジャンプ行動へ
-          else { act[1] = 3; }//下ジャンプ行動へ
+          if (_rand < 2) { act[1] = (float)Enum.EnemyDiBlockActs.HorJump; }//水平ジャンプ行動へ
+          else if (y < 96) { act[1] = (float)Enum.EnemyDiBlockActs.UpJump; }//上ジャンプ行動へ
+          else { act[1] = (float)Enum.EnemyDiBlockActs.DownJump; }//下ジャンプ行動へ
           //タイムカウント设置
           act[2] = 9;
         }
@@ -273,7 +273,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動決定
-          act[1] = 4;
+          act[1] = (float)Enum.EnemyDiBlockActs.BlockCall;
           //タイムカウント设置
           act[2] = 21;
         }
@@ -285,7 +285,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
           //向き获得
           hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
           //行動決定
-          act[1] = 7;
+          act[1] = (float)Enum.EnemyDiBlockActs.WaitToBoxShot;
           //タイムカウント设置
           act[2] = 16;
         }
@@ -322,7 +322,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //効果音
         soundM.sePlay(Enum.SE.En_BlockCatch, 0.075f * Title_ButtonCtrl.sevol);
         //行動决定
-        act[1] = 5;
+        act[1] = (float)Enum.EnemyDiBlockActs.BlockCatch;
         //タイムカウント设置
         act[2] = 32;
         //掴み時持ち物非保持
@@ -339,7 +339,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
       //カウント0行動
       if (act[2] <= 0 || (Game_WarpJudge.lap == Enum.Laps.Extra && act[2] <= 8)) {
         //行動决定
-        act[1] = 6;
+        act[1] = (float)Enum.EnemyDiBlockActs.BlockThrow;
         //タイムカウント设置
         act[2] = 80;
       }//カウント0行動
@@ -381,9 +381,9 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //向き获得
         hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
         //行動決定
-        if (_rand < 2) { act[1] = 1; }//水平ジャンプ行動へ
-        else if (y < 96) { act[1] = 2; }//上ジャンプ行動へ
-        else { act[1] = 3; }//下ジャンプ行動へ
+        if (_rand < 2) { act[1] = (float)Enum.EnemyDiBlockActs.HorJump; }//水平ジャンプ行動へ
+        else if (y < 96) { act[1] = (float)Enum.EnemyDiBlockActs.UpJump; }//上ジャンプ行動へ
+        else { act[1] = (float)Enum.EnemyDiBlockActs.DownJump; }//下ジャンプ行動へ
         //タイムカウント设置
         act[2] = 9;
       }//カウント0行動
@@ -403,7 +403,7 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //効果音
         soundM.sePlay(Enum.SE.En_BlockThrow, 0.075f * Title_ButtonCtrl.sevol);
         //行動决定
-        act[1] = 8;
+        act[1] = (float)Enum.EnemyDiBlockActs.BoxShot;
         //タイムカウント设置
         if (Game_WarpJudge.lap == Enum.Laps.Normal) { act[2] = 56; }
         else { act[2] = UnityEngine.Random.Range(2, 5) * 12 + 32; }
@@ -449,9 +449,9 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //向き获得
         hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
         //行動決定
-        if (_rand < 2) { act[1] = 1; }//水平ジャンプ行動へ
-        else if (y < 96) { act[1] = 2; }//上ジャンプ行動へ
-        else { act[1] = 3; }//下ジャンプ行動へ
+        if (_rand < 2) { act[1] = (float)Enum.EnemyDiBlockActs.HorJump; }//水平ジャンプ行動へ
+        else if (y < 96) { act[1] = (float)Enum.EnemyDiBlockActs.UpJump; }//上ジャンプ行動へ
+        else { act[1] = (float)Enum.EnemyDiBlockActs.DownJump; }//下ジャンプ行動へ
         //タイムカウント设置
         act[2] = 9;
       }//カウント0行動
