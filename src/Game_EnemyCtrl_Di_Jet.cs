@@ -22,7 +22,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			}
 			this.cvx = 0f;
 			this.cvy = 0f;
-			this.act[1] = 0f;
+			this.act[1] = (float)Enum.EnemyDiJetActs.StartWait;
 			this.act[2] = 32f;
 		}
 		this.vx = 0f;
@@ -42,7 +42,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				// hoko is the facing sign, -1 or 1. Mathf.Sign returns 1 when the difference is
 				// zero, so a player at the same x counts as facing right.
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				this.act[1] = 1f;
+				this.act[1] = (float)Enum.EnemyDiJetActs.FastMove;
 				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
@@ -131,7 +131,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				{
 					this.UpdateTarget(Enum.EnemyTargetUpdates.YNear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					this.act[1] = 3f;
+					this.act[1] = (float)Enum.EnemyDiJetActs.TackleStart;
 					this.act[2] = 0f;
 					this.cvx = 0f;
 					if (Game_WarpJudge.lap == Enum.Laps.Normal)
@@ -148,7 +148,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				{
 					this.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					this.act[1] = 2f;
+					this.act[1] = (float)Enum.EnemyDiJetActs.SlowMove;
 					this.act[2] = 89f;
 				}
 				else if (choice < 12)
@@ -156,7 +156,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 					this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 0f, 16f, 16f);
-					this.act[1] = 6f;
+					this.act[1] = (float)Enum.EnemyDiJetActs.SpreadShot;
 					this.act[2] = 49f;
 				}
 				else
@@ -164,7 +164,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 					this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 					this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 0f, 16f, 16f);
-					this.act[1] = 7f;
+					this.act[1] = (float)Enum.EnemyDiJetActs.AllRangeShot;
 					this.act[2] = 65f;
 				}
 			}
@@ -191,7 +191,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			{
 				this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				this.act[1] = 1f;
+				this.act[1] = (float)Enum.EnemyDiJetActs.FastMove;
 				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
@@ -209,7 +209,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			{
 				this.soundM.sePlay(Enum.SE.En_Dash, 0.075f * Title_ButtonCtrl.sevol);
 				this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 0f, 32f, 16f);
-				this.act[1] = 4f;
+				this.act[1] = (float)Enum.EnemyDiJetActs.Tackle;
 				this.act[2] = 0f;
 				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
@@ -228,7 +228,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			if (Mathf.Abs(this.myMC[this.target].GetPosX() - this.x) >= 80f && Mathf.Sign(this.myMC[this.target].GetPosX() - this.x) != (float)this.hoko)
 			{
 				this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 0f, 16f, 32f);
-				this.act[1] = 5f;
+				this.act[1] = (float)Enum.EnemyDiJetActs.TackleEnd;
 				this.act[2] = 24f;
 			}
 			break;
@@ -245,7 +245,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 				{
 					this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					this.act[1] = 1f;
+					this.act[1] = (float)Enum.EnemyDiJetActs.FastMove;
 					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
 						this.act[2] = 193f;
@@ -356,7 +356,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			{
 				this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				this.act[1] = 1f;
+				this.act[1] = (float)Enum.EnemyDiJetActs.FastMove;
 				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
@@ -423,7 +423,7 @@ public class Game_EnemyCtrl_Di_Jet : Game_EnemyCtrl
 			{
 				this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				this.act[1] = 1f;
+				this.act[1] = (float)Enum.EnemyDiJetActs.FastMove;
 				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
 					this.act[2] = 193f;
