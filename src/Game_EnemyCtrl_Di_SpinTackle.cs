@@ -14,7 +14,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 			}
 			cvx = 0f;
 			cvy = 0f;
-			act[1] = 0f;
+			act[1] = (float)Enum.EnemyDiSpinTackleActs.StartWait;
 			act[2] = 32f;
 			act[3] = 0f;
 		}
@@ -33,7 +33,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 					UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
 					soundM.sePlay(Enum.SE.En_Chain, 0.075f * Title_ButtonCtrl.sevol);
-					act[1] = 1f;
+					act[1] = (float)Enum.EnemyDiSpinTackleActs.SpinStart;
 					act[2] = 16f;
 				}
 				break;
@@ -43,7 +43,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 				{
 					UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-					act[1] = 2f;
+					act[1] = (float)Enum.EnemyDiSpinTackleActs.Spin;
 					act[2] = 180f;
 					if (Game_WarpJudge.lap == Enum.Laps.Normal)
 					{
@@ -99,7 +99,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 				{
 					if (act[3] <= 0f)
 					{
-						act[1] = 4f;
+						act[1] = (float)Enum.EnemyDiSpinTackleActs.SpinEnd;
 						act[2] = 48f;
 					}
 					else
@@ -109,7 +109,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 						act[3]--;
 						UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 						hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-						act[1] = 3f;
+						act[1] = (float)Enum.EnemyDiSpinTackleActs.SpinPause;
 						act[2] = 36f;
 					}
 					// Restores the walking attack power, guards and hit box set in EBUnique, so
@@ -152,7 +152,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 				{
 					UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-					act[1] = 2f;
+					act[1] = (float)Enum.EnemyDiSpinTackleActs.Spin;
 					act[2] = 180f;
 					atpower = 180;
 					guard[0] = true;
@@ -188,7 +188,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 				{
 					UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
-					act[1] = 5f;
+					act[1] = (float)Enum.EnemyDiSpinTackleActs.Shot;
 					act[2] = 56f;
 					cvx = 0f;
 				}
@@ -253,14 +253,14 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 					UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
 					soundM.sePlay(Enum.SE.En_Chain, 0.075f * Title_ButtonCtrl.sevol);
-					act[1] = 1f;
+					act[1] = (float)Enum.EnemyDiSpinTackleActs.SpinStart;
 					act[2] = 16f;
 					break;
 				}
 				UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 				hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
 				soundM.sePlay(Enum.SE.En_Dash, 0.075f * Title_ButtonCtrl.sevol);
-				act[1] = 6f;
+				act[1] = (float)Enum.EnemyDiSpinTackleActs.Walk;
 				act[2] = UnityEngine.Random.Range(32, 97);
 				if (Game_WarpJudge.lap == Enum.Laps.Normal)
 				{
@@ -278,7 +278,7 @@ public class Game_EnemyCtrl_Di_SpinTackle : Game_EnemyCtrl
 					UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					hoko = (int)UnityEngine.Mathf.Sign(myMC[target].GetPosX() - x);
 					soundM.sePlay(Enum.SE.En_Chain, 0.075f * Title_ButtonCtrl.sevol);
-					act[1] = 1f;
+					act[1] = (float)Enum.EnemyDiSpinTackleActs.SpinStart;
 					act[2] = 16f;
 					cvx = 0f;
 				}
