@@ -41,7 +41,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 				bgHT.StartTalk(28, talk_x);
 			}
 			cvx = 0; cvy = 0;
-			act[1] = 0;
+			act[1] = (float)Enum.EnemyDiSawActs.StartWait;
 			act[2] = 32;
 		}
 		
@@ -61,7 +61,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					int px = Random.Range(1, 24); int py = Random.Range( 9, 14);
 					UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 					hoko = (int)Mathf.Sign((px+1.5f)*16 - x);
-					act[1] = 1;
+					act[1] = (float)Enum.EnemyDiSawActs.MoveToShot;
 					// Heading is quantised to 48 steps of 7.5 degrees: atan2 over PI times 24 maps
 					// -PI..PI to -24..24, and negatives wrap by adding 48, so a target straight
 					// up-left gives about 30.
@@ -101,7 +101,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					}
 					// Spread shots fire once at 56 of 60 frames; rapid shots get 76 frames, 100 in
 					// the extra lap, so that more 12-frame firing cycles fit above 40.
-					if (act[1] == 2 || act[1] == 4) {
+					if (act[1] == (float)Enum.EnemyDiSawActs.StraightSpreadShot || act[1] == (float)Enum.EnemyDiSawActs.ParabolaSpreadShot) {
 						soundM.sePlay(Enum.SE.En_BlockThrow, 0.075f * Title_ButtonCtrl.sevol);
 						act[2] = 60;
 					} else {
@@ -123,7 +123,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 				//点滅終了時、射撃
 				if(act[2] == 56){
 					//ボスサイズのまま小ノコ放射
-					if(act[1] == 2){
+					if(act[1] == (float)Enum.EnemyDiSawActs.StraightSpreadShot){
 						int ikaku = Mathf.RoundToInt(Mathf.Atan2(myMC[target].GetPosY() - (y + obhity - 4), myMC[target].GetPosX() - (x + obhitx + hoko * 12)) / Mathf.PI * 24);
 						if(ikaku < 0){ikaku += 48;}
 						float kyori;
@@ -173,7 +173,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 						int px = Random.Range(1, 24); int py = Random.Range( 9, 14);
 						UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 						hoko = (int)Mathf.Sign((px+1.5f)*16 - x);
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyDiSawActs.MoveToShot;
 						int ikaku = Mathf.RoundToInt(Mathf.Atan2((py+1.5f)*16 - (y + obhity), (px+1.5f)*16 - (x + obhitx)) / Mathf.PI * 24);
 						if(ikaku < 0){ikaku += 48;}
 						cvx = Mathf.Cos(ikaku/24.0f * Mathf.PI); cvy = Mathf.Sin(ikaku/24.0f * Mathf.PI);
@@ -190,7 +190,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					else{
 						UpdateTarget(Enum.EnemyTargetUpdates.YNear);
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
-						act[1] = 6;
+						act[1] = (float)Enum.EnemyDiSawActs.TackleStart;
 						// During a tackle start the count only drops while the boss is within 16
 						// pixels vertically of the target or has passed it; until then the boss
 						// keeps sliding at cvy.
@@ -217,7 +217,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					//タイマーが12f単位、点滅前4f射撃
 					if((act[2]-40)%12 == 8){
 						//ボスサイズのまま小ノコ放射
-						if(act[1] == 3){
+						if(act[1] == (float)Enum.EnemyDiSawActs.StraightRapidShot){
 							int ikaku = Mathf.RoundToInt(Mathf.Atan2(myMC[target].GetPosY() - (y + obhity - 4), myMC[target].GetPosX() - (x + obhitx + hoko * 12)) / Mathf.PI * 24);
 							if(ikaku < 0){ikaku += 48;}
 							float kyori;
@@ -244,7 +244,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 						int px = Random.Range(1, 24); int py = Random.Range( 9, 14);
 						UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 						hoko = (int)Mathf.Sign((px+1.5f)*16 - x);
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyDiSawActs.MoveToShot;
 						int ikaku = Mathf.RoundToInt(Mathf.Atan2((py+1.5f)*16 - (y + obhity), (px+1.5f)*16 - (x + obhitx)) / Mathf.PI * 24);
 						if(ikaku < 0){ikaku += 48;}
 						cvx = Mathf.Cos(ikaku/24.0f * Mathf.PI); cvy = Mathf.Sin(ikaku/24.0f * Mathf.PI);
@@ -261,7 +261,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					else{
 						UpdateTarget(Enum.EnemyTargetUpdates.YNear);
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
-						act[1] = 6;
+						act[1] = (float)Enum.EnemyDiSawActs.TackleStart;
 						act[2] = 25;
 						cvx = 0;
 						if (Game_WarpJudge.lap == Enum.Laps.Extra) {
@@ -291,7 +291,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					if(act[2] <= 0){
 						soundM.sePlay(Enum.SE.En_Dash, 0.075f * Title_ButtonCtrl.sevol);
 						UpdateHit(-8, 0, 7, -16, 0, 15, 0, 0, 32, 16);
-						act[1] = 7;
+						act[1] = (float)Enum.EnemyDiSawActs.Tackle;
 						if(Game_WarpJudge.lap == Enum.Laps.Extra){
 							act[2] = 5;
 							// act[2] now counts how many more times the boss may wrap past a
@@ -313,7 +313,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 					// the target by at least 80 pixels, so it never stops on top of it.
 					if(Mathf.Abs(myMC[target].GetPosX() - x) >= 80 && Mathf.Sign(myMC[target].GetPosX() - x) != hoko){
 						UpdateHit(-8, 0, 7, -16, 0, 15, 0, 0, 16, 16);
-						act[1] = 8;
+						act[1] = (float)Enum.EnemyDiSawActs.TackleEnd;
 						act[2] = 36;
 						atpower = 120;
 						guard[0] = false; guard[1] = false;
@@ -342,7 +342,7 @@ public class Game_EnemyCtrl_Di_Saw : Game_EnemyCtrl {
 						int px = Random.Range(1, 24); int py = Random.Range( 9, 14);
 						UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 						hoko = (int)Mathf.Sign((px+1.5f)*16 - x);
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyDiSawActs.MoveToShot;
 						int ikaku = Mathf.RoundToInt(Mathf.Atan2((py+1.5f)*16 - (y + obhity), (px+1.5f)*16 - (x + obhitx)) / Mathf.PI * 24);
 						if(ikaku < 0){ikaku += 48;}
 						cvx = Mathf.Cos(ikaku/24.0f * Mathf.PI); cvy = Mathf.Sin(ikaku/24.0f * Mathf.PI);
