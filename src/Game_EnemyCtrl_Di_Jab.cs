@@ -39,12 +39,12 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 				if(Game_WarpJudge.stage == 22 && act[0] >= 4.0f) {
 					cvx = 0.0f;
 					cvy = 0.0f;
-					act[1] = 0.0f;
+					act[1] = (float)Enum.EnemyDiJabActs.Walk;
 					act[2] = 22.0f;
 				}else {
 					cvx = 0.0f;
 					cvy = 0.0f;
-					act[1] = 0.0f;
+					act[1] = (float)Enum.EnemyDiJabActs.Walk;
 					act[2] = 41.0f;
 				}
 			}else {
@@ -55,7 +55,7 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 				}
 				cvx = 0.0f;
 				cvy = 0.0f;
-				act[1] = 0.0f;
+				act[1] = (float)Enum.EnemyDiJabActs.Walk;
 				act[2] = 41.0f;
 			}
 		}
@@ -103,7 +103,7 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 				act[0] -= 4.0f;
 				cvx = 0.0f;
 				cvy = 0.0f;
-				act[1] = 0.0f;
+				act[1] = (float)Enum.EnemyDiJabActs.Walk;
 				act[2] = 0.0f;
 				time = -1;
 				return;
@@ -164,32 +164,32 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
 								soundM.sePlay(Enum.SE.En_Jab, 0.075f*Title_ButtonCtrl.sevol);
-								act[1] = 1.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.FastShot;
 								act[2] = 44.0f;
 							}else {if(_dice < 5) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 2.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 								act[2] = 9.0f;
 							}else {if(_dice < 6) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 4.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.FrontJump;
 								act[2] = 9.0f;
 							}else {if(_dice < 7) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 5.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.BackJump;
 								act[2] = 9.0f;
 							}else {if(_dice < 8) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 6.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.FrontJumpingShot;
 								act[2] = 9.0f;
 							}else {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 7.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.BackJumpingShot;
 								act[2] = 9.0f;
 							}}}}}
 						}
@@ -254,32 +254,32 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 						if(_dice < 3) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 0.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.Walk;
 							act[2] = 9.0f;
 						}else {if(_dice < 5) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 2.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 							act[2] = 9.0f;
 						}else {if(_dice < 6) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 4.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.FrontJump;
 							act[2] = 9.0f;
 						}else {if(_dice < 7) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 5.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.BackJump;
 							act[2] = 9.0f;
 						}else {if(_dice < 8) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 6.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.FrontJumpingShot;
 							act[2] = 9.0f;
 						}else {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 7.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.BackJumpingShot;
 							act[2] = 9.0f;
 						}}}}}
 					}
@@ -310,7 +310,7 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 						if(act[2] <= 0.0f) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 3.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.StrongShot;
 							// StrongShot gets 48 frames only if the boss is already within 96
 							// units of the target in its direction of travel. A value of 16 never
 							// reaches the shot frame at 40, so in that case it only recovers.
@@ -350,32 +350,32 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 						if(_dice < 3) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 0.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.Walk;
 							act[2] = 9.0f;
 						}else {if(_dice < 5) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 2.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 							act[2] = 9.0f;
 						}else {if(_dice < 6) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 4.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.FrontJump;
 							act[2] = 9.0f;
 						}else {if(_dice < 7) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 5.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.BackJump;
 							act[2] = 9.0f;
 						}else {if(_dice < 8) {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 6.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.FrontJumpingShot;
 							act[2] = 9.0f;
 						}else {
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-							act[1] = 7.0f;
+							act[1] = (float)Enum.EnemyDiJabActs.BackJumpingShot;
 							act[2] = 9.0f;
 						}}}}}
 					}
@@ -411,12 +411,12 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 							if(_dice < 3) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 0.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.Walk;
 								act[2] = 9.0f;
 							}else {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 2.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 								act[2] = 9.0f;
 							}
 						}
@@ -452,12 +452,12 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 							if(_dice < 3) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 0.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.Walk;
 								act[2] = 9.0f;
 							}else {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 2.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 								act[2] = 9.0f;
 							}
 						}
@@ -493,12 +493,12 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 							if(_dice < 3) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 0.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.Walk;
 								act[2] = 9.0f;
 							}else {
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
-								act[1] = 2.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 								act[2] = 9.0f;
 							}
 						}
@@ -575,12 +575,12 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 							if(_dice < 3) {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 0.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.Walk;
 								act[2] = 9.0f;
 							}else {
 								UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 								hoko = (int)Mathf.Sign(myMC[target].GetPosX()-x);
-								act[1] = 2.0f;
+								act[1] = (float)Enum.EnemyDiJabActs.LowJumpToShot;
 								act[2] = 9.0f;
 							}
 						}
