@@ -235,15 +235,15 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 								_speed = 3.75f;
 							}
 							Enum.EnemyEeShotSSizes _num = Enum.EnemyEeShotSSizes.Small;
-							int _flag;
+							int _atpower;
 							// Stage 22 shots use a lower last parameter, 60 instead of 80,
 							// matching its lower atpower.
 							if(Game_WarpJudge.stage == 22) {
-								_flag = 60;
-							}else {_flag = 80; }
+								_atpower = 60;
+							}else {_atpower = 80; }
 							enpEB.EnemyBorn
 							(-1, null, -1, Enum.EnemyNums.Ee_ShotS, layer
-							, x+obhitx+Mathf.Cos(_atan/24.0f*Mathf.PI)*12.0f, y+obhity+4.0f+Mathf.Sin(_atan/24.0f*Mathf.PI)*12.0f, new GameObject[] { null, null }, new[] { _atan, _speed, (int)_num, _flag }, false
+							, x+obhitx+Mathf.Cos(_atan/24.0f*Mathf.PI)*12.0f, y+obhity+4.0f+Mathf.Sin(_atan/24.0f*Mathf.PI)*12.0f, new GameObject[] { null, null }, new[] { _atan, _speed, (int)_num, _atpower }, false
 							);
 						}
 					}
@@ -336,13 +336,13 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 							_speed = 4.75f;
 						}
 						Enum.EnemyEeShotSSizes _num = Enum.EnemyEeShotSSizes.Medium;
-						int _flag;
+						int _atpower;
 						if(Game_WarpJudge.stage == 22) {
-							_flag = 80;
-						}else {_flag = 120; }
+							_atpower = 80;
+						}else {_atpower = 120; }
 						enpEB.EnemyBorn
 						(-1, null, -1, Enum.EnemyNums.Ee_ShotS, layer
-					, x+obhitx+hoko*12, y+obhity+4, new GameObject[] { null, null }, new[] { hoko*(-12)+12, _speed, (int)_num, _flag }, false
+					, x+obhitx+hoko*12, y+obhity+4, new GameObject[] { null, null }, new[] { hoko*(-12)+12, _speed, (int)_num, _atpower }, false
 						);
 					}
 					if(act[2] <= 0.0f || Game_WarpJudge.lap == Enum.Laps.Extra && act[2] <= 8.0f) {
@@ -534,13 +534,13 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 								_speed = 3.75f;
 							}
 							Enum.EnemyEeShotSSizes _num = Enum.EnemyEeShotSSizes.Small;
-							int _flag;
+							int _atpower;
 							if(Game_WarpJudge.stage == 22) {
-								_flag = 60;
-							}else {_flag = 80; }
+								_atpower = 60;
+							}else {_atpower = 80; }
 							enpEB.EnemyBorn
 							(-1, null, -1, Enum.EnemyNums.Ee_ShotS, layer
-							, x+obhitx+Mathf.Cos(_atan/24.0f*Mathf.PI)*12.0f, y+obhity+4.0f+Mathf.Sin(_atan/24.0f*Mathf.PI)*12.0f, new GameObject[] { null, null }, new[] { _atan, _speed, (int)_num, _flag }, false
+							, x+obhitx+Mathf.Cos(_atan/24.0f*Mathf.PI)*12.0f, y+obhity+4.0f+Mathf.Sin(_atan/24.0f*Mathf.PI)*12.0f, new GameObject[] { null, null }, new[] { _atan, _speed, (int)_num, _atpower }, false
 							);
 						}
 					}
@@ -612,13 +612,13 @@ public class Game_EnemyCtrl_Di_Jab : Game_EnemyCtrl {
 								_speed = 3.75f;
 							}
 							Enum.EnemyEeShotSSizes _num = Enum.EnemyEeShotSSizes.Small;
-							int _flag;
+							int _atpower;
 							if(Game_WarpJudge.stage == 22) {
-								_flag = 60;
-							}else {_flag = 80; }
+								_atpower = 60;
+							}else {_atpower = 80; }
 							enpEB.EnemyBorn
 							(-1, null, -1, Enum.EnemyNums.Ee_ShotS, layer
-							, x+obhitx+Mathf.Cos(_atan/24.0f*Mathf.PI)*12.0f, y+obhity+4.0f+Mathf.Sin(_atan/24.0f*Mathf.PI)*12.0f, new GameObject[] { null, null }, new[] { _atan, _speed, (int)_num, _flag }, false
+							, x+obhitx+Mathf.Cos(_atan/24.0f*Mathf.PI)*12.0f, y+obhity+4.0f+Mathf.Sin(_atan/24.0f*Mathf.PI)*12.0f, new GameObject[] { null, null }, new[] { _atan, _speed, (int)_num, _atpower }, false
 							);
 						}
 					}
