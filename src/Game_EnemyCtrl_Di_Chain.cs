@@ -45,8 +45,8 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 			// not already ended.
 			if(Game_WarpJudge.lap == Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !endtrigger)
 			{
-				int scrollx = Mathf.RoundToInt(x-200-Game_FieldScrl.scrollx);
-				bgHT.StartTalk(13,scrollx);
+				int talkx = Mathf.RoundToInt(x-200-Game_FieldScrl.scrollx);
+				bgHT.StartTalk(13,talkx);
 			}
 
 			// cvx and cvy carry across frames, so they are zeroed before the first action.
