@@ -45,8 +45,8 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 			// not already ended.
 			if(Game_WarpJudge.lap == Enum.Laps.Normal && !Game_WarpJudge.stageselflag && !endtrigger)
 			{
-				int scrollx = Mathf.RoundToInt(x-200-Game_FieldScrl.scrollx);
-				bgHT.StartTalk(13,scrollx);
+				int talkx = Mathf.RoundToInt(x-200-Game_FieldScrl.scrollx);
+				bgHT.StartTalk(13,talkx);
 			}
 
 			// cvx and cvy carry across frames, so they are zeroed before the first action.
@@ -415,7 +415,7 @@ public class Game_EnemyCtrl_Di_Chain : Game_EnemyCtrl
 						}
 					}
 					//滞空中は判定ダウンを続ける
-					if((int)jump == 0)
+					if(jump == Enum.MyJumps.Stand)
 					{
 						act[2]--;
 						act[4] = -1;
