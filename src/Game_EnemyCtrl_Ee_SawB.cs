@@ -37,7 +37,7 @@ public class Game_EnemyCtrl_Ee_SawB : Game_EnemyCtrl
                 this.vy += this.cvy;
                 // SpHitBG resolves the move against the background. Every ret_ field has to be
                 // copied back, or the collision result is lost on the next frame.
-                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, (int)this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
+                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
                 this.x = this.SHB.ret_x;
                 this.y = this.SHB.ret_y;
                 this.vx = this.SHB.ret_vx;

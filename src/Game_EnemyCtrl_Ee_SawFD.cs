@@ -34,7 +34,7 @@ public class Game_EnemyCtrl_Ee_SawFD : Game_EnemyCtrl
                 this.vy += this.cvy;
                 // Every ret_ value is written back, because SpHitBG can stop the saw or move it to
                 // another layer.
-                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, (int)this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
+                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
                 this.x = this.SHB.ret_x;
                 this.y = this.SHB.ret_y;
                 this.vx = this.SHB.ret_vx;

@@ -28,7 +28,7 @@ public class Game_EnemyCtrl_Ee_SawFP : Game_EnemyCtrl
                 this.vy += this.cvy;
                 // SpHitBG returns the resolved position and speed. All fields must be copied back
                 // each frame.
-                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, (int)this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
+                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
                 this.x = this.SHB.ret_x;
                 this.y = this.SHB.ret_y;
                 this.vx = this.SHB.ret_vx;

@@ -44,7 +44,7 @@ public class Game_EnemyCtrl_Ee_SawW : Game_EnemyCtrl
                 this.cvy = Mathf.Sin(this.act[1] / 24f * 3.1415927f) * this.act[2] + Mathf.Sin((this.act[1] - 12f) / 24f * 3.1415927f) * this.act[3];
                 this.vx += this.cvx;
                 this.vy += this.cvy;
-                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, (int)this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
+                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
                 this.x = this.SHB.ret_x;
                 this.y = this.SHB.ret_y;
                 this.vx = this.SHB.ret_vx;

@@ -33,7 +33,7 @@ public class Game_EnemyCtrl_Ee_ShotB : Game_EnemyCtrl
                 this.vy += this.cvy;
                 // Every ret_ value must be copied back. cvx may return as 100 to report a wall
                 // hit.
-                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, (int)this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
+                this.SHB.SpHitBG(this.num, this.x, this.y, this.vx, this.vy, this.cvx, this.cvy, this.layer, this.hoko, this.jump, this.conv, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
                 this.x = this.SHB.ret_x;
                 this.y = this.SHB.ret_y;
                 this.vx = this.SHB.ret_vx;
