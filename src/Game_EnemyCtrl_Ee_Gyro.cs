@@ -66,13 +66,13 @@ public class Game_EnemyCtrl_Ee_Gyro : Game_EnemyCtrl
 					// origin.
 					case Enum.EnemyEeGyroActs.Back:
 						// 親機へ方向
-						int isBack1 = Mathf.RoundToInt( Mathf.Atan2( eccmom.GetPosY() + 3 - y, eccmom.GetPosX() - x ) / Mathf.PI * 24f );
+						int angle = Mathf.RoundToInt( Mathf.Atan2( eccmom.GetPosY() + 3 - y, eccmom.GetPosX() - x ) / Mathf.PI * 24f );
 						// Negative angles wrap into 0..47; e.g. -12 becomes 36, pointing down.
-						if ( isBack1 < 0 ) { isBack1 += 24 * 2; }
+						if ( angle < 0 ) { angle += 24 * 2; }
 
 						// 方向・スピードから方向ベクトルを算出
-						cvx = Mathf.Cos( isBack1 / 24f * Mathf.PI ) * act[ 4 ];
-						cvy = Mathf.Sin( isBack1 / 24f * Mathf.PI ) * act[ 4 ];
+						cvx = Mathf.Cos( angle / 24f * Mathf.PI ) * act[ 4 ];
+						cvy = Mathf.Sin( angle / 24f * Mathf.PI ) * act[ 4 ];
 						break;
 				}
 
