@@ -34,7 +34,7 @@ public class Game_EnemyCtrl_Ee_Gyro : Game_EnemyCtrl
 			cvy = Mathf.Sin( act[ 3 ] / 24f * Mathf.PI ) * act[ 4 ];
 
 			// 動作時間
-			act[ 1 ] = 0f;
+			act[ 1 ] = (float)Enum.EnemyEeGyroActs.Go;
 			// The Go phase lasts 59 frames, counted down in act[2], before switching to Back.
 			act[ 2 ] = 59f;
 		}
@@ -57,7 +57,7 @@ public class Game_EnemyCtrl_Ee_Gyro : Game_EnemyCtrl
 						if ( act[ 2 ] <= 0f )
 						{
 							// 状態を変える
-							act[ 1 ] = 1f;
+							act[ 1 ] = (float)Enum.EnemyEeGyroActs.Back;
 							act[ 2 ] = 0f;
 						}
 						break;
