@@ -53,7 +53,7 @@ public class Game_EnemyCtrl_Ee_GoalLock : Game_EnemyCtrl
 			y += vy;
 
 			// 親機の行動によって画像を決定
-			if ( (int)eccmom.GetAction( 1 ) == 0 )
+			if ( (int)eccmom.GetAction( 1 ) == (int)Enum.EnemyGoalMoves.InLock )
 			{
 				// While the parent's act[1] is 0, the lock shows only when the parent's act[2]
 				// exceeds 34; between 3 and 34 it shows Chr[0], and at 2 or below it is hidden.
