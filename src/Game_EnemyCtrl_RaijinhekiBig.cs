@@ -107,7 +107,7 @@ public class Game_EnemyCtrl_RaijinhekiBig : Game_EnemyCtrl
                         // Shots speed up over the volley: (8 - act[2]/16) grows from 0.75 to
                         // 7.75. On the normal lap that gives speeds of about 2.19 to 3.94, on
                         // later laps about 2.88 to 6.38.
-                        if ((this.act[2] - 0f) % 16f == 04f) { enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, this.layer, this.x + this.obhitx + Mathf.Cos((float)ang / 24f * Mathf.PI) * 12f, this.y + this.obhity + 4f + Mathf.Sin((float)ang / 24 * Mathf.PI) * 12, new GameObject[2], new float[] { (float)ang, ((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Normal ? ((8f - (this.act[2] - 0f) / 16f) * 0.25f + 2f) : ((8f - (this.act[2] - 0f) / 16f) * 0.5f + 2.5f)), 1f, 80f }, false); }
+                        if ((this.act[2] - 0f) % 16f == 04f) { enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, this.layer, this.x + this.obhitx + Mathf.Cos((float)ang / 24f * Mathf.PI) * 12f, this.y + this.obhity + 4f + Mathf.Sin((float)ang / 24 * Mathf.PI) * 12, new GameObject[2], new float[] { (float)ang, (Game_WarpJudge.lap == Enum.Laps.Normal ? ((8f - (this.act[2] - 0f) / 16f) * 0.25f + 2f) : ((8f - (this.act[2] - 0f) / 16f) * 0.5f + 2.5f)), 1f, 80f }, false); }
                     }
                     if (this.act[2] <= 0f)
                     {
@@ -125,7 +125,7 @@ public class Game_EnemyCtrl_RaijinhekiBig : Game_EnemyCtrl
                     if (this.act[2] == 4f) { soundM.sePlay(Enum.SE.En_Shot, Title_ButtonCtrl.sevol * 0.075f); }
                     if (this.act[2] <= 0f)
                     {
-                        switch ((Enum.Laps)Game_WarpJudge.lap)
+                        switch (Game_WarpJudge.lap)
                         {
                             case Enum.Laps.Normal:
                                 // Lap One fires 3 shots 3 steps (22.5 degrees) apart. Adding 48

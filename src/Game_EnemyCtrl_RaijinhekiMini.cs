@@ -55,12 +55,12 @@ public class Game_EnemyCtrl_RaijinhekiMini : Game_EnemyCtrl
             this.act[2]--;
             // The sound fires 4 frames before the shot on lap One and 12 frames before it on
             // Extra. Other laps have no sound cue.
-            if ((((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Normal) && (this.act[2] == 4f)) || (((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Extra) && (this.act[2] == 12f))) { soundM.sePlay(Enum.SE.En_Shot, Title_ButtonCtrl.sevol * 0.075f); }
+            if (((Game_WarpJudge.lap == Enum.Laps.Normal) && (this.act[2] == 4f)) || ((Game_WarpJudge.lap == Enum.Laps.Extra) && (this.act[2] == 12f))) { soundM.sePlay(Enum.SE.En_Shot, Title_ButtonCtrl.sevol * 0.075f); }
             // On Extra the shot fires at 8 frames left, so the reload below starts early and the
             // interval is shorter.
-            if (this.act[2] <= 0f || (((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Extra) && (this.act[2] <= 8f)))
+            if (this.act[2] <= 0f || ((Game_WarpJudge.lap == Enum.Laps.Extra) && (this.act[2] <= 8f)))
             {
-                switch ((Enum.Laps)Game_WarpJudge.lap)
+                switch (Game_WarpJudge.lap)
                 {
                     case Enum.Laps.Normal:
                         enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_ShotS, this.layer, this.x + this.obhitx + (float)this.hoko * 8f, this.y + this.obhity - 12f, new GameObject[2], new float[] { ang, 3f, 1f, 80f }, false);

@@ -8,7 +8,7 @@ public class Game_EnemyCtrl_Raisen : Game_EnemyCtrl
     protected override void Unique()
     {
         float spd;
-        switch ((Enum.Laps)Game_WarpJudge.lap)
+        switch (Game_WarpJudge.lap)
         {
             case Enum.Laps.Normal:
                 spd = 1.75f;
@@ -62,7 +62,7 @@ public class Game_EnemyCtrl_Raisen : Game_EnemyCtrl
                     }
                     // Once the wait is over, it fires only when a player is within 16 vertically.
                     // Otherwise it keeps drifting and checks again every frame.
-                    if (this.act[2] <= 0f || ((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] <= 8f))
+                    if (this.act[2] <= 0f || (Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] <= 8f))
                     {
                         // Checks both players: (target + 1) % 2 is the other one, so the indexes
                         // assume exactly two.
@@ -82,8 +82,8 @@ public class Game_EnemyCtrl_Raisen : Game_EnemyCtrl
                     this.act[2]--;
                     // On Extra a second volley cue and shot come 12 frames before the normal pair
                     // at 44/40.
-                    if (((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] == 56f) || this.act[2] == 44f) { soundM.sePlay(Enum.SE.En_Laser_Low, Title_ButtonCtrl.sevol * 0.075f); }
-                    if (((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] == 52f) || this.act[2] == 40f)
+                    if ((Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] == 56f) || this.act[2] == 44f) { soundM.sePlay(Enum.SE.En_Laser_Low, Title_ButtonCtrl.sevol * 0.075f); }
+                    if ((Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] == 52f) || this.act[2] == 40f)
                     {
                         // Two lasers, 11 above and below centre. The angle hoko * -12 + 12 gives 0
                         // (right) for hoko 1 and 24 (left) for hoko -1.
@@ -92,7 +92,7 @@ public class Game_EnemyCtrl_Raisen : Game_EnemyCtrl
                     }
                     // On Extra, skips 8 frames once the second volley is done, so the longer Shot
                     // state ends sooner.
-                    if ((Enum.Laps)Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] == 36f) { this.act[2] -= 1f * 8f; }
+                    if (Game_WarpJudge.lap == Enum.Laps.Extra && this.act[2] == 36f) { this.act[2] -= 1f * 8f; }
                     if (this.act[2] <= 0f)
                     {
                         // Leaves Shot aimed straight at the target again, without the gradual
