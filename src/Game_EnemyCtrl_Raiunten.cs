@@ -61,7 +61,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 							float tempx = 0;
 							// Holds the x of shots already placed this volley; -1024 cannot come
 							// out of the formula, so unused slots never block a choice.
-							float[] tempxx = new float[]{ (float)-1024, (float)-1024, (float)-1024 };
+							float[] tempxx = new float[]{ -1024f, -1024f, -1024f };
 							if (Game_WarpJudge.lap == Enum.Laps.Normal){
 								cnt = 1;
 							}else{
@@ -274,7 +274,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 							anchr = ( Mathf.FloorToInt((float)(antime[1] / 4)) * 3 + 1 );	//1, 4
 						}else if (act[2] > 32){
 							antime[1] = -1;
-							anchr = (int)4;
+							anchr = 4;
 						}else{
 							anchr = 1;	//1
 						}
