@@ -43,14 +43,14 @@ public class Game_EnemyCtrl_Raisen : Game_EnemyCtrl
                     this.act[2]--;
                     if (this.time % 4 == 0)
                     {
-                        int diff = Mathf.RoundToInt(Mathf.Atan2(myMC[target].GetPosY() - this.y, myMC[target].GetPosX() - this.x) / Mathf.PI * 24f);
-                        if (diff < 0) { diff += 24 * 2; }
+                        int deg = Mathf.RoundToInt(Mathf.Atan2(myMC[target].GetPosY() - this.y, myMC[target].GetPosX() - this.x) / Mathf.PI * 24f);
+                        if (deg < 0) { deg += 24 * 2; }
                         // Every 4 frames the heading turns one step (7.5 degrees) toward the
                         // target. Adding 96 keeps the difference positive before mod 48, and a
                         // remainder under 24 means counter-clockwise is the shorter way.
-                        if ((diff - (int)this.act[3] + 24 * 4) % (24 * 2) != 0)
+                        if ((deg - (int)this.act[3] + 24 * 4) % (24 * 2) != 0)
                         {
-                            if ((diff - (int)this.act[3] + 24 * 4) % (24 * 2) < 24) { this.act[3] += 1f; }
+                            if ((deg - (int)this.act[3] + 24 * 4) % (24 * 2) < 24) { this.act[3] += 1f; }
                             else { this.act[3] -= 1f; }
                             // Wraps act[3] into 0..47. Each do-while runs at least once, so the
                             // first adds 48 and the second takes 48 off.
