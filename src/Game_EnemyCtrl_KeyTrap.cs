@@ -25,8 +25,8 @@ public class Game_EnemyCtrl_KeyTrap : Game_EnemyCtrl {
 				if( Game_WarpJudge.key < Game_WarpJudge.misskey && parent[0] == null ) {
 
 					int i, j;
-					int gat = 0;
-					int hat = 0;
+					int tx = 0;
+					int ty = 0;
 					// Tries up to 1024 random spots; if none passes, the last one picked is used
 					// anyway.
 					for( i = 0; i < 1024; i++ ) {
@@ -34,11 +34,11 @@ public class Game_EnemyCtrl_KeyTrap : Game_EnemyCtrl {
 						switch( j ) {
 							// Candidates are tile coordinates; the world position is (tile + 1.5)
 							// * 16, e.g. tile 2 gives 56.
-							case 0: gat = 2; hat = 11; break;	case 1: gat = 5; hat = 8;  break;
-							case 2: gat = 8; hat = 12; break;	case 3: gat = 3; hat = 3;  break;
-							case 4: gat = 13; hat = 5; break;	case 5: gat = 17; hat = 9;  break;
-							case 6: gat = 20; hat = 12; break;	case 7: gat = 22; hat = 7;  break;
-							case 8: gat = 18; hat = 3; break;	case 9: gat = 9;  hat = 3;  break;
+							case 0: tx = 2; ty = 11; break;	case 1: tx = 5; ty = 8;  break;
+							case 2: tx = 8; ty = 12; break;	case 3: tx = 3; ty = 3;  break;
+							case 4: tx = 13; ty = 5; break;	case 5: tx = 17; ty = 9;  break;
+							case 6: tx = 20; ty = 12; break;	case 7: tx = 22; ty = 7;  break;
+							case 8: tx = 18; ty = 3; break;	case 9: tx = 9;  ty = 3;  break;
 						}
 
 						// When every present player is near (344, 216), spots 0 and 2 are skipped.
@@ -52,14 +52,14 @@ public class Game_EnemyCtrl_KeyTrap : Game_EnemyCtrl {
 
 						// A spot is accepted only if each present player is at least 32 units away
 						// from it on at least one axis.
-						if( ( !myMC[0].GetEnabled( true ) || Mathf.Abs( myMC[0].GetPosX() - ( (float) gat + ( 1.5f ) ) * 16f ) >= 32f || Mathf.Abs( myMC[0].GetPosY() - ( (float) hat + ( 1.5f ) ) * 16f ) >= 32f ) && ( !myMC[1].GetEnabled( true ) || Mathf.Abs( myMC[1].GetPosX() - ( (float) gat + ( 1.5f ) ) * 16f ) >= 32f || Mathf.Abs( myMC[1].GetPosY() - ( (float) hat + ( 1.5f ) ) * 16f ) >= 32f ) ) {
+						if( ( !myMC[0].GetEnabled( true ) || Mathf.Abs( myMC[0].GetPosX() - ( (float) tx + ( 1.5f ) ) * 16f ) >= 32f || Mathf.Abs( myMC[0].GetPosY() - ( (float) ty + ( 1.5f ) ) * 16f ) >= 32f ) && ( !myMC[1].GetEnabled( true ) || Mathf.Abs( myMC[1].GetPosX() - ( (float) tx + ( 1.5f ) ) * 16f ) >= 32f || Mathf.Abs( myMC[1].GetPosY() - ( (float) ty + ( 1.5f ) ) * 16f ) >= 32f ) ) {
 							break;
 						}
 					}
 
 					enpEB.EnemyBorn(
 						-1, null, -1,
-						Enum.EnemyNums.Ef_Clash, layer, ( (float)gat + ( 1.5f ) ) * 16f, ( (float) hat + ( 1.5f ) ) * 16f,
+						Enum.EnemyNums.Ef_Clash, layer, ( (float)tx + ( 1.5f ) ) * 16f, ( (float) ty + ( 1.5f ) ) * 16f,
 						new GameObject[]{ null, null },
 						new float[]{ 0f, 0f, 3f, -1f, 0f }, false
 					);
@@ -67,7 +67,7 @@ public class Game_EnemyCtrl_KeyTrap : Game_EnemyCtrl {
 					// The key is made floating (-100) so it appears in place instead of falling.
 					parent[0] = enpEB.EnemyBorn(
 						-1, null, -1,
-						Enum.EnemyNums.Item, layer, ( (float)gat + ( 1.5f ) ) * 16f, ( (float) hat + ( 1.5f ) ) * 16f,
+						Enum.EnemyNums.Item, layer, ( (float)tx + ( 1.5f ) ) * 16f, ( (float) ty + ( 1.5f ) ) * 16f,
 						new GameObject[]{ null, null },
 						new float[]{ (float) Enum.EnemyItemTypes.VanishKey, -100f, 0f }, false
 					);
