@@ -12,7 +12,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
     protected override void Unique()
     {
         if (time == 0){
-			act[1] = 0;
+			act[1] = (float)Enum.EnemyRaiuntenActs.StartWait;
 			act[2] = 32;
 			act[3] = 1;
 			act[9] = 0;
@@ -36,7 +36,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 					if (act[2] <= 0){
 						UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyRaiuntenActs.Shot;
 						// Shot phase length is 16 to 16*16+16 frames in steps of 16, e.g. Range
 						// gives 6, so 6*16+16 = 112 frames.
 						act[2] = UnityEngine.Random.Range(6, 17) * 16 + 16; //6~16,幅16
@@ -172,7 +172,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 					if (act[2] <= 0){
 						UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyRaiuntenActs.Shot;
 						act[2] = UnityEngine.Random.Range(6, 17) * 16 + 16; //6~16,幅16						
 					}
 				break;
