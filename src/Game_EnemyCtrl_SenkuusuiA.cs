@@ -14,7 +14,7 @@ public class Game_EnemyCtrl_SenkuusuiA : Game_EnemyCtrl
 			{
 			cvx = 0;
 			cvy = 0.75f;
-			act[1] = 0;
+			act[1] = (float)Enum.EnemySenkuusuiAActs.AStraight;
 			act[2] = 1;
 			}
 			#endregion
@@ -54,7 +54,7 @@ public class Game_EnemyCtrl_SenkuusuiA : Game_EnemyCtrl
 				case Enum.EnemySenkuusuiAActs.BTurn: //直線移動	右へ曲がるための移動
 					act[2] = act[2] - 1;
 
-					if (act[1] == 1){
+					if (act[1] == (float)Enum.EnemySenkuusuiAActs.ATurn){
 						cvx = 0;
 						// Vertical speed drops linearly with act[2] from 0.75 through zero to its
 						// opposite sign at act[2] = -16, so each turn reverses the vertical

@@ -59,7 +59,7 @@ public class Game_EnemyCtrl_SenkuusuiB : Game_EnemyCtrl
 				cvx *= 1;
 				cvy *= 1;
 
-				act[1] = 0;
+				act[1] = (float)Enum.EnemySenkuusuiAActs.AStraight;
 				// The first straight run is half the normal length act[3], e.g. 40 becomes 20, so
 				// the path starts centred.
 				act[2] = (int)(act[3] / 2);
@@ -144,7 +144,7 @@ public class Game_EnemyCtrl_SenkuusuiB : Game_EnemyCtrl
 
 					// Speed scales by act[2]/16: full forward at 16... down to zero at 0 and full
 					// reverse at -16, so the unit swings back along its axis.
-					if (act[1] == 1){
+					if (act[1] == (float)Enum.EnemySenkuusuiAActs.ATurn){
 						cvx *= 1 *  act[2] * 0.0625f;
                         cvy *= 1 *  act[2] * 0.0625f;
 					}else{
