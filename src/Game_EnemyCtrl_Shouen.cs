@@ -17,7 +17,7 @@ public class Game_EnemyCtrl_Shouen : Game_EnemyCtrl{
 	vy = 0;
 	if(die == false){
 	    //移動
-	    if((int)jump == 0){
+	    if((int)jump == (int)Enum.MyJumps.Stand){
 		//主人公追跡
 		hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 		if(Game_WarpJudge.lap == Enum.Laps.Normal){

@@ -20,7 +20,7 @@ public class Game_EnemyCtrl_Shousha : Game_EnemyCtrl{
 	vy = 0;
 	if(die == false){
 	    //移動
-	    if((int)jump == 0){
+	    if((int)jump == (int)Enum.MyJumps.Stand){
 		if(Game_WarpJudge.lap == Enum.Laps.Normal){
 		    // When grounded, the speed snaps back to exactly 2.0 or 2.5 after SpHitBG or a
 		    // conveyor has changed it. The direction is kept from the sign of hoko.
