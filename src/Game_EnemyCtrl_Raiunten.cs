@@ -12,7 +12,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
     protected override void Unique()
     {
         if (time == 0){
-			act[1] = 0;
+			act[1] = (float)Enum.EnemyRaiuntenActs.StartWait;
 			act[2] = 32;
 			act[3] = 1;
 			act[9] = 0;
@@ -36,7 +36,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 					if (act[2] <= 0){
 						UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyRaiuntenActs.Shot;
 						// Shot phase length is 16 to 16*16+16 frames in steps of 16, e.g. Range
 						// gives 6, so 6*16+16 = 112 frames.
 						act[2] = UnityEngine.Random.Range(6, 17) * 16 + 16; //6~16,幅16
@@ -61,7 +61,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 							float tempx = 0;
 							// Holds the x of shots already placed this volley; -1024 cannot come
 							// out of the formula, so unused slots never block a choice.
-							float[] tempxx = new float[]{ (float)-1024, (float)-1024, (float)-1024 };
+							float[] tempxx = new float[]{ -1024f, -1024f, -1024f };
 							if (Game_WarpJudge.lap == Enum.Laps.Normal){
 								cnt = 1;
 							}else{
@@ -172,7 +172,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 					if (act[2] <= 0){
 						UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 
-						act[1] = 1;
+						act[1] = (float)Enum.EnemyRaiuntenActs.Shot;
 						act[2] = UnityEngine.Random.Range(6, 17) * 16 + 16; //6~16,幅16						
 					}
 				break;
@@ -274,7 +274,7 @@ public class Game_EnemyCtrl_Raiunten : Game_EnemyCtrl
 							anchr = ( Mathf.FloorToInt((float)(antime[1] / 4)) * 3 + 1 );	//1, 4
 						}else if (act[2] > 32){
 							antime[1] = -1;
-							anchr = (int)4;
+							anchr = 4;
 						}else{
 							anchr = 1;	//1
 						}
