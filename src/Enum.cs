@@ -149,7 +149,7 @@ public static class Enum {
 	public enum EnemyRaiuntenActs { StartWait = 0, Shot = 1, BlastLeft = 2, BlastRight = 3 }
 	public enum EnemyRaijinhekiBigActs { Wait = 0, WaitNoLaser = 1, SpreadShot = 2, AccelShot = 3, Laser = 4 }
 
-	// Boss states; the numbers are also written as literals in the boss files.
+	// Boss states, kept in act[1]; Di_Saw also picks one by adding to its number.
 	public enum EnemyDiJabActs { Walk = 0, FastShot = 1, LowJumpToShot = 2, StrongShot = 3, FrontJump = 4, BackJump = 5, FrontJumpingShot = 6, BackJumpingShot = 7 }
 	public enum EnemyDiJetActs { StartWait = 0, FastMove = 1, SlowMove = 2, TackleStart = 3, Tackle = 4, TackleEnd = 5, SpreadShot = 6, AllRangeShot = 7 }
 	public enum EnemyDiBlockActs { StartWait = 0, HorJump = 1, UpJump = 2, DownJump = 3, BlockCall = 4, BlockCatch = 5, BlockThrow = 6, WaitToBoxShot = 7, BoxShot = 8 }
