@@ -36,7 +36,9 @@ public class Play
             File.Copy(f, Path.Combine(root, Path.GetRelativePath(from, f)));
         }
         foreach (KeyValuePair<string, string> f in files) File.WriteAllText(Path.Combine(root, f.Key), f.Value);
-        return new Play { root = root }.Go(input, null, args);
+        Play p = new Play { root = root }.Go(input, null, args);
+        Directory.Delete(root, true);
+        return p;
     }
 
     // Runs again with the same prefs file (the next run of the program).
