@@ -32,8 +32,9 @@ public class Play
         string from = Path.Combine(AppContext.BaseDirectory, "Resources"), root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, Path.GetRelativePath(from, f))));
-            File.Copy(f, Path.Combine(root, Path.GetRelativePath(from, f)));
+            string to = Path.Combine(root, Path.GetRelativePath(from, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
         }
         foreach (KeyValuePair<string, string> f in files) File.WriteAllText(Path.Combine(root, f.Key), f.Value);
         Play p = new Play { root = root }.Go(input, null, args);

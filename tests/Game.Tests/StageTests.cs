@@ -7,10 +7,14 @@ using Xunit;
 // enemies or its boss, plus the rooms for terrain, moving fields, warps, items and reinforcements.
 public class StageTests
 {
-    static Play Act(int stage, string lap, string input, int frames, params string[] more)
+    static string[] Args(int stage, string lap, int frames, params string[] more)
     {
         string[] a = { "--scene", "debug", "--set", "debugSelect=Action", "--set", "actionStage=" + (stage + 1), "--set", "actionLap=" + lap, "--frames", frames.ToString() };
-        return Play.Run(input, a.Concat(more).ToArray());
+        return a.Concat(more).ToArray();
+    }
+    static Play Act(int stage, string lap, string input, int frames, params string[] more)
+    {
+        return Play.Run(input, Args(stage, lap, frames, more));
     }
     static float Pos(Play p, int frame, string path, int axis)
     {
@@ -62,7 +66,7 @@ public class StageTests
         // Overlays at offsets: a tile file's 2x1 at (5,3) and a 1x1 below the map at (0,-1), which grows the canvas down.
         Play o = Play.RunWithFiles(new Dictionary<string, string> {
             { "Stages/f3_0.csv", "u,25,15,0,0,0,0,0,g_still,0,u,25,2,1,0,0,0,u,1,15,1,0,0,0,u,1,15,1,0,24,0,f,t3,0,0,0,5,3,u,1,1,1,0,0,-1\n" },
-            { "Stages/t3.csv", "t,2,1\n0,1,0,0,1,0\n" } }, null, "--scene", "debug", "--set", "debugSelect=Action", "--set", "actionStage=4", "--set", "actionLap=Normal", "--frames", "40", "--dump", "3");
+            { "Stages/t3.csv", "t,2,1\n0,1,0,0,1,0\n" } }, null, Args(3, "Normal", 40, Play.Dumps(3)));
         o.NoErrors();
         Assert.Subset(Enemies(o, 3), new HashSet<int>(Placed[3]));
     }
