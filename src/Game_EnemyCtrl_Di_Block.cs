@@ -67,8 +67,6 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         else { x = (2 * 8 + 5.5f) * 16; }//右端ビルを覆う
       }
 
-      //タイムカウント減算
-      act[2]--;
       //速度0化
       cvx = 0;
       //向き获得
@@ -114,6 +112,8 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //ジャンプ力设置
         cvy = 16 * pffd;
       }
+      //タイムカウント減算
+      act[2]--;
       //カウント0行動
       if (act[2] <= 0) {
         //ランダム獲得
@@ -163,8 +163,6 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
   //上ジャンプ行動_ビルに囲まれている時，天井向かって水平ジャンプ2度を挟んでから次行動へ
   case Enum.EnemyDiBlockActs.UpJump: if (jump == Enum.MyJumps.Stand)
     {
-      //タイムカウント減算
-      act[2]--;
       //速度0化
       cvx = 0;
       //向き获得
@@ -180,6 +178,8 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //ジャンプ中
         jump = Enum.MyJumps.Jump;
       }//カウント奇数でジャンプ動作
+      //タイムカウント減算
+      act[2]--;
       //カウント0行動
       if (act[2] <= 0) {
         //ランダム獲得
@@ -228,8 +228,6 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
   //下ジャンプ行動_下向かって水平ジャンプ2度を挟んでから次行動へ
   case Enum.EnemyDiBlockActs.DownJump: if (jump == Enum.MyJumps.Stand)
     {
-      //タイムカウント減算
-      act[2]--;
       //速度0化
       cvx = 0;
       //向き获得
@@ -247,6 +245,8 @@ public class Game_EnemyCtrl_Di_Block : Game_EnemyCtrl
         //のめり込み判定無効化
         hitbevel = false;
       }//カウント奇数でジャンプ動作
+      //タイムカウント減算
+      act[2]--;
       //カウント0行動
       if (act[2] <= 0) {
         //ランダム獲得

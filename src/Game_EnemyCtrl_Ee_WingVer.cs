@@ -64,26 +64,26 @@ public class Game_EnemyCtrl_Ee_WingVer : Game_EnemyCtrl
 				return;
 			}
 
-			// Thresholds are in gravity steps. Cells 0 to 2 are shown as the shot slows from +12
-			// steps toward 0, then the same cells mirrored by flipY (the 200 codes) as it falls;
-			// the first falling band is cvy from 0 down to -4 steps.
-			if (cvy >= 12f * pffd)
+			// Thresholds are in gravity steps, 4 to a band. Cells 0 to 2 are shown as the shot
+			// slows from +8 steps toward 0, then the same cells mirrored by flipY (the 200 codes)
+			// as it falls; the first falling band is cvy from 0 down to -4 steps.
+			if (cvy >= 8f * pffd)
 			{
 				anchr = 0;
 			}
-			else if (cvy >= 8f * pffd)
+			else if (cvy >= 4f * pffd)
 			{
 				anchr = 1;
 			}
-			else if (cvy >= 4f * pffd)
+			else if (cvy >= 0f)
 			{
 				anchr = 2;
 			}
-			else if (cvy >= 0f)
+			else if (cvy >= -4f * pffd)
 			{
 				anchr = 202;
 			}
-			else if (cvy >= -4f * pffd)
+			else if (cvy >= -8f * pffd)
 			{
 				anchr = 201;
 			}

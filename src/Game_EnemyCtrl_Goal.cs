@@ -32,7 +32,7 @@ public class Game_EnemyCtrl_Goal : Game_EnemyCtrl {
 					act[2] = 95f;
 				} else {
 					act[1] = (float) Enum.EnemyGoalMoves.Close;
-					act[2] = 0f;
+					act[2] = 95f;
 				}
 				break;
 			}
@@ -108,8 +108,8 @@ public class Game_EnemyCtrl_Goal : Game_EnemyCtrl {
 				break;
 
 				case Enum.EnemyGoalMoves.Close:
-				// Close starts at 0 and only counts down, so these branches fall to OpenLast_2
-				// unless act[2] is set positive elsewhere.
+				// Close counts down from 95: Open_1 until 70, the closing frames, smoke, the door,
+				// then OpenLast_2.
 				if( act[2] > 70f ) {
 					anchr = (int) Enum.EnemyGoalChrs.Open_1;
 				} else if( act[2] > 6f ) {

@@ -105,7 +105,15 @@ public class StageTests
             Assert.True(f.Select(x => Pos(p, x, boss, 0)).Distinct().Count() > 1 || b.Key == 20 || b.Key == 21, "boss " + b.Value + " moves");
             Assert.True(p.Lines.Any(l => l.Contains(" SE En_") || l.Contains(" SE At_")) || f.Any(x => Enemies(p, x).Any(e => e >= 90 && e < 147)), "boss " + b.Value + " attacks");
             Assert.True(p.Has("SE Pl_Damage"), "boss " + b.Value + " hurts");
+            // Di_Block's hop states hop twice: after its start wait it hops twice before its first block.
+            if (b.Key == 4) Assert.Equal(2, p.Lines.TakeWhile(l => !l.Contains(" SE En_Block")).Count(l => l.Contains(" SE En_Jump")));
         }
+        // Di_Wing's first falling wing shot (103) shows its middle cell at every frame at the top of its arc.
+        int[] arc = Enumerable.Range(99, 27).ToArray();
+        Play wing = Act(10, "Extra", null, 126, Play.Dumps(arc));
+        string shot = "ScrollParent/EnemyParent/En_103(Clone)/Sprite";
+        float top = arc.Max(x => Pos(wing, x, shot, 1));
+        Assert.All(arc.Where(x => Pos(wing, x, shot, 1) == top), x => Assert.EndsWith(" sprite=en103_2", wing.Lines.First(l => l.StartsWith(x + " dump " + shot + " ("))));
         // The ordinary enemies move about (the turrets stay) and hurt the player.
         foreach (var z in new Dictionary<int, int[]> { { 3, new[] { 0, 1, 2, 19 } }, { 5, new[] { 4, 5, 9 } }, { 18, new[] { 8, 17 } } })
         {
@@ -195,6 +203,8 @@ public class StageTests
         Assert.Equal(new[] { -1.44f, 1.28f }, new[] { Pos(p, 140, My, 0), Pos(p, 299, My, 0) });
         Assert.Contains(p.Lines, l => l.StartsWith("140 dump DistG ") && l.EndsWith("distg_2"));
         Assert.Subset(Enemies(p, 140), new HashSet<int> { 13, 15, 16 });
+        // The Out door it comes out of closes behind it.
+        Assert.True(p.Has("SE Pl_DoorClose"));
         Assert.Equal(0, p.Static("Game_WarpJudge", "area"));
     }
 
